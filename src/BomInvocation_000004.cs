@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class BomInvocation_000004 : BomInvocationConditionBase
+{
+	public BomInvocation_000004(int[] args) : base(args)
+	{
+	}
+
+	public override int ID
+	{ 
+		get { return 4; }
+	}
+
+	/// <summary>
+	/// Returns false and marks nothing, whatever the colors.
+	/// </summary>
+	public override bool BomInvocationCondition( TouchColliderInfo [] colors )
+	{
+		bool bRet = false;
+		return bRet;
+	}
+}

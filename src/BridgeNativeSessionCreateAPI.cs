@@ -1,0 +1,35 @@
+using UnityEngine;
+/// <summary>
+/// ブリッジからネイティブへのセッションを追加するAPI通信処理
+/// HTTP Method: POST
+/// End Point: /bridge/native/session/create
+/// </summary>
+public class BridgeNativeSessionCreateAPI : VirtualAPI
+{
+	private HandlerBridgeNativeSessionCreateReceive OnSuccessHandler;
+
+	/// <summary>
+	/// API呼び出すためのメソッド
+	/// </summary>
+	/// <param name="Finish">Finish.</param>
+	/// <param name="Error">Error.</param>
+	/// <param name="post">Post.</param>
+	public void Call(HandlerBridgeNativeSessionCreateReceive Finish,HandlerINT Error,BridgeNativeSessionCreatePost post)
+	{
+		// Handlers are stored before Exec, so the response callback can find them. A null success
+		// handler is skipped when the reply arrives.
+		OnSuccessHandler = Finish;
+		OnErrorHandler = Error;
+		Exec(post);//ここはそのまま
+	}
+
+	protected override void CallOnSuccessHandler()
+	{
+		if(OnSuccessHandler != null)
+		{
+			// Casts the shared receive model to this endpoint's received type before handing it to
+			// the caller.
+			OnSuccessHandler((BridgeNativeSessionCreateReceived)ReceiveModel);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Type with no members.
+/// </summary>
+public class ChiperPluginScript {}

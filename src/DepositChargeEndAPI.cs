@@ -1,0 +1,35 @@
+using UnityEngine;
+/// <summary>
+/// 課金 終了API通信処理
+/// HTTP Method: POST
+/// End Point: /deposit/charge_end
+/// </summary>
+public class DepositChargeEndAPI : VirtualAPI
+{
+	private HandlerDepositChargeEndReceive OnSuccessHandler;
+
+	/// <summary>
+	/// API呼び出すためのメソッド
+	/// </summary>
+	/// <param name="Finish">Finish.</param>
+	/// <param name="Error">Error.</param>
+	/// <param name="post">Post.</param>
+	public void Call(HandlerDepositChargeEndReceive Finish,HandlerINT Error,DepositChargeEndPost post)
+	{
+		// Handlers are stored before Exec, so the response callback finds them. A null success
+		// handler is skipped on reply.
+		OnSuccessHandler = Finish;
+		OnErrorHandler = Error;
+		Exec(post);//ここはそのまま
+	}
+
+	protected override void CallOnSuccessHandler()
+	{
+		if(OnSuccessHandler != null)
+		{
+			// Casts the shared receive model to this endpoint's received type before passing it
+			// on.
+			OnSuccessHandler((DepositChargeEndReceived)ReceiveModel);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the root and base objects of an attack-type effect.
+/// </summary>
+public class EffectAttackTypeElement : MonoBehaviour
+{
+	public GameObject RootObject;
+
+	public GameObject BaseObject;
+}

@@ -1,0 +1,27 @@
+/// <summary>
+/// Raises attack by argument 0 percent; 50 gives a multiplier of 1.5.
+/// </summary>
+public class PlayerPassiveSkill_001002 : PlayerPassiveSkillBase
+{
+    public PlayerPassiveSkill_001002(PlayerPassiveSkillEventClass events)
+        : base(events)
+    {
+    }
+
+    public override int ID
+    {
+        get { return (int)PassiveSkillID.AtkMul; }
+    }
+
+    public override SkillAffectResult.SkillResult GetSkillMul(PlayerPassiveSkillManager.PlayerPassiveSkillInfo ppsi)
+    {
+        SkillAffectResult.SkillResult skillResult = new SkillAffectResult.SkillResult();
+
+        int paramIdx = 0;
+
+        skillResult.bEffective = true;
+        skillResult.atkMul = 1.0f + ppsi.param[paramIdx] / 100f;
+
+        return skillResult;
+    }
+}

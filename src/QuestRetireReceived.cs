@@ -1,0 +1,11 @@
+using System.Collections;
+
+/// <summary>
+/// This response model reads nothing from the body.
+/// </summary>
+public class QuestRetireReceived : WWWReceivedBaseModel
+{
+    protected override void ConvertToModel(IDictionary body)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Asset bundle versions, stored in alternating slot files.
+/// </summary>
+public class SaveFileGraphicVersionStatusModel
+{
+	public GraphicAssetBundleVersionModel[] GraphicVersions;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UniqueSkillEffectModel : MonoBehaviour
+{
+	public GameObject Effect_Prefab;
+}
