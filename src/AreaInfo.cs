@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EXTERNAL_DATA_RECEIVE;
 using UnityEngine;
 
 /// <summary>

@@ -122,7 +122,7 @@ public class BomSkill_000900 : BomSkillBase
 							(PlayerAttackDefinition.Attribute)AbstractManager<WavEnemyManager>.GetInstance().GetAttribute(enemyId));
 						
 						AbstractManager<WavEnemyManager>.GetInstance().AddEnemyDamage(
-							enemyId, eDmg, 0, attr, advn, bombSkill.unitIdx);
+							enemyId, eDmg, 0, attr, advn, bombSkill.unitIdx, -1);
 						
 					}
 					checkLocation.bCalc = true;

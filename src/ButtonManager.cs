@@ -1,5 +1,4 @@
 using System;
-using Monster;
 using UnityEngine;
 
 public class ButtonManager : AbstractManager<ButtonManager>{

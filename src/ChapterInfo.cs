@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using EXTERNAL_DATA_RECEIVE;
 
 /// <summary>
 /// Chapter state: open flag plus section IDs grouped by rank and level.

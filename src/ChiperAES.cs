@@ -174,7 +174,7 @@ public class ChiperAES {
 			// bytes stay zero.
 			byte[] dst = new byte[data.Length];
 			//バイナリを読む
-			csDecrypt.Read(dst, 0, dst.Length);
+			csDecrypt.ReadAtLeast(dst, dst.Length, false);
 
 			csDecrypt.Dispose();
 			msDecrypt.Dispose();

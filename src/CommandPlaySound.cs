@@ -11,6 +11,7 @@ class CommandPlaySound : ScriptCommandBase
     public override Int32 Read(String[] strs)
     {
         // Every argument must parse as an integer, because int.Parse throws on anything else.
+        IntegerArgs = new System.Collections.Generic.List<int>();
         for(int i = 1; i < strs.Length; i ++)
         {
             var str = int.Parse(strs[i]);

@@ -2,7 +2,6 @@ using System.IO.Compression;
 using System.Xml.Serialization;
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
-using p31;
 using UnityEngine;
 
 /// <summary>

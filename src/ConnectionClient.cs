@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Eclair.Optimize;
 
 /// <summary>
 /// Sends one POST and passes the outcome to the public event callbacks. It keeps the last operation
@@ -86,7 +85,7 @@ public class ConnectionClient
         }
 
         // サーバ時間取得
-        if(transaction.State == HttpTransactionState.Success){
+        if(transaction.State == eHttpState.Success){
             // Zero means the header has no server time, so the stored value is kept.
             if(received.Header.servertime != 0){
                 AbstractManager<TimeManager>.GetInstance().ServerTime = received.Header.servertime;
@@ -94,7 +93,7 @@ public class ConnectionClient
         }
 
 		// 時刻
-		if (transaction.State == HttpTransactionState.Success) {
+		if (transaction.State == eHttpState.Success) {
 			if (!string.IsNullOrEmpty(received.Header.microtime)) {
 				// The server microtime is stored together with the local tick count at receipt.
 				// Later code can then estimate the server time from the elapsed ticks.
@@ -105,7 +104,7 @@ public class ConnectionClient
 
         // Success needs both a transport success and a header result of 0. Anything else,
         // including server error codes, goes to Failed.
-        if (received.Header.res == 0 && transaction.State == HttpTransactionState.Success)
+        if (received.Header.res == 0 && transaction.State == eHttpState.Success)
         {
 			Success(received);
 

@@ -30,7 +30,7 @@ public class DownloadManager : AbstractManager<DownloadManager>
         List<string> names = new List<string>();
         List<int> types = new List<int>();
 
-        string basePath = GetInstance<DirectoryManager>().EffectGeneralDirectoryPath;
+        string basePath = AbstractManager<DirectoryManager>.GetInstance().EffectGeneralDirectoryPath;
         names.Add(basePath + "generalpurposeenemyeffectprefab.unity3d");
         types.Add((int)DirectoryManager.Directories.EffectGeneralGraphic);
         names.Add(basePath + "generalpurposebombeffectprefab.unity3d");
@@ -49,22 +49,22 @@ public class DownloadManager : AbstractManager<DownloadManager>
         AddAssetDownload(types.ToArray(), names.ToArray());
 
         //サウンド関係のダウンロード
-        GetInstance<SoundFileFactory>().FirstDownloadAllGroupFile();
+        AbstractManager<SoundFileFactory>.GetInstance().FirstDownloadAllGroupFile();
 
         //ロッドモデルのダウンロード
-        GetInstance<RodFactory>().AddDownloadFirstRodModel();
+        AbstractManager<RodFactory>.GetInstance().AddDownloadFirstRodModel();
 
         //モンスターモデルのダウンロード
-        GetInstance<MonsterFactory>().AddDownloadFirstMonsterModel();
+        AbstractManager<MonsterFactory>.GetInstance().AddDownloadFirstMonsterModel();
 
         //アイテムモデルの再生成
-        GetInstance<ItemGraphicFactory>().AddDownloadFirstItemModel();
+        AbstractManager<ItemGraphicFactory>.GetInstance().AddDownloadFirstItemModel();
 
         //アドベンチャーのファイルの再生成
-        GetInstance<AdventureFactory>().FirstDownloadFile();
+        AbstractManager<AdventureFactory>.GetInstance().FirstDownloadFile();
 
         //以前セーブされている中断ダウンロードファイルのリスト
-        DownloadAssetCollection[] cols = GetInstance<SaveFileManager>()
+        DownloadAssetCollection[] cols = AbstractManager<SaveFileManager>.GetInstance()
             .LoadDownloadAssets();
         if (cols != null)
         {
@@ -84,7 +84,7 @@ public class DownloadManager : AbstractManager<DownloadManager>
         // are replaced with what it returns. If the list is null, the previous arrays are kept.
         if (DownloadCollectionList != null)
         {
-            GetInstance<CacheLoadManager>().CheckFileName(
+            AbstractManager<CacheLoadManager>.GetInstance().CheckFileName(
                 DownloadCollectionList.ToArray(), out DownloadType, out DownloadNames);
 
             if (DownloadNames != null && DownloadNames.Length > 0)
@@ -195,7 +195,7 @@ public class DownloadManager : AbstractManager<DownloadManager>
         {
             // This uses the arrays built by CheckDownLoadFile, not the live queue, so it must run
             // after CheckDownLoadFile. The registered events run before Finish.
-            GetInstance<CacheLoadManager>().AssetBundleLoad(
+            AbstractManager<CacheLoadManager>.GetInstance().AssetBundleLoad(
                  DownloadType, DownloadNames,
                 () =>
                 {
@@ -223,26 +223,26 @@ public class DownloadManager : AbstractManager<DownloadManager>
         bool wait;
 
         // 717: BGM_01_名前決めてない _bgmfieldmap
-        wait = GetInstance<SoundManager>().PreDownloadSoundGroup(717,
+        wait = AbstractManager<SoundManager>.GetInstance().PreDownloadSoundGroup(717,
             () => { wait = false; });
         // The wait is only as long as the Pre* method's return value. If it returns false, the
         // next group starts at once without waiting for the callback.
         while (wait) { yield return 0; }
 
         // group_se_jin_ingame: SE_Jin:冒険時のジンの声
-        wait = GetInstance<SoundManager>().
+        wait = AbstractManager<SoundManager>.GetInstance().
             PreDownloadSoundGroupByGroupName("group_se_jin_ingame", 
             () => { wait = false; });
         while (wait) { yield return 0; }
         
         // group_se_ingame: 冒険時SE
-        wait = GetInstance<SoundManager>().
+        wait = AbstractManager<SoundManager>.GetInstance().
             PreDownloadSoundGroupByGroupName("group_se_ingame", 
             () => { wait = false; });
         while (wait) { yield return 0; }
         
         // group_in_voice_01: モンスターの効果音
-        wait = GetInstance<SoundManager>().
+        wait = AbstractManager<SoundManager>.GetInstance().
             PreDownloadSoundGroupByGroupName("group_in_voice_01", 
             () => { wait = false; });
         while (wait) { yield return 0; }

@@ -1,4 +1,4 @@
-using DropFactory;
+using static DropFactory;
 using System.Collections;
 using UnityEngine;
 

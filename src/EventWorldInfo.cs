@@ -1,5 +1,3 @@
-using Network;
-using ServerDataDefine;
 using System;
 using System.Collections.Generic;
 

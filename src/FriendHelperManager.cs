@@ -128,7 +128,7 @@ public class FriendHelperManager : AbstractManager<FriendHelperManager>
 
         // Before the tutorial reaches this step no request is sent. The list then holds only the
         // built-in placeholder helper.
-        if ( AbstractManager<PlayerInfoManager>.GetInstance().TutorialType >= (int)TUTORIAL_TYPE.MYFRAME )
+        if ( AbstractManager<PlayerInfoManager>.GetInstance().TutorialType >= (int)TutorialManager.TutorialPhase.Quest01 )
         {
             while ( true )
             {

@@ -26,6 +26,15 @@ public class GatyaManager : AbstractManager<GatyaManager> {
 		Stone		= 2,
 	}
 
+	/// <summary>
+	/// The stone type of a draw (GetNowStoneType): 0 spends free or paid stones, 1 paid stones only.
+	/// </summary>
+	public enum StoneType
+	{
+		NORMAL,
+		PLATINUM,
+	}
+
 	private const string PossessionStonesText	= "所持緋石 無償：{0} 有償：{1}";
 
 	//ガチャリストのデータ (GachaGetList)

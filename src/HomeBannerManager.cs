@@ -3,7 +3,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using QuestList = FarmingQuestListModel.QuestList;
 
 /// <summary>
 /// Holds the home banner list fetched from the server and the index of the banner currently shown,

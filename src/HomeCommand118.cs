@@ -33,7 +33,7 @@ public class HomeCommand118 : HomeCommandBase {
         int point = AbstractManager<QuestManager>.GetInstance().GetRankingInfo() != null ?
             AbstractManager<QuestManager>.GetInstance().GetRankingInfo().AcquirePoint : 0;
         int get_point = AbstractManager<QuestManager>.GetInstance().GetRankingPoint();
-        CAccumulationPointRewardMasters[] pointRewardList = AbstractManager<RankingManager>.GetInstance().GetAccumulationPointRewardMasters((int)RankingManager.QuestTab.EventQuestTab);
+        CAccumulationPointRewardMasters[] pointRewardList = AbstractManager<RankingManager>.GetInstance().GetAccumulationPointRewardMasters((int)RankingManager.RankingType.Event);
 
         // No messages are shown unless the quest manager reports at least one reward item.
         if (rewards.Length > 0) {

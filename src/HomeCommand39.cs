@@ -15,7 +15,7 @@ public class HomeCommand39 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		// A tap listener is only started when the reveal is not already being skipped; any earlier
 		// listener is stopped first so two never set the skip flag together.
@@ -44,7 +44,7 @@ public class HomeCommand39 : HomeCommandBase
 	/// Every wait below follows one pattern: set a flag, hand a callback that clears it, and yield
 	/// one frame at a time until it clears.
 	/// </summary>
-	private IEnumerator GatyaResultCoroutine(HomeInnerModel model, HomeCommandBase.Handler Finish)
+	private IEnumerator GatyaResultCoroutine(HomeInnerModel model, Handler Finish)
 	{
 		bool loop = true;
 		bool lastFade = false;
@@ -226,7 +226,7 @@ public class HomeCommand39 : HomeCommandBase
 	/// <summary>
 	/// Waits for a tap while no opening effect is playing, then sets the skip flag.
 	/// </summary>
-	private IEnumerator InputCheckCoroutine(HomeCommandBase.Handler Finish)
+	private IEnumerator InputCheckCoroutine(Handler Finish)
 	{
 		for (;;)
 		{
@@ -245,7 +245,7 @@ public class HomeCommand39 : HomeCommandBase
 	/// Builds and runs the opening effect for one unit, and waits until its animation has ended and
 	/// the screen is then tapped.
 	/// </summary>
-	private IEnumerator UnitOpenCoroutine(int index, PrizeMonsterStatus _pms, HomeCommandBase.Handler Finish)
+	private IEnumerator UnitOpenCoroutine(int index, PrizeMonsterStatus _pms, Handler Finish)
 	{
 		bool loop = true;
 		// TouchStart is set by the end trigger of the animation, so taps made during the animation
@@ -412,7 +412,7 @@ public class HomeCommand39 : HomeCommandBase
 		AbstractManager<SoundManager>.GetInstance().PlaySoundZSID(sid, 0);
 	}
 
-	private void OpenUnitDetail(int idx, HomeCommandBase.Handler Finish)
+	private void OpenUnitDetail(int idx, Handler Finish)
 	{
 		PrizeMonsterStatus prizeMonsterStatus = AbstractManager<GatyaManager>.GetInstance().GetPrizeMonsterStatus(idx);
 		// Opens the detail screen for this prize using command ID 40, with the prize index as the

@@ -10,7 +10,7 @@ public class HomeCommand40 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		this.CoroutineObject.StartCoroutine(this.FriendSearchCoroutine(Finish));
 	}
@@ -19,7 +19,7 @@ public class HomeCommand40 : HomeCommandBase
 	/// Runs the friend search; on an error the dialog choice decides whether to retry, stop, or go
 	/// back to the title.
 	/// </summary>
-	private IEnumerator FriendSearchCoroutine(HomeCommandBase.Handler Finish)
+	private IEnumerator FriendSearchCoroutine(Handler Finish)
 	{
 		bool loop = true;
 		bool Next = false;
@@ -46,8 +46,8 @@ public class HomeCommand40 : HomeCommandBase
 				break;
 			}
 			bool e_loop = true;
-			HomeCommandBase.ErrorExecute retry = HomeCommandBase.ErrorExecute.None;
-			AbstractManager<DialogMessageManager>.GetInstance().ErrorCheck(errornum, delegate(HomeCommandBase.ErrorExecute x)
+			ErrorExecute retry = ErrorExecute.None;
+			AbstractManager<DialogMessageManager>.GetInstance().ErrorCheck(errornum, delegate(ErrorExecute x)
 			{
 				retry = x;
 				e_loop = false;
@@ -56,12 +56,12 @@ public class HomeCommand40 : HomeCommandBase
 			{
 				yield return 0;
 			}
-			if (retry == HomeCommandBase.ErrorExecute.BackToTitle)
+			if (retry == ErrorExecute.BackToTitle)
 			{
 				// On BackToTitle the coroutine ends without calling Finish.
 				yield break;
 			}
-			if (retry == HomeCommandBase.ErrorExecute.None)
+			if (retry == ErrorExecute.None)
 			{
 				break;
 			}

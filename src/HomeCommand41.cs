@@ -12,7 +12,7 @@ public class HomeCommand41 : HomeCommandBase
 	/// Fills UnitViewManager from the calling screen and the kind values, then opens the unit
 	/// detail view; with no matching case it only calls Finish.
 	/// </summary>
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		bool flag = false;
 		int openInformationState = 43;

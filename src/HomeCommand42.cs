@@ -8,7 +8,7 @@ public class HomeCommand42 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		bool flag = false;
 		// Only Quest states 3 and 7 open a helper; the check below is always true here, so

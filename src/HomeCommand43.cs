@@ -10,7 +10,7 @@ public class HomeCommand43 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		int idx = kind[0];
 		// kind[1] == 0 means apply; any other value means cancel.
@@ -18,7 +18,7 @@ public class HomeCommand43 : HomeCommandBase
 		this.CoroutineObject.StartCoroutine(this.FriendRequestCoroutine(idx, Apply, Finish));
 	}
 
-	private IEnumerator FriendRequestCoroutine(int FriendNum, bool Apply, HomeCommandBase.Handler Finish)
+	private IEnumerator FriendRequestCoroutine(int FriendNum, bool Apply, Handler Finish)
 	{
 		bool loop = true;
 		bool Succece = true;

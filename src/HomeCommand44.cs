@@ -10,7 +10,7 @@ public class HomeCommand44 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		int type2 = kind[0];
 		this.CoroutineObject.StartCoroutine(this.HomeCommand44Coroutine(type2, Finish));
@@ -20,7 +20,7 @@ public class HomeCommand44 : HomeCommandBase
 	/// type 0 deletes the selected friend after a yes/no prompt; 1 sets the favourite mark and 2
 	/// clears it; any other value does nothing.
 	/// </summary>
-	private IEnumerator HomeCommand44Coroutine(int type, HomeCommandBase.Handler Finish)
+	private IEnumerator HomeCommand44Coroutine(int type, Handler Finish)
 	{
 		bool loop = false;
 		bool Reflash = false;
@@ -79,8 +79,8 @@ public class HomeCommand44 : HomeCommandBase
 						break;
 					}
 					loop = true;
-					HomeCommandBase.ErrorExecute OneMore = HomeCommandBase.ErrorExecute.None;
-					AbstractManager<DialogMessageManager>.GetInstance().ErrorCheck(error, delegate(HomeCommandBase.ErrorExecute x)
+					ErrorExecute OneMore = ErrorExecute.None;
+					AbstractManager<DialogMessageManager>.GetInstance().ErrorCheck(error, delegate(ErrorExecute x)
 					{
 						OneMore = x;
 						loop = false;
@@ -89,7 +89,7 @@ public class HomeCommand44 : HomeCommandBase
 					{
 						yield return 0;
 					}
-					if (OneMore != HomeCommandBase.ErrorExecute.Retry)
+					if (OneMore != ErrorExecute.Retry)
 					{
 						break;
 					}

@@ -11,12 +11,12 @@ public class HomeCommand46 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		this.CoroutineObject.StartCoroutine(this.FriendCodeInputCoroutine(Finish));
 	}
 
-	private IEnumerator FriendCodeInputCoroutine(HomeCommandBase.Handler Finish)
+	private IEnumerator FriendCodeInputCoroutine(Handler Finish)
 	{
 		// The typed text is copied into the search ID on every frame, so the field updates live
 		// while the keyboard is open.

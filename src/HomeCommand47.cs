@@ -10,12 +10,12 @@ public class HomeCommand47 : HomeCommandBase
 		}
 	}
 
-	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, HomeCommandBase.Handler Finish)
+	public override void Exec(HomeInnerModel model, int[] kind, HomeFactory.HomeScreenType type, int StateID, tk2dButton CallButton, Handler Finish)
 	{
 		this.CoroutineObject.StartCoroutine(this.FriendRequestCoroutine(Finish));
 	}
 
-	private IEnumerator FriendRequestCoroutine(HomeCommandBase.Handler Finish)
+	private IEnumerator FriendRequestCoroutine(Handler Finish)
 	{
 		// Expects an earlier search to have left a result; a null result would throw here.
 		FriendHelperStatusModel friend = AbstractManager<FriendHelperManager>.GetInstance().SearchFriendValue();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using QuestList = FarmingQuestListModel.QuestList;
 
 /// <summary>
 /// Runs the server calls a screen change needs and shows a connection message while it waits.
@@ -236,7 +235,7 @@ public class HomeConnectManager : AbstractManager<HomeConnectManager>
 
 						// State 2 loads WPP thumbnails and state 5 loads ACEEC thumbnails.
 						ShopManager.ShopType trans_type = (ShopManager.ShopType)((NextStateID == 2) ?
-									ShopManager.ShopType.WPP : ShopManager.ShopType.ACEEC);
+									ShopManager.ShopType.Bonds : ShopManager.ShopType.Priestess);
 
 						AbstractManager<ShopManager>.GetInstance().LoadThumbnail(trans_type, () =>
 						{

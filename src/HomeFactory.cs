@@ -204,6 +204,126 @@ public class HomeFactory : AbstractManager<HomeFactory>
 		Other,
 		ExtraView,
 		ExtraScreen,
+		// No screen shown (GetScreenType answers none), and a button that runs its command without a
+		// transition (its DownType is none).
+		NULL = none,
+		NotMove = none,
+	}
+
+	/// <summary>
+	/// IDs of HomeCommand72-94 (HomeCommandNN has ID NN-1).
+	/// </summary>
+	public enum HomeCommandID
+	{
+		RankingReturnCheck = 71,
+		RankingGetList,
+		ReturnQuest,
+		RankingReload,
+		MailList,
+		MailGetItems,
+		MailDelete,
+		MailOpen,
+		MonsterJoinSelectPassive,
+		MonsterJoinPassiveSelected,
+		PassiveSkillInfo,
+		MonsterJoinUnitChange,
+		SkillSlotChange,
+		SkillSlotClose,
+		NameChange,
+		ClearResult02,
+		DirectWeb,
+		ToGacyaView,
+		ReadyItemBuy,
+		GameSetting,
+		RankingHistoryDetail,
+		LanguageSelect,
+		Trial,
+	}
+
+	/// <summary>
+	/// State IDs of screens opened by name (the type is given beside each use).
+	/// </summary>
+	public enum HomeDispID
+	{
+		Event0107 = 0,		// Gatya
+		Shop3 = 3,			// Shop: birth date input
+		Shop4 = 3,			// ExtraView: product list
+		Quest0105 = 5,		// Quest: event world
+		Quest0106 = 6,		// Quest: event area
+		RankingList4 = 30,	// ExtraView
+		Mail4 = 34,			// ExtraView
+	}
+
+	public enum HomeQuestID
+	{
+		Ready = 0,
+	}
+
+	/// <summary>
+	/// Command IDs of the forced jumps from the home menu (HomeCommand64 and HomeCommand73).
+	/// </summary>
+	public enum HomeCommandType
+	{
+		CommandHomeMenu_EventQuestForceJump = 63,
+		CommandHomeMenu_EventRankingForceJump = 72,
+	}
+
+	/// <summary>
+	/// Command IDs of the friend and helper panels.
+	/// </summary>
+	public enum KeriCommand
+	{
+		FriendReFlash = 34,
+		HoldView = 41,
+		FriendApplyOk = 42,
+		UserDetailsWindow = 44,
+	}
+
+	public enum TeamStateViewType
+	{
+		TeamHome = 1,
+		TeamExchenge = 4,
+		MonsterDetailsView = 5,
+	}
+
+	public enum ExtraviewStateViewType
+	{
+		RodView = 5,
+		Ranking = 30,
+		TsuuhanResultView = 32,
+	}
+
+	public enum ExtraScreenStateViewType
+	{
+		SaleSelectMonsterListView = 2,
+	}
+
+	public enum OtherStateViewType
+	{
+		FriendSetHelperMonsterListView = 10,
+	}
+
+	public enum HomeState
+	{
+		none,
+	}
+
+	/// <summary>
+	/// Command ID of the move to the stone shop (HomeCommand90): 0 closes the popup, 1 goes to the
+	/// shop screen first.
+	/// </summary>
+	public enum HomeScreenEvent
+	{
+		MapMove = 89,
+	}
+
+	/// <summary>
+	/// ExtraView state IDs.
+	/// </summary>
+	public enum ExtraView
+	{
+		FishingFinish = 6,
+		UnitMax = 28,
 	}
 	
 	public enum ModelType

@@ -91,7 +91,7 @@ public class HomeInnerTransitionModel
 /// <summary>
 /// Configuration for one inner home screen.
 /// </summary>
-public class HomeInnerModel : MonoBehaviour
+public class HomeInnerModel : HomeInnerModel_View
 {
 	/// <summary>
 	/// HideInInspector hides this from the inspector, but Unity still serializes the value.
@@ -105,8 +105,6 @@ public class HomeInnerModel : MonoBehaviour
 	/// </summary>
 	public int StartUpSpecialCommand;
 	public int[] SpecialArguments;
-	public HomeInnerTransitionModel[] HomeScreenRoots;
-	public HomeInnerUIStatusValueModel[] HomeScreenMonsterStatus;
 	/// <summary>
 	/// This is an int, unlike WindowPosition, which is a Vector3.
 	/// </summary>

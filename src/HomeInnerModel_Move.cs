@@ -1,11 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Repeats the transition and status arrays of HomeInnerModel and adds an automatic swipe flag.
+/// Adds an automatic swipe flag to the transition and status arrays of HomeInnerModel_View.
 /// </summary>
-public class HomeInnerModel_Move : MonoBehaviour
+public class HomeInnerModel_Move : HomeInnerModel_View
 {
-	public HomeInnerTransitionModel[] HomeScreenRoots;
-	public HomeInnerUIStatusValueModel[] HomeScreenMonsterStatus;
 	public bool AutoSwipe;
 }

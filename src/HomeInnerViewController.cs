@@ -1,5 +1,4 @@
 using UnityEngine;
-using MonsterLongEvent;
 using System.Collections.Generic;
 using System.Collections;
 
@@ -58,7 +57,7 @@ public class HomeInnerViewController : MonoBehaviour {
         return -1;
     }
 
-    public int AddModel(HomeInnerModel_Move model, HomeFactory.HomeScreenType ThisType, int ThisStateID)
+    public int AddModel(HomeInnerModel_View model, HomeFactory.HomeScreenType ThisType, int ThisStateID)
     {
         if (IDList != null)
         {
@@ -383,7 +382,7 @@ public class HomeInnerViewModelInfo
         Events = new HomeViewCommandEvent();
     }
 
-    public HomeInnerViewModelInfo(int id, HomeInnerModel_Move model, HomeFactory.HomeScreenType thisType, int thisStateID)
+    public HomeInnerViewModelInfo(int id, HomeInnerModel_View model, HomeFactory.HomeScreenType thisType, int thisStateID)
     {
         ViewUpdateFlg = false;
 

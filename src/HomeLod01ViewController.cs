@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GooglePlayGames;
 
 /// <summary>
 /// Shows the rod picked in RodViewManager: its name, element, series stage, power, leader and fever

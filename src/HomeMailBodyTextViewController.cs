@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GooglePlayGames;
 
 /// <summary>
 /// Shows the selected mail's title, send date, body and up to five attached items, and sets the

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using GooglePlayGames;
 
 /// <summary>
 /// Shows one news article. The description may hold &lt;img&gt;name&lt;/img&gt; banner tags, each

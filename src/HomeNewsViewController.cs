@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GooglePlayGames;
 
 /// <summary>
 /// Shows the news list for the current tab (notice, maintenance, bug), with a new-item mark on each

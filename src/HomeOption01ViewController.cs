@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GooglePlayGames;
 
 /// <summary>
 /// Option menu icons: the friend icon shows only when FriendFiledCount is above zero. The Google

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GooglePlayGames;
 
 /// <summary>
 /// Sound, frame-rate and effect toggles. Each has two slots: in slot 0 On follows the setting, and

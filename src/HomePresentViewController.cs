@@ -119,7 +119,7 @@ public class MailInfo
         {
             CultureInfo ci = new CultureInfo("ja-JP");
             // DateTime.Parse uses the current culture and throws if the string cannot be parsed.
-            DateTime dt = DateTime.Parse(mail.SendDatetime);
+            System.DateTime dt = System.DateTime.Parse(mail.SendDatetime);
             this.DateTime = dt.ToString("yyyy年M月d日(ddd)", ci);
             // YetReceipt is true when ReceiptFlag is 1, and Unread is true when ViewFlag is 0.
             this.YetReceipt = (mail.ReceiptFlag == 1);

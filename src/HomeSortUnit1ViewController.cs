@@ -88,7 +88,7 @@ public class HomeSortUnit1ViewController : HomeViewControllerBase {
 				MonsterSortTypeButtonModel[] buttons=infos[h].Buttons;
 				// Default sort is single-choice, so only the button whose ID equals the sort
 				// attribute lights; filter and ability panels below allow several at once.
-				if(infos[h].SortType==BoxManager.BoxSortType.Default){
+				if(infos[h].SortType==BoxManager.BoxSortType.Sort){
 					for(int i=0;i<buttons.Length;i++){
 						bool boo2=(int)OnBoxSort==buttons[i].ID;
 						buttons[i].ButtonOn.SetActive(boo2);

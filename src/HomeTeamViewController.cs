@@ -1,4 +1,3 @@
-using SupportCS;
 using System;
 using System.Collections;
 using System.Collections.Generic;

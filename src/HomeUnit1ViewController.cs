@@ -457,7 +457,7 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 						obj.ChangeLayer(ViewModels[a].PassiveAnchor[b].layer);
 						obj.transform.localPosition = Vector3.zero;
 						obj.transform.localScale = Vector3.one;
-						sList.Add(obj);
+						ala.Add(obj);
 						HomePassiveIconSubModel m = obj.GetComponent<HomePassiveIconSubModel>();
 						m.PassiveIconOver.SetActive(false);
 						m.PassiveIConSel.SetActive(false);
@@ -529,8 +529,8 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 				addobj1.layer = Anchor.layer;
 
 
-				sList.Add(addObj);
-				// Only the copy is kept, under addObj, which is tracked in sList; the factory's
+				ala.Add(addObj);
+				// Only the copy is kept, under addObj, which is tracked in ala; the factory's
 				// object is destroyed.
 				GameObject.Destroy(obj1); obj1 = null;
 			}
@@ -629,7 +629,7 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 				addobj1.layer = Anchor.layer;
 
 
-				sList.Add(addObj);
+				ala.Add(addObj);
 				GameObject.Destroy(obj); obj = null;
 			}
 		}

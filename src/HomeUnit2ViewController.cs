@@ -474,7 +474,7 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 						p_AddPassiveIcon.transform.localPosition = Vector3.zero;
 						p_AddPassiveIcon.transform.localScale = Vector3.one;
 						
-						AddObjectList.Add(p_AddPassiveIcon);
+						ala.Add(p_AddPassiveIcon);
 						
 						HomePassiveIconSubModel p_HomePassiveIconSubModel = null;
 						p_HomePassiveIconSubModel = p_AddPassiveIcon.GetComponent<HomePassiveIconSubModel>();
@@ -554,7 +554,7 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 			{
 				// An empty holder is placed under the anchor and the copy goes inside it, so the
 				// holder carries the anchor's layer and unit scale and is what gets recorded in
-				// AddObjectList.
+				// ala.
 				GameObject addObj = new GameObject();
 				addObj.transform.parent = Anchor.transform;
 				addObj.transform.localPosition = Vector3.zero;
@@ -567,7 +567,7 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 				addobj1.transform.localScale = Vector3.one;
 				addobj1.layer = Anchor.layer;
 				
-				AddObjectList.Add(addObj);
+				ala.Add(addObj);
 
 				// Only the instantiated copy is kept; the object handed back by the factory is
 				// destroyed once it has been copied.
@@ -616,7 +616,7 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 				addobj1.transform.localPosition = Vector3.zero;
 				addobj1.transform.localScale = Vector3.one;
 				addobj1.layer = Anchor.layer;
-				AddObjectList.Add(addObj);
+				ala.Add(addObj);
 
 				Object.Destroy(p_ElementEffectObj);
 			}
@@ -651,7 +651,7 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 				continue;
 			}
 
-			bool p_flag = (AbstractManager<UnitViewManager>.GetInstance().NowSkillTabType == (SkillTabStructure.SkillTabType)i);
+			bool p_flag = (AbstractManager<UnitViewManager>.GetInstance().NowSkillTabType == (SkillTabButtonType)i);
 			
 			if(p_Tabs[i].ObjectRoot != null)
 			{

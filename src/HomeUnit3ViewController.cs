@@ -487,14 +487,14 @@ public class HomeUnit3ViewController : HomeViewControllerBase
 					// The factory result serves only as a template. A copy is parented under a
 					// fresh holder and the source is destroyed, and the holder goes into ala for
 					// later cleanup.
-					GameObject addobj1 = (GameObject)Instantiate( gcObject );
+					GameObject addobj1 = (GameObject)GameObject.Instantiate( gcObject );
 					addobj1.transform.parent = addObj.transform;
 					addobj1.transform.localPosition = Vector3.zero;
 					addobj1.transform.localScale = Vector3.one;
 					addobj1.layer = Anchor.layer;
 					
 					ala.Add( addObj );
-					Destroy( gcObject );
+					GameObject.Destroy( gcObject );
 				}
 			}
 		}
@@ -553,7 +553,7 @@ public class HomeUnit3ViewController : HomeViewControllerBase
 				addObj.transform.localScale = Vector3.one;
 				addObj.layer = Anchor.layer;
 				
-				GameObject addobj1 = (GameObject)Instantiate( gcObject );
+				GameObject addobj1 = (GameObject)GameObject.Instantiate( gcObject );
 				addobj1.transform.parent = addObj.transform;
 				addobj1.transform.localPosition = Vector3.zero;
 				addobj1.transform.localScale = Vector3.one;
@@ -561,7 +561,7 @@ public class HomeUnit3ViewController : HomeViewControllerBase
 				
 				if( faceObject != null )
 				{
-					GameObject addobj2 = (GameObject)Instantiate( faceObject );
+					GameObject addobj2 = (GameObject)GameObject.Instantiate( faceObject );
 					addobj2.transform.parent = addObj.transform;
 					addobj2.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
 					addobj2.transform.localScale = Vector3.one;
@@ -581,11 +581,11 @@ public class HomeUnit3ViewController : HomeViewControllerBase
 				}
 				
 				ala.Add( addObj );
-				Destroy( gcObject );
+				GameObject.Destroy( gcObject );
 
 				if( faceObject != null )
 				{
-					Destroy( faceObject );
+					GameObject.Destroy( faceObject );
 				}
 			}
 		}
@@ -618,14 +618,14 @@ public class HomeUnit3ViewController : HomeViewControllerBase
 				addObj.transform.localScale = Vector3.one;
 				addObj.layer = Anchor.layer;
 				
-				GameObject addobj1 = (GameObject)Instantiate( gcObject );
+				GameObject addobj1 = (GameObject)GameObject.Instantiate( gcObject );
 				addobj1.transform.parent = addObj.transform;
 				addobj1.transform.localPosition = Vector3.zero;
 				addobj1.transform.localScale = Vector3.one;
 				addobj1.layer = Anchor.layer;
 				
 				ala.Add( addObj );
-				Destroy( gcObject );
+				GameObject.Destroy( gcObject );
 			}
 		}
 		

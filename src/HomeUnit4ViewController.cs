@@ -352,8 +352,8 @@ public class HomeUnit4ViewController : HomeViewControllerBase {
 				addobj1.transform.localScale = Vector3.one;
 				addobj1.layer = Anchor.layer;
 
-				// The holder is registered in AddObject, the base class's list of created objects.
-				AddObject.Add( AddObj );
+				// The holder is registered in ala, the base class's list of created objects.
+				ala.Add( AddObj );
 
 				//ローカルデータに臨時で格納したオブジェクトを削除
 				Object.Destroy( Obj );
@@ -397,7 +397,7 @@ public class HomeUnit4ViewController : HomeViewControllerBase {
 				addobj1.transform.localScale = Vector3.one;
 				addobj1.layer = Anchor.layer;
 
-				AddObject.Add( AddObj );
+				ala.Add( AddObj );
 
 				//ローカルデータに臨時で格納したオブジェクトを削除
 				Object.Destroy( Obj );

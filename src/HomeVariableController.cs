@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Miscellaneous;
-using SelectStatus;
 
 /// <summary>
 /// Per-panel record for one pooled view object: the instantiated object, the component models it

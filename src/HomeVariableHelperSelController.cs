@@ -112,7 +112,7 @@ public class HomeVariableHelperSelController : HomeVariableUnitSubIconsControlle
 			// The failure callback also clears Creating3, so the wait below ends even if the frame
 			// is not created; MonsterFrame then stays null or keeps the previous iteration's
 			// object.
-			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(Init: true, delegate(GameObject o)
+			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true, delegate(GameObject o)
 			{
 				MonsterFrame = o;
 				Creating3 = false;

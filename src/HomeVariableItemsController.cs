@@ -148,7 +148,9 @@ public class HomeVariableItemsController : HomeVariableControllerBase
 				else if (AnchorPositionList[i].ChengeAnchorFlg && vObject.ThumbObject != null)
 				{
 					tk2dSprite thumb = vObject.ThumbObject.GetComponent<tk2dSprite>();
-					AbstractManager<ItemGraphicFactory>.GetInstance().GetDummyItemThumbnail(out var Collection, out var ThumbName);
+					tk2dSpriteCollectionData Collection;
+					string ThumbName;
+					AbstractManager<ItemGraphicFactory>.GetInstance().GetDummyItemThumbnail(out Collection, out ThumbName);
 					thumb.SetSprite(Collection, ThumbName);
 				}
 			}

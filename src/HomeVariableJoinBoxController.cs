@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using P31RestKit;
 using System.Collections.Generic;
 
 /// <summary>

@@ -56,7 +56,7 @@ public class HomeVariablePickupUnitBoxController : HomeVariableControllerBase
 					thumbnailObj = x;
 					loop1 = false;
 				});
-				AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(active: true, delegate(GameObject x)
+				AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true, delegate(GameObject x)
 				{
 					frameObj = x;
 					loop2 = false;

@@ -85,7 +85,7 @@ public class HomeVariablePictureBook01Controller : HomeVariableControllerBase
 			loop2 = true;
 			// Both loads are requested before the wait, so they may finish in either order; the
 			// frame's error callback also ends its wait.
-			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(active: true, delegate(GameObject b)
+			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true, delegate(GameObject b)
 			{
 				obj2 = b;
 				loop2 = false;

@@ -280,7 +280,7 @@ public class HomeVariableRod3Controller : HomeVariableControllerBase
 	private void ObjectViewRefresh(RodBoxInfo[] Status, bool ChangeFlg)
 	{
 		// 装備しているアイテムのIDを取得
-		UnitParam	playerUnitIconParam		= AbstractManager<PlayerInfoManager>.GetInstance().GetNowSelectUnitInfo();
+		UnitInfo	playerUnitIconParam		= AbstractManager<PlayerInfoManager>.GetInstance().GetNowSelectUnitInfo();
 		// Used below to mark only the rod fitted to the selected unit.
 		int			_UseID					= playerUnitIconParam.RodID;
 

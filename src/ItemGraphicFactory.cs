@@ -47,7 +47,7 @@ public class ItemGraphicFactory : AbstractManager<ItemGraphicFactory>
 			// Bundle numbering starts at 1, so a ThumbnailCount of 3 gives names ending in 1, 2
 			// and 3 followed by ".unity3d".
 			string FileName = DirectoryManager.GetInstance().ItemBaseDirectoryPath + ThumbnailName + (i + 1).ToString() + ".unity3d";
-			FileList.Add(new DownloadAssetCollection((int)CacheLoadManager.eCacheType.ASSETBUNDLE, FileName));
+			FileList.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.ItemThumbGraphic, FileName));
 		}
 
 		bool loop = true;
@@ -75,7 +75,7 @@ public class ItemGraphicFactory : AbstractManager<ItemGraphicFactory>
                 
                 GameObject obj = null;
 				loop = true;
-				CacheLoadManager.GetInstance().CacheLoad((int)CacheLoadManager.eCacheType.ASSETBUNDLE, url, objName, objName,
+				CacheLoadManager.GetInstance().CacheLoad((int)DirectoryManager.Directories.ItemThumbGraphic, url, objName, objName,
 					new HandlerObject(delegate(GameObject o) { obj = o; loop = false; }));
 				while (loop == true)
 				{
@@ -202,7 +202,7 @@ public class ItemGraphicFactory : AbstractManager<ItemGraphicFactory>
         {
             string FileName = DirectoryManager.GetInstance().ItemBaseDirectoryPath + ThumbnailName + (i + 1).ToString() + ".unity3d";
             files.Add(FileName);
-            types.Add((int)CacheLoadManager.eCacheType.ASSETBUNDLE);
+            types.Add((int)DirectoryManager.Directories.ItemThumbGraphic);
         }
         DownloadManager.GetInstance().AddAssetDownload(types.ToArray(), files.ToArray());
     }

@@ -102,7 +102,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 		string FileName = AbstractManager<DirectoryManager>.GetInstance().MonsterThumbnailDirectoryPath 
 			+ ThumbnailPrefabName + ".unity3d";
 		FileList.Add(new DownloadAssetCollection(
-			(int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail, FileName));
+			(int)DirectoryManager.Directories.MonsterThumbnail, FileName));
 		
 		int[] outType;
 		string[] outFileName;
@@ -142,7 +142,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 		string FileName = AbstractManager<DirectoryManager>.GetInstance().MonsterThumbnailDirectoryPath 
 			+ ThumbnailPrefabName + ".unity3d";
 		FileList.Add(new DownloadAssetCollection(
-			(int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail, FileName));
+			(int)DirectoryManager.Directories.MonsterThumbnail, FileName));
 		
 		int[] outType;
 		string[] outFileName;
@@ -231,7 +231,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 				GameObject obj = null;
 
 				AbstractManager<CacheLoadManager>.GetInstance().
-					CacheLoad((int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail, url, AssetName, objName, new HandlerObject((GameObject o) => {
+					CacheLoad((int)DirectoryManager.Directories.MonsterThumbnail, url, AssetName, objName, new HandlerObject((GameObject o) => {
 						obj = o;
 						loop = false;
 						}));
@@ -262,7 +262,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 			string FileName = AbstractManager<DirectoryManager>.GetInstance().MonsterThumbnailDirectoryPath 
 				+ AbstractManager<CacheLoadManager>.GetInstance().GetFileName((int)type, ThumbnailPrefabName) + ".unity3d";
 			if(!AbstractManager<CacheLoadManager>.GetInstance().CheckFileName(new DownloadAssetCollection(
-				(int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail, FileName))) {
+				(int)DirectoryManager.Directories.MonsterThumbnail, FileName))) {
 				MonsterThumbnailAssetLoad(new Handler(() => {
 					StartCoroutine(GetMonsterDataCoroutine(MonsterGraphicID, type, SetObj, Finish));
 				}));
@@ -301,7 +301,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 				string FileName = AbstractManager<DirectoryManager>.GetInstance().MonsterBaseDirectoryPath 
 					+ string.Format("{0:000000}", MonsterGraphicID) + ".unity3d";
 				List<DownloadAssetCollection> FileList = new List<DownloadAssetCollection>();
-				FileList.Add(new DownloadAssetCollection((int)AssetManager.AssetUtility.AssetType.StaticMonster, FileName));
+				FileList.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.MonsterGraphic, FileName));
 				bool loop = true;
 				// Thumbnails come from the shared thumbnail bundle, so the per-monster bundle is
 				// fetched only for the other types.
@@ -323,12 +323,12 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 				string HeadName = string.Empty;
 				string DummyPath = string.Empty;
 				GameObject DummyObject = null;
-				int loadtype = (int)AssetManager.AssetUtility.AssetType.StaticMonster;
+				int loadtype = (int)DirectoryManager.Directories.MonsterGraphic;
 				switch(type) {
 				case AssetType.Thumbnail:
 					url = FileManager.GetCachePath() + AbstractManager<DirectoryManager>.GetInstance().MonsterThumbnailDirectoryPath + ThumbnailPrefabName + ".unity3d";
 					assetname = ThumbnailPrefabName;
-					loadtype = (int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail;
+					loadtype = (int)DirectoryManager.Directories.MonsterThumbnail;
 					HeadName = ThumbnailName;
 					DummyPath = ThumbnailPath + ThumbnailName + DummyNumber;
 					DummyObject = DummyThumbObject;
@@ -419,7 +419,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 				string HeadName = string.Empty;
 				string DummyPath = string.Empty;
 				GameObject DummyObject = null;
-				int loadtype = (int)AssetManager.AssetUtility.AssetType.StaticMonster;
+				int loadtype = (int)DirectoryManager.Directories.MonsterGraphic;
 				switch(type) {
 				case AssetType.Thumbnail:
 					HeadName = ThumbnailName;
@@ -452,7 +452,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 					string FileName = AbstractManager<DirectoryManager>.GetInstance().MonsterBaseDirectoryPath 
 						+ string.Format("{0:000000}", MonsterGraphicID) + ".unity3d";
 					List<DownloadAssetCollection> FileList = new List<DownloadAssetCollection>();
-					FileList.Add(new DownloadAssetCollection((int)AssetManager.AssetUtility.AssetType.StaticMonster, FileName));
+					FileList.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.MonsterGraphic, FileName));
 					bool loop = true;
 
 					string url;
@@ -476,7 +476,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 					else {
 						url = FileManager.GetCachePath() + AbstractManager<DirectoryManager>.GetInstance().MonsterThumbnailDirectoryPath + ThumbnailPrefabName + ".unity3d";
 						assetname = ThumbnailPrefabName;
-						loadtype = (int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail;
+						loadtype = (int)DirectoryManager.Directories.MonsterThumbnail;
 					}
 
 					{ 
@@ -625,7 +625,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 			+ ThumbnailPrefabName + ".unity3d";
 		bool loop = false;
 		if(!AbstractManager<CacheLoadManager>.GetInstance().CheckFileName(new DownloadAssetCollection(
-			(int)AssetManager.AssetUtility.AssetType.StaticMonsterThumbnail, FileName))) {
+			(int)DirectoryManager.Directories.MonsterThumbnail, FileName))) {
 			loop = true;
 			MonsterThumbnailAssetLoad(new Handler(() => {
 				loop = false;

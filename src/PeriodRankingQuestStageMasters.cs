@@ -1,5 +1,5 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
+using static WWWReceivedBaseModel;
 
 /// <summary>
 /// Stage record for period ranking quests. Its fields are inherited from BaseStageMasters and

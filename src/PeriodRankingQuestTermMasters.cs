@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
+using static WWWReceivedBaseModel;
 
 /// <summary>
 /// Time window and reward grouping for one ranking area. It links to PeriodRankingRewardMasters

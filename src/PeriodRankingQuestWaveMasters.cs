@@ -1,5 +1,5 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
+using static WWWReceivedBaseModel;
 
 /// <summary>
 /// One step of a stage's wave script, tied to its stage by PeriodRankingQuestStageMastersId.

@@ -1,5 +1,5 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
+using static WWWReceivedBaseModel;
 
 /// <summary>
 /// Maps a rank range within a group to a reward group. With Lower 1 and Upper 10 the range covers

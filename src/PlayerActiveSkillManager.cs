@@ -18,6 +18,14 @@ public class PlayerActiveSkillManager : AbstractManager<PlayerActiveSkillManager
 		B
 	}
 
+	/// <summary>
+	/// Skill kinds counted down by actions rather than turns: kind 26 loses one count per attack.
+	/// </summary>
+	public enum CountType
+	{
+		Attack = 26
+	}
+
 
 	// プレイヤーアクティブスキル情報
 	public class PlayerActiveSkillInfo

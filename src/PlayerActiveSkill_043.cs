@@ -81,7 +81,7 @@ public class PlayerActiveSkill_043 : PlayerActiveSkillBase
         bool bResult = true;
 
         // 変化条件
-        DropFactory.StoneAttr fromAttr = (DropFactory.StoneAttr)m_fromAttr;
+        AttrDefine.StoneAttr fromAttr = (AttrDefine.StoneAttr)m_fromAttr;
         // 変化後の属性
         int param0_no = 0;
         int toAttr = (int)asd.args[param0_no] - 1;

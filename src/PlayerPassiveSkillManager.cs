@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MasterData.DataClass;
 using UnityEngine;
 
 public class PlayerPassiveSkill_002035 : PlayerPassiveSkillBase
@@ -326,6 +325,14 @@ public class PlayerPassiveSkillManager : AbstractManager<PlayerPassiveSkillManag
 			UnitLeader = 2,
 			UnitPassive = 3,
 			All = 4
+		}
+
+		/// <summary>
+		/// Which param of the unit (0 = main) a single-value query reads; the bomb power is the main one.
+		/// </summary>
+		public enum PassiveSkillTypeOne
+		{
+			BombMul = 0
 		}
 
 		private int _unitID;

@@ -25,6 +25,7 @@ public class QuestManager : AbstractManager<QuestManager>
 
     public enum QuestType
     {
+        None = -1,
         Tutorial = 0,
         Main = 1,
         Technical = 2,

@@ -1,5 +1,5 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
+using static WWWReceivedBaseModel;
 
 /// <summary>
 /// Quest type name, together with the name of the table that holds that type's quests.

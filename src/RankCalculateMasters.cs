@@ -1,5 +1,5 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
+using static WWWReceivedBaseModel;
 
 /// <summary>
 /// Per-rank thresholds and limits: the experience needed plus the cost, stamina and friend caps for

@@ -59,7 +59,7 @@ public class RodFactory : AbstractManager<RodFactory>
         {
             // Bundle files are numbered from 1, e.g. "rodthumbnail1.unity3d" when i is 0.
             string FileName = AbstractManager<DirectoryManager>.GetInstance().RodThumbDirectoryPath + ThumbnailName + (i + 1) + ".unity3d";
-            FileList.Add(new DownloadAssetCollection(FileManager.AssetBundleType.RodIcon, FileName));
+            FileList.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.RodThumbGraphic, FileName));
         }
 
         bool loop = true;
@@ -93,7 +93,7 @@ public class RodFactory : AbstractManager<RodFactory>
 
                 loop = true;
                 AbstractManager<CacheLoadManager>.GetInstance().CacheLoad(
-                    FileManager.AssetBundleType.RodIcon,
+                    (int)DirectoryManager.Directories.RodThumbGraphic,
                     url,
                     objName,
                     objName,
@@ -297,7 +297,7 @@ public class RodFactory : AbstractManager<RodFactory>
 
         // The ID is zero-padded to five digits, so ID 42 gives "rdm00042.unity3d".
         string FileName = AbstractManager<DirectoryManager>.GetInstance().RodModelDirectoryPath + RodModelName + (string.Format("{0:00000}", GraphicID)) + ".unity3d";
-        FileList.Add(new DownloadAssetCollection(FileManager.AssetBundleType.RodModel, FileName));
+        FileList.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.RodModelGraphic, FileName));
         bool loop = true;
         int[] outType;
         string[] outFileName;
@@ -324,7 +324,7 @@ public class RodFactory : AbstractManager<RodFactory>
             GameObject obj = null;
             loop = true;
             AbstractManager<CacheLoadManager>.GetInstance().CacheLoad(
-                FileManager.AssetBundleType.RodModel,
+                (int)DirectoryManager.Directories.RodModelGraphic,
                 url,
                 objName,
                 objName,
@@ -367,7 +367,7 @@ public class RodFactory : AbstractManager<RodFactory>
         {
             string FileName = AbstractManager<DirectoryManager>.GetInstance().RodThumbDirectoryPath + ThumbnailName + (i + 1) + ".unity3d";
             fileNameList.Add(FileName);
-            fileTypeList.Add((int)FileManager.AssetBundleType.RodIcon);
+            fileTypeList.Add((int)DirectoryManager.Directories.RodThumbGraphic);
         }
         AbstractManager<DownloadManager>.GetInstance().AddAssetDownload(fileTypeList.ToArray(), fileNameList.ToArray());
     }

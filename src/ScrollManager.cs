@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ValriTra.Uitilitys;
 
 /// <summary>
 /// Singleton that owns every touch-scroll area, keyed by an ID from a fixed pool of 10; only the

@@ -381,7 +381,7 @@ internal class SerializeHelper
 		}
 
 		XmlSerializer serializer = new XmlSerializer(typeof(T));
-		var memStream = new MemoryStream(buffer);
+		var memStream = new MemoryStream(buffer, 0, XmlLength(buffer));
 		try
 		{
 			using(StreamReader reader=new StreamReader(memStream,System.Text.Encoding.UTF8))
@@ -455,7 +455,7 @@ internal class SerializeHelper
 					}
 
 					XmlSerializer serializer = new XmlSerializer(typeof(T));
-					var memStream = new MemoryStream(buffer);
+					var memStream = new MemoryStream(buffer, 0, XmlLength(buffer));
 					try
 					{
 						using(StreamReader sreader=new StreamReader(memStream,System.Text.Encoding.UTF8))
@@ -503,6 +503,20 @@ internal class SerializeHelper
 		
 
 		return isSuccess;
+	}
+
+	/// <summary>
+	/// Length of the decrypted XML without the zero bytes that block padding and the unused end of
+	/// the save buffer leave after it; the XML reader rejects them.
+	/// </summary>
+	static int XmlLength(byte[] buffer)
+	{
+		int length = buffer.Length;
+		while (length > 0 && buffer[length - 1] == 0)
+		{
+			length--;
+		}
+		return length;
 	}
 
 #endregion

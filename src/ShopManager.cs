@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ValriTra.Sonans;
 using System.Linq;
 
 /// <summary>

@@ -868,8 +868,8 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 
 			if(effName == null || effName.Length <= 0) {
 				switch(disturb) {
-					case (int)DropFactory.StoneType.Bomb: effName = "eff012"; break;
-					case (int)DropFactory.StoneType.Bug: effName = "eff025"; break;
+					case (int)DropFactory.StoneType.Bougai: effName = "eff012"; break;
+					case (int)DropFactory.StoneType.Poison: effName = "eff025"; break;
 					case (int)DropFactory.StoneType.Wall: effName = "eff024"; break;
 					default: effName = "eff012"; break;
 					}

@@ -1727,7 +1727,7 @@ public class SoundFileFactory : AbstractManager<SoundFileFactory> {
 		// Reset to true before the load, because wait may already be false from the download step.
 		wait = true;
 		CacheLoadManager.GetInstance().CacheLoadIntPtr(
-			(int)CacheLoadManager.ECacheType.SOUND,
+			(int)DirectoryManager.Directories.Sounds,
 			url, binFileName, ObjectName,
 			( System.IntPtr o ) => {
 			bin = o;
@@ -1772,7 +1772,7 @@ public class SoundFileFactory : AbstractManager<SoundFileFactory> {
 		// coroutine was started. In that case finish is called later. When the method returns
 		// false, finish is never called.
 		bDownload = !CacheLoadManager.GetInstance().IsAssetBundleDownloaded(
-			(int)CacheLoadManager.ECacheType.SOUND, filePath );
+			(int)DirectoryManager.Directories.Sounds, filePath );
 
 		if( bDownload ){
 			StartCoroutine( _DownloadBankFileCoroutine( groupName, finish ) );
@@ -1789,7 +1789,7 @@ public class SoundFileFactory : AbstractManager<SoundFileFactory> {
 		// サウンドファイルパス生成
 		string filePath = MakeSoundFilePath( groupName );
 		fileList.Add( new DownloadAssetCollection(
-			(int)CacheLoadManager.ECacheType.SOUND,
+			(int)DirectoryManager.Directories.Sounds,
 			filePath
 		) );
 
@@ -1827,7 +1827,7 @@ public class SoundFileFactory : AbstractManager<SoundFileFactory> {
 				continue;	//後方で追加指定があるため、ひとまずスキップ
 			}
 			DownloadManager.GetInstance().AddAssetDownload(
-				(int)CacheLoadManager.ECacheType.SOUND, MakeSoundFilePath( m_GroupName[i] ) );
+				(int)DirectoryManager.Directories.Sounds, MakeSoundFilePath( m_GroupName[i] ) );
 		}
 
 		// BGM
@@ -1841,7 +1841,7 @@ public class SoundFileFactory : AbstractManager<SoundFileFactory> {
 			string resourceName = GetSoundResourceId( resourceId );
 			if( resourceName != null ) {
 				DownloadManager.GetInstance().AddAssetDownload(
-					(int)CacheLoadManager.ECacheType.SOUND,
+					(int)DirectoryManager.Directories.Sounds,
 					MakeSoundFilePath( GetGroupName( resourceName ) ) );
 			}
 		}

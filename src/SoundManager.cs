@@ -12,6 +12,30 @@ public class SoundManager : AbstractManager<SoundManager>
     /// Play IDs returned to callers start at 0. -1 means not found or not registered.
     /// </summary>
     public const int SoundPlayIdNone = -1;
+    /// <summary>
+    /// Sound IDs of SoundFileFactory's table, and transition times, that callers pass as int.
+    /// </summary>
+    public static class ZSID
+    {
+        public const int BGM_HOME = 702;
+        public const int BGM_GACHA = 704;
+    }
+    public static class SEID
+    {
+        public const int SE_OK = 2;
+    }
+    public static class LinkageId
+    {
+        public const int _SE_ID_121_NE = 121;
+    }
+    public static class SOUNDFLAG
+    {
+        public const int IN_BATTLE = 0;
+    }
+    public static class PlayerNo
+    {
+        public const int PLAYER_BACKGROUND = 0;
+    }
     private bool m_isInitialized = false;
     private int SoundIndex = 0;
     private int m_soundID = 0;

@@ -1,10 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using SMA;
-using AH;
-using AH.Scene;
-using AH.UI;
 
 public class Stage3DCutInManager : AbstractManager<Stage3DCutInManager>
 {

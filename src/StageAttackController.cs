@@ -1994,6 +1994,19 @@ public partial class StageAttackController : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// From the last touch positions (newest first): LastPower is the last stroke, Power the unit
+	/// direction of the whole stroke and Deg its angle with y turned down (the crush direction).
+	/// </summary>
+	private void RotatePowerCal(Vector2[] Positions, out Vector2 Power, out Vector2 LastPower, out float Deg)
+	{
+		LastPower = Positions[0] - Positions[1];
+		Vector2 v = Positions[0] - Positions[Positions.Length - 1];
+		float len = Mathf.Sqrt(v.x * v.x + v.y * v.y);
+		Power = len > 0f ? new Vector2(v.x / len, v.y / len) : new Vector2(1, .1f);
+		Deg = Mathf.Atan2(-Power.y, Power.x);
+	}
+
+	/// <summary>
 	/// 座標移動コルーチン
 	/// </summary>
 	/// <param name="obj">移動ドロップ</param>

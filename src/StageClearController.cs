@@ -69,7 +69,7 @@ public class StageClearController : MonoBehaviour {
 		// 入力待ち
 		while(true){
 			if(PhaseUpdate){
-				InputManager.TouchInfo info = AbstractManager<InputManager>.GetInstance().TouchInfo;
+				InputManager.TouchStatus info = AbstractManager<InputManager>.GetInstance().TouchInfo;
 				if(info.Released){
 					break;
 				}

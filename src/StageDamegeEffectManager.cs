@@ -550,7 +550,7 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
                     + ".unity3d";
 
                 FileList.Add(new DownloadAssetCollection(
-                    (int)DirectoryManager.AssetsCategory.Effect, FileName));
+                    (int)DirectoryManager.Directories.EffectUniqueGraphic, FileName));
             }
 
                 
@@ -582,7 +582,7 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
 
                     loop = true;
                     AbstractManager<CacheLoadManager>.GetInstance().CacheLoad(
-                        (int)DirectoryManager.AssetsCategory.Effect, 
+                        (int)DirectoryManager.Directories.EffectUniqueGraphic, 
                         url, 
                         objName, 
                         objName, 

@@ -231,9 +231,9 @@ public class StageDropSimulationManager : AbstractManager<StageDropSimulationMan
 
 		if (iCopy != null)
 		{
-			// Only stones whose colour is, by enum value, from RED to VIOLET inclusive are
+			// Only stones whose colour is, by enum value, from Fire to Dark inclusive are
 			// changed; any other colour leaves the cell as it is.
-			if ((int)iCopy.Color >= (int)DropFactory.DropColor.RED && (int)iCopy.Color <= (int)DropFactory.DropColor.VIOLET)
+			if ((int)iCopy.Color >= (int)DropFactory.DropColor.Fire && (int)iCopy.Color <= (int)DropFactory.DropColor.Dark)
 			{
 				iCopy.Color = color;
 				iCopy.StoneType = type;

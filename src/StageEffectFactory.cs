@@ -163,7 +163,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			+ this.ElementAttackEffectAssetName
 			+ ".unity3d";
 			CacheLoadManager.GetInstance().CacheLoad(
-				CacheLoadManager.CACHETYPE.GENERALPURPOSE_EFF,
+				(int)DirectoryManager.Directories.EffectGeneralGraphic,
 				url,
 				this.ElementAttackEffectAssetName,
 				this.ElementAttackEffectAssetName,
@@ -188,7 +188,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			+ this.EnemyEffectAssetName
 			+ ".unity3d";
 		CacheLoadManager.GetInstance().CacheLoad(
-			CacheLoadManager.CACHETYPE.GENERALPURPOSE_EFF,
+			(int)DirectoryManager.Directories.EffectGeneralGraphic,
 			url,
 			this.EnemyEffectAssetName,
 			this.EnemyEffectAssetName,
@@ -209,7 +209,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			+ this.AttackEffectAssetName
 			+ ".unity3d";
 		CacheLoadManager.GetInstance().CacheLoad(
-			CacheLoadManager.CACHETYPE.GENERALPURPOSE_EFF,
+			(int)DirectoryManager.Directories.EffectGeneralGraphic,
 			url,
 			this.AttackEffectAssetName,
 			this.AttackEffectAssetName,
@@ -230,7 +230,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			+ this.PlayerEffectAssetName
 			+ ".unity3d";
 		CacheLoadManager.GetInstance().CacheLoad(
-			CacheLoadManager.CACHETYPE.GENERALPURPOSE_EFF,
+			(int)DirectoryManager.Directories.EffectGeneralGraphic,
 			url,
 			this.PlayerEffectAssetName,
 			this.PlayerEffectAssetName,
@@ -251,7 +251,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			+ this.BombEffectAssetName
 			+ ".unity3d";
 		CacheLoadManager.GetInstance().CacheLoad(
-			CacheLoadManager.CACHETYPE.GENERALPURPOSE_EFF,
+			(int)DirectoryManager.Directories.EffectGeneralGraphic,
 			url,
 			this.BombEffectAssetName,
 			this.BombEffectAssetName,
@@ -459,7 +459,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 				List<DownloadAssetCollection> FileList = new List<DownloadAssetCollection>();
 				string FileName = DirectoryManager.GetInstance().EffectSkillDirectoryPath + name + ".unity3d";
 				FileList.Add(new DownloadAssetCollection(
-					CacheLoadManager.CACHETYPE.SKILL_EFF,
+					(int)DirectoryManager.Directories.EffectSkillGraphic,
 					FileName
 				));
 
@@ -490,7 +490,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 
 				loop = true;
 				CacheLoadManager.GetInstance().CacheLoad(
-					CacheLoadManager.CACHETYPE.SKILL_EFF,
+					(int)DirectoryManager.Directories.EffectSkillGraphic,
 					url,
 					objName,
 					objName,
@@ -553,7 +553,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 		{
 			string FileName = DirectoryManager.GetInstance().EffectSkillDirectoryPath + IDs[i] + ".unity3d";
 			FileList.Add(new DownloadAssetCollection(
-				CacheLoadManager.CACHETYPE.SKILL_EFF,
+				(int)DirectoryManager.Directories.EffectSkillGraphic,
 				FileName
 			));
 		}
@@ -590,7 +590,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 
 				loop = true;
 				CacheLoadManager.GetInstance().CacheLoad(
-					CacheLoadManager.CACHETYPE.SKILL_EFF,
+					(int)DirectoryManager.Directories.EffectSkillGraphic,
 					url,
 					objName,
 					objName,

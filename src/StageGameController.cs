@@ -698,7 +698,7 @@ public class StageGameController : MonoBehaviour
 						PlayStageInfo.EventBossWaveFlg)
 					{
 						waveBoardWait = true;
-						StartBoardView(StageBoardFactory.BoardId.EventWave, () => { }, () => { waveBoardWait = false; });
+						StartBoardView(StageBoardFactory.BoardId.EventBigBossWave, () => { }, () => { waveBoardWait = false; });
 						while (waveBoardWait) yield return 0; // ステージ開始文字のエフェクトが終わるまで待機
 					}
 
@@ -718,7 +718,7 @@ public class StageGameController : MonoBehaviour
 				else
 				{
 					AbstractManager<SoundManager>.GetInstance().PlaySound("JIN_ZIP_002", 0);
-					StartBoardView(StageBoardFactory.BoardId.Wave, () => { }, () => { waveBoardWait = false; },
+					StartBoardView(StageBoardFactory.BoardId.WaveStart, () => { }, () => { waveBoardWait = false; },
 					               PlayStageInfo.GetBattleWaveID(nowWave) + 1, PlayStageInfo.BattleIDDict.Count, null, null);
 				}
 				while (waveBoardWait) yield return 0; // ステージ開始文字のエフェクトが終わるまで待機
@@ -891,7 +891,7 @@ public class StageGameController : MonoBehaviour
 				
 			case GamePhase.EnemyTurnToPlayerTurn://敵からプレイヤーへターンチェンジチャット
 				bool playerTurnWait = true;
-				StartBoardView(StageBoardFactory.BoardId.PlayerTurn, () => { }, () => playerTurnWait = false);
+				StartBoardView(StageBoardFactory.BoardId.YorihimeTurn, () => { }, () => playerTurnWait = false);
 				AbstractManager<SoundManager>.GetInstance().PlaySound("SE_ZIP_0138", 0);
 				while (playerTurnWait) yield return 0;
 				

@@ -103,7 +103,7 @@ public class StageGameOverController : MonoBehaviour
 					});
 				for(;loop;)
 					yield return 0;
-				if(ret == (int)CommonDialogManager.ResultType.OK)
+				if(ret == (int)SystemMessageManager.Result.OK)
 				{
 					// The stone count is checked again here, after the dialog closes, rather than
 					// reusing the count shown in it.
@@ -129,7 +129,7 @@ public class StageGameOverController : MonoBehaviour
 					});
 				for(;loop;)
 					yield return 0;
-				if(ret == (int)CommonDialogManager.ResultType.OK)
+				if(ret == (int)SystemMessageManager.Result.OK)
 				{
 					// After the shop closes, the flow always returns to the continue question,
 					// whatever the shop returned. The offer is then shown again with the updated
@@ -153,7 +153,7 @@ public class StageGameOverController : MonoBehaviour
 					});
 				for(;loop;)
 					yield return 0;
-				if(ret == (int)CommonDialogManager.ResultType.OK)
+				if(ret == (int)SystemMessageManager.Result.OK)
 				{
 					m_continuePhase = ContinuePhase.TipsMessage;
 				}

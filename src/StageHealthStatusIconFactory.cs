@@ -73,6 +73,18 @@ public class StageHealthStatusIconFactory : AbstractManager<StageHealthStatusIco
 		DisableSkillPoint,
 		DisableFeverPoint,
 		EnhanceBomb,
+
+		// Ranges the skill code offsets from; they share the sprites of the existing ranges.
+		AtPlus_Top = EnhanceAtk_Fire,
+		CatkUpT_Top = EnhanceAtk_Fire,
+		CatkUpH_Top = EnhanceHeal_Fire,
+		CatkUpAbnormal = EnhanceAtk,
+		RedUp_Top = DropUp_Fire,
+		AtPlusT_Top = EnhanceHeal_Fire,
+		AtPlusH_Top = EnhanceHeal_Fire,
+		AtPlusAbnormal = EnhanceHeal,
+		PlayerEnhanceAtkFire = EnhanceAtk_Fire,
+		PlayerRepairFire = DamageDrain_Fire,
 	}
 
 	/// <summary>

@@ -14,6 +14,21 @@ public class SystemMessageManager : AbstractManager<SystemMessageManager> {
 		Single,
 		Double,
 	}
+	/// <summary>
+	/// The value a message window's Finish receives: 1 for the Yes/OK button, 0 otherwise.
+	/// </summary>
+	public enum Result
+	{
+		Cancel,
+		OK,
+	}
+	/// <summary>
+	/// Sub IDs of the message groups.
+	/// </summary>
+	public static class TYPE
+	{
+		public const int SYSTEM = 0;
+	}
 	
 	Dictionary<string, List<SystemMessage>> systemTextDictionary;
 

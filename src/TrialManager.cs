@@ -131,6 +131,11 @@ public class TrialManager : AbstractManager<TrialManager> {
 		Revue	= 3,		//宝物図
 		TouchCount	= 13,	//画面タッチ回数
 	}
+	//宝物図の状態 (SetTrialLocalData's kind for Revue, compared with the trial's Args02)
+	public enum RevueState {
+		None	= 0,
+		Read	= 1,
+	}
 
 	//タブ切り替え時のタイプ
 	public enum TabType {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 
 /// <summary>
 /// Serializable so each target's name, scale and arrow type can be edited per step in the

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using P31RestKit;
-using P31RestKit.RequestController;
 
 /// <summary>
 /// Read-only row of the unit table. Fields are assigned only inside the two static converters

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using P31RestKit;
-using P31RestKit.RequestController;
 
 /// <summary>
 /// Read-only rarity row, filled only by the converters below. StarNumber and Id are kept as

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DeviceKit;
 
 public class UnitViewManager : AbstractManager<UnitViewManager> {
 	//表示するUnitの情報

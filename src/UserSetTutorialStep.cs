@@ -1,4 +1,3 @@
-using Eclair.Optimize;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -71,6 +71,10 @@ public class WWWManager : AbstractManager<WWWManager>
     /// HOST URLの接続先情報の格納先
     /// </summary>
     public eHost Host;
+    /// <summary>
+    /// 接続先ホストURLの設定（このマシンのサーバーを指す。未設定ならeHostに応じたURL）
+    /// </summary>
+    public static string ServerHostURL = null;
 	/// <summary>
 	/// Postの通関方式
 	/// (Default/Basic認証有/Bridge通関)
@@ -145,8 +149,8 @@ public class WWWManager : AbstractManager<WWWManager>
     /// <returns>ローカルのホストURL</returns>
     public string GetHostURL()
     {
-        // Always returns the local host, whatever Host is set to.
-        return LocalHostURL;
+        // Returns the local host, whatever Host is set to, unless ServerHostURL is set.
+        return string.IsNullOrEmpty(ServerHostURL) ? LocalHostURL : ServerHostURL;
     }
 
 	/// <summary>
@@ -164,6 +168,9 @@ public class WWWManager : AbstractManager<WWWManager>
     /// <returns>eHost情報に応じたURL</returns>
     public string APIHostURL()
     {
+		if(!string.IsNullOrEmpty(ServerHostURL)){
+			return ServerHostURL;
+		}
 		//移籍用送信先
 		if(HostURLChenge){
 			// Any Host value outside the enum falls back to the develop URL of the same set.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
-public abstract class WWWPostBaseModel
+public abstract class WWWPostBaseModel : IWWWOperator
 {
 	protected const int PlatformType = 2;
 	
@@ -20,19 +20,20 @@ public abstract class WWWPostBaseModel
 
 	//　アドレス情報.
 	public abstract string ApiName { get; }
+	public string RequestURL { get { return ApiName; } }
 	
-	public WWWPostBaseModel(WWWReceivedBaseModel _receive,bool addParam = true,bool fullParam = true)
+	public WWWPostBaseModel(WWWReceivedBaseModel _receive,bool addParam = true,bool fullParam = true,bool isAuthenticated = true,bool isNetworkEncrypt = true)
 	{
 		receive  = _receive;
 		postData = new Dictionary<string, string>();
 		
 		PostFunctionType = WWWManager.ePostFunctionType.Default;
-		IsEncrypt        = true;
+		IsEncrypt        = isNetworkEncrypt;
 		
 		if(addParam)
 		{
 			// postdataに入れる
-			if(fullParam)
+			if(fullParam && isAuthenticated)
 			{
 				AddParam("user_masters_id", user_id);
 				AddParam("auth_key",        key);

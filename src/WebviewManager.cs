@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
 using System;
-using DeviceKit;
 
 /// <summary>
 /// Webview表示を操作

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using P31RestKit;
-using P31RestKit.RequestController;
 
 /// <summary>
 /// Read-only weekday quest area row. The open and close times are DateTime values, a struct, so

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using P31RestKit;
-using P31RestKit.RequestController;
 
 /// <summary>
 /// Read-only row for an enemy placed in a weekday quest, including its drop lottery weights and

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UnitListComparer;
-using DALROLIX.Utility;
-using CharacterListComparer;
 
 public class HomeTeam1MoveViewController : HomeViewControllerBase {
 

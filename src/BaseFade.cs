@@ -1,0 +1,11 @@
+/// <summary>
+/// Command IDs of the rod lists.
+/// </summary>
+public class BaseFade
+{
+	public enum ButtonSpecialEvent
+	{
+		RodWindowMode = 52,
+		RodIconWindowMode = 54,
+	}
+}

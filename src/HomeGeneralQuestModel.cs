@@ -1,0 +1,10 @@
+/// <summary>
+/// Quest screen state that opens nothing.
+/// </summary>
+public class HomeGeneralQuestModel
+{
+	public enum StateID
+	{
+		none = 0,
+	}
+}

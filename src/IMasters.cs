@@ -1,0 +1,7 @@
+/// <summary>
+/// マスターデータ
+/// </summary>
+public interface IMasters
+{
+	int Id { get; }
+}

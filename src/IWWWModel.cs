@@ -1,0 +1,6 @@
+/// <summary>
+/// 受信モデル
+/// </summary>
+public interface IWWWModel
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// PlayerInfoManager.TutorialType of the tutorial gacha.
+/// </summary>
+public enum TutorialType
+{
+	GUERRILLA = 1,
+}
