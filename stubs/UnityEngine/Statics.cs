@@ -139,11 +139,13 @@ namespace UnityEngine
 	{
 		public readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		// No Java VM here: a call that answers a Java object answers a blank one, other calls their default.
+		static T Answer<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
+		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 		public void Call(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName); }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public void Dispose() { }
 	}
