@@ -138,10 +138,22 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public readonly string className;
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-		// No Java VM here: a call that answers a Java object answers a blank one, other calls their default.
+		readonly object[] args;
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; this.args = args; }
+		// No Java VM here: a call that answers a Java object answers a blank one, other calls their default;
+		// android.os.StatFs answers the free space of the drive that holds its path, in 4 KiB blocks.
 		static T Answer<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
-		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
+		public T Call<T>(string methodName, params object[] args)
+		{
+			if (className == "android.os.StatFs" && typeof(T) == typeof(int))
+			{
+				if (methodName == "getBlockSize") return (T)(object)4096;
+				string path = System.IO.Path.GetFullPath((string)this.args[0]);
+				while (!System.IO.Directory.Exists(path)) path = System.IO.Path.GetDirectoryName(path);
+				if (methodName == "getAvailableBlocks") return (T)(object)(int)Math.Min(int.MaxValue, new System.IO.DriveInfo(path).AvailableFreeSpace / 4096);
+			}
+			return Answer<T>(methodName);
+		}
 		public void Call(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
