@@ -15,7 +15,7 @@ public class CommandStopSound : ScriptCommandBase
 
     public override AdvDefines.eCommandResult Exec(ScriptCommandEvents events)
     {
-        AbstractManager<SoundManager>.GetInstance().StopSound(-1, 0);
+        AbstractManager<AdvScriptManager>.GetInstance().FadeSound();
         return AdvDefines.eCommandResult.None;
     }
 }

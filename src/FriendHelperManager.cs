@@ -353,7 +353,6 @@ public class FriendHelperManager : AbstractManager<FriendHelperManager>
             }
             else
             {
-                Succece = false;
                 break;
             }
         }

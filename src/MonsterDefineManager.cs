@@ -12,14 +12,14 @@ public class MonsterDefineManager : AbstractManager<MonsterDefineManager>
 	/// </summary>
 	public enum WeakPointPos
 	{
-		None = 0,
+		None = -1,
+		mm = 0,		// the centre cell: HexAroundLPos[level, 0]; the others follow its order
 		lt,
 		rt,
 		lm,
 		rm,
 		lb,
 		rb,
-		mm,
 	}
 
 	/// <summary>

@@ -10,7 +10,7 @@ public class MonsterSizeDefine
 		Medium1 = 1,	// three cells: centre and the two below
 		Medium2 = 2,	// three cells: centre and the two above
 		Maximum = 3,	// seven cells: centre and its six neighbours
-		Minimum = 4,
+		Minimum = Normal,	// the one-cell frame's name
 		Small = 5,
 	}
 

@@ -80,7 +80,7 @@ public class PictureBookManager : AbstractManager<PictureBookManager> {
 					// Returns without calling Finish or Error, so the caller's continuation never
 					// runs on this path.
 					yield break;
-				}else if( retry == ErrorExecute.Nothing ){
+				}else if( retry == ErrorExecute.None ){
 					// Gives up on the list: listReceive stays null, so MonsterData stays empty and
 					// the counts keep their previous values, yet Finish is still called.
 					break;

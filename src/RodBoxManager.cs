@@ -607,14 +607,14 @@ public class RodBoxManager : AbstractManager<RodBoxManager>{
                     yield return 0;
                 }
 
-                // BackToTitle ends the coroutine without calling Finish or Error. NotRetry leaves
-                // the loop with no response, which leads to Error. Any other choice sends the
-                // request again.
+                // BackToTitle ends the coroutine without calling Finish or Error. None (an error the
+                // player only acknowledged) leaves the loop with no response, which leads to Error.
+                // Any other choice sends the request again.
                 if (retry == ErrorExecute.BackToTitle)
                 {
                     yield break;
                 }
-                else if (retry == ErrorExecute.NotRetry)
+                else if (retry == ErrorExecute.None)
                 {
                     break;
                 }

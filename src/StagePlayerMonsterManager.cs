@@ -11,6 +11,7 @@ public class StagePlayerMonsterManager : AbstractManager<StagePlayerMonsterManag
 	/// <summary>
 	/// Statuses a unit can carry. Values 1 to 5 are the disturbing stone types that cause them.
 	/// </summary>
+	[System.Xml.Serialization.XmlType("PlayerHealthStatusKind")]	// the resume save also holds WavEnemyManager.HealthStatusKind
 	public enum HealthStatusKind
 	{
 		None = 0,
@@ -302,6 +303,8 @@ public class StagePlayerMonsterManager : AbstractManager<StagePlayerMonsterManag
 		{
 			unit.Controller.FrameModel = info.MonsterFrame_Normal.GetComponent<PlayerUnitFrameModel>();
 			unit.Controller.AttackFrameModel = info.MonsterFrame_Attack.GetComponent<PlayerUnitAttackFrameModel>();
+			unit.Controller.UnitMonster = info.MonsterBody != null ? info.MonsterBody.GetComponent<tk2dSprite>() : null;
+			unit.Controller.ThumbnailMonster = info.MonsterThumbnail.GetComponent<tk2dSprite>();
 		}
 		if (!unit.existing)
 		{

@@ -32,6 +32,8 @@ public class UUIDGetter
 		{
 			uuid = Eclair.iPhoneUtility.Instance.GetDeviceNoWithoutMac();
 		}
+	#else
+		uuid = System.Guid.NewGuid().ToString();
 	#endif
 		return uuid;
 	}

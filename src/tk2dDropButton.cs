@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Touch button of a drop or an enemy frame: a touch that starts on this object's collider, seen
-/// through viewCamera, sends ButtonDownEvent. Tag tells several buttons of one frame apart.
+/// Touch button of a drop or an enemy frame: a held touch that comes onto this object's collider,
+/// seen through viewCamera, sends ButtonDownEvent. Tag tells several buttons of one frame apart.
 /// </summary>
 public class tk2dDropButton : MonoBehaviour
 {
@@ -14,10 +14,13 @@ public class tk2dDropButton : MonoBehaviour
 
 	public int Tag;
 
+	private bool touched;
+
 	void Update()
 	{
-		if (viewCamera == null || ButtonDownEvent == null || !Input.GetMouseButtonDown(0))
+		if (viewCamera == null || ButtonDownEvent == null || !Input.GetMouseButton(0))
 		{
+			touched = false;
 			return;
 		}
 		Collider buttonCollider = GetComponent<Collider>();
@@ -27,9 +30,13 @@ public class tk2dDropButton : MonoBehaviour
 		}
 		Ray ray = viewCamera.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit;
-		if (buttonCollider.Raycast(ray, out hit, Mathf.Infinity))
+		bool over = buttonCollider.Raycast(ray, out hit, Mathf.Infinity);
+		// A held touch that moves onto the collider counts, so a finger drawing a chain presses
+		// each stone it passes over once.
+		if (over && !touched)
 		{
 			ButtonDownEvent(this);
 		}
+		touched = over;
 	}
 }

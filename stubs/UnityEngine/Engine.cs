@@ -32,6 +32,8 @@ namespace UnityEngine.StandIn
 		public static float FrameTime = 1f / 60f;
 		/// <summary>Builds a view (prefab) for a Resources path or bundle asset name; null when there is none. Objects it creates stay out of the scene.</summary>
 		public static Func<string, GameObject> PrefabLoader;
+		/// <summary>Builds a view from an asset bundle's entry (its bytes; the bundle gives the view's other assets); null, or a null result: PrefabLoader by name.</summary>
+		public static Func<AssetBundle, string, byte[], GameObject> BundleViewLoader;
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static readonly List<Exception> Errors = new List<Exception>();
 		public static bool QuitRequested;
@@ -324,7 +326,7 @@ namespace UnityEngine.StandIn
 			owner.routines.Add(c);
 			routines.Add(c);
 			Advance(c);
-			return c;
+			return c.done ? null : c; // as Unity: a coroutine that ends before its first yield gives null
 		}
 
 		static void Advance(Coroutine c)
@@ -455,6 +457,7 @@ namespace UnityEngine.StandIn
 			if (t.IsValueType) return true;
 			if (v is Delegate || depth > 7) return false;
 			Array a = v as Array;
+			if (a != null && a.Rank > 1) return false; // Unity serializes no multidimensional array
 			if (a != null)
 			{
 				if (t.GetElementType().IsValueType || t.GetElementType() == typeof(string)) { r = a.Clone(); return true; }
@@ -507,19 +510,19 @@ namespace UnityEngine.StandIn
 				if (Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta") || Path.GetFileName(f) == name) return f;
 			return null;
 		}
-		static GameObject BuildPrefab(string name)
+		static GameObject BuildPrefab(string name, AssetBundle bundle = null, byte[] data = null)
 		{
 			if (PrefabLoader == null) return null;
 			assetDepth++;
-			try { return PrefabLoader(name); }
+			try { return (bundle != null && BundleViewLoader != null ? BundleViewLoader(bundle, name, data) : null) ?? PrefabLoader(name); }
 			finally { assetDepth--; }
 		}
 
 		// A named asset of the given type: a view from PrefabLoader, else a blank placeholder named after it.
-		internal static Object LoadAsset(string path, Type type, byte[] data)
+		internal static Object LoadAsset(string path, Type type, byte[] data, AssetBundle bundle = null)
 		{
 			bool view = typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type);
-			GameObject g = view ? BuildPrefab(path) : null;
+			GameObject g = view ? BuildPrefab(path, bundle, data) : null;
 			if (g == null) return Placeholder(path, type, data);
 			return type == typeof(GameObject) ? (Object)g : g.GetComponent(type);
 		}

@@ -174,7 +174,7 @@ namespace UnityEngine
 			byte[] data;
 			bool has = entries.TryGetValue(name, out data);
 			if (type == typeof(TextAsset)) return has ? new TextAsset { objName = name, data = data } : null;
-			return has ? Engine.LoadAsset(name, type, data) : null;
+			return has ? Engine.LoadAsset(name, type, data, this) : null;
 		}
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { loaded = LoadAsset(name, type) }; }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: gacha/* endpoints. Draws pick units by weight from the gacha's
 // prize list in data/server.json (step-up gachas from the prize list of the user's next step),
-// charge stones or bonds points and put the units in the box.
+// take the stones and put the units in the box.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,22 +70,15 @@ namespace GameServerStandIn
 			return result;
 		}
 
+		/// <summary>Takes the draw's stones: free ones first, or paid ones only (a Money gacha or a compensation draw).</summary>
 		void Pay(User u, D gacha, int value, bool paidOnly)
 		{
-			if (I(gacha, "payment_type") == (int)GatyaManager.PaymentType.Stone)
+			if (paidOnly || I(gacha, "payment_type") == (int)GatyaManager.PaymentType.Money)
 			{
-				if (paidOnly)
-				{
-					if (u.StonePaid < value) throw new ApiError(ResCodeDefine.STONE_NOT_ENOUGH, "not enough paid stones");
-					u.StonePaid -= value;
-				}
-				else SpendStones(u, value);
+				if (u.StonePaid < value) throw new ApiError(ResCodeDefine.STONE_NOT_ENOUGH, "not enough paid stones");
+				u.StonePaid -= value;
 			}
-			else
-			{
-				if (u.BondsPoint < value) throw new ApiError(ResCodeDefine.BONDS_POINT_NOT_ENOUGH, "not enough bonds points");
-				u.BondsPoint -= value;
-			}
+			else SpendStones(u, value);
 		}
 
 		/// <summary>Weights of a prize list as percentages per unit (gacha_prize_unit_list rows).</summary>

@@ -405,7 +405,7 @@ namespace GameServerStandIn
 				if (area == null) throw new ApiError(ResCodeDefine.NO_STAGE_MASTER, "no such area");
 				SpendStones(u, I(Constants, "weekday_quest_open_spend_stone_value"));
 				u.WeekdayOpen[id] = q.Now.AddSeconds(I(Constants, "weekday_quest_open_limit_seconds"));
-				q.Reply["user_weekday_quest_open_limit_manager"] = new D { { "week_no", I(area, "week_no") }, { "limit_datetime", Date(u.WeekdayOpen[id]) } };
+				q.Reply["user_weekday_quest_open_limit_managers"] = new D { { "week_no", I(area, "week_no") }, { "limit_datetime", Date(u.WeekdayOpen[id]) } };
 				q.Reply["user_stone"] = Stone(u);
 			});
 

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: shop/* (point exchanges), deposit/* (stone purchases) and album/*.
 // No store receipt is verified here, so charge_end answers unpaid unless a test has called
-// SetChargePaid for that purchase.
+// SetChargePaid for the user's purchase.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,12 +14,28 @@ namespace GameServerStandIn
 	{
 		int nextCharge = 1;
 
-		/// <summary>Test hook: marks the user's open purchases (of the product, or all) as paid by the store.</summary>
+		/// <summary>Store payments a test has confirmed, per user: product ids (null: any product), one per purchase.</summary>
+		readonly Dictionary<int, List<string>> storePaid = new Dictionary<int, List<string>>();
+
+		/// <summary>Test hook: the store confirms the user's next purchase (of the product, or of any product) as paid.</summary>
 		public void SetChargePaid(int userId, string productId = null)
 		{
 			lock (gate)
-				foreach (D c in users[userId].Charges.Values)
-					if (productId == null || Str(c, "product_id") == productId) c["paid"] = 1;
+			{
+				if (!storePaid.ContainsKey(userId)) storePaid[userId] = new List<string>();
+				storePaid[userId].Add(productId);
+			}
+		}
+
+		/// <summary>Whether the store paid for the purchase: a confirmation set by SetChargePaid is used up by it.</summary>
+		bool Paid(User u, D charge)
+		{
+			List<string> paid;
+			if (!storePaid.TryGetValue(u.Id, out paid)) return false;
+			int i = paid.FindIndex(p => p == null || p == Str(charge, "product_id"));
+			if (i < 0) return false;
+			paid.RemoveAt(i);
+			return true;
 		}
 
 		string ExchangeTable(int shopType)
@@ -31,9 +47,9 @@ namespace GameServerStandIn
 
 		L Restrictions(User u)
 		{
-			return u.ShopBought.Select(s => (object)new D
+			return u.ShopBought.Where(s => s.Value.Count > 0).Select(s => (object)new D
 			{
-				{ "id", s.Key }, { "user_masters_id", u.Id }, { "shop_type", s.Key }, { "masters_ids_ssv", string.Join(" ", s.Value) },
+				{ "id", s.Key }, { "user_masters_id", u.Id }, { "shop_type", s.Key }, { "masters_ids_ssv", string.Join(";", s.Value.GroupBy(id => id).Select(g => g.Key + "," + g.Count())) },
 			}).ToList();
 		}
 
@@ -108,10 +124,11 @@ namespace GameServerStandIn
 			Register("deposit/get_product_list", q =>
 			{
 				User u = U(q);
+				if (u.BirthYear == 0) throw new ApiError(ResCodeDefine.NO_REGIST_BIRTH_YEAR, "birth date not registered");
 				int limit = AgeLimit(u, q.Now);
 				q.Reply["age_limit"] = limit;
 				q.Reply["chargeable_amount"] = limit == 0 ? -1 : Math.Max(0, limit - ChargedThisMonth(u, q.Now));
-				q.Reply["birth_year_month"] = u.BirthYear == 0 ? string.Empty : u.BirthYear.ToString("D4") + u.BirthMonth.ToString("D2");
+				q.Reply["birth_year_month"] = u.BirthYear.ToString("D4") + "-" + u.BirthMonth.ToString("D2");
 				q.Reply["product_list"] = Clone(Data["product_list"]);
 			});
 
@@ -130,11 +147,11 @@ namespace GameServerStandIn
 				D p = Product(q.S("product_id"));
 				if (u.BirthYear == 0) throw new ApiError(ResCodeDefine.NO_REGIST_BIRTH_YEAR, "birth date not registered");
 				int limit = AgeLimit(u, q.Now);
-				if (limit > 0 && ChargedThisMonth(u, q.Now) + I(p, "price") > limit) throw new ApiError(ResCodeDefine.NO_GOODS_BY_PURCHASE_LIMIT, "monthly limit reached");
+				if (limit > 0 && ChargedThisMonth(u, q.Now) + I(p, "price") > limit) throw new ApiError(ResCodeDefine.REACH_CHARGING_UPPER_LIMIT, "monthly limit reached");
 				if (Stones(u) + I(p, "set_number") + I(p, "set_number_free") > I(Constants, "stone_max_all") && I(Constants, "stone_max_all") > 0)
 					throw new ApiError(ResCodeDefine.POSSESSION_LIMIT_OF_STONE, "too many stones");
 				string id = u.Id + "-" + nextCharge++;
-				u.Charges[id] = new D { { "product_id", Str(p, "product_id") }, { "paid", 0 }, { "done", 0 }, { "at", Date(q.Now) } };
+				u.Charges[id] = new D { { "product_id", Str(p, "product_id") }, { "done", 0 }, { "at", Date(q.Now) } };
 				q.Reply["bridge_trans_id"] = id;
 			});
 
@@ -143,7 +160,7 @@ namespace GameServerStandIn
 				User u = U(q);
 				D c;
 				if (!u.Charges.TryGetValue(q.S("bridge_trans_id"), out c) || I(c, "done") == 1) throw new ApiError(ResCodeDefine.SETTLEMENT_NONE, "no such purchase");
-				if (I(c, "paid") != 1) throw new ApiError(ResCodeDefine.SETTLEMENT_INVALID, "purchase not confirmed by the store");
+				if (!Paid(u, c)) throw new ApiError(ResCodeDefine.SETTLEMENT_INVALID, "purchase not confirmed by the store");
 				D p = Product(Str(c, "product_id"));
 				u.StonePaid += I(p, "set_number");
 				u.StoneFree += I(p, "set_number_free");
@@ -172,7 +189,8 @@ namespace GameServerStandIn
 				User u = U(q);
 				HashSet<int> seen = new HashSet<int>(u.Units.SelectMany(x => Enumerable.Range(1, 5).Where(i => I(x, "target_0" + i + "__subjugation_flag") == 1).Select(i => I(x, "target_0" + i + "__enemy_unit_masters_album_no"))));
 				List<int> all = Rows("unit_masters").Select(m => I(m, "album_no")).Where(a => a != 0).Distinct().OrderBy(a => a).ToList();
-				q.Reply["album_no_info"] = all.Select(a => (object)new D { { "album_no", a }, { "discovery_type", u.Album.Contains(a) ? 2 : seen.Contains(a) ? 1 : 0 } }).ToList();
+				// Only the fish met: the picture book shows an album number missing from the list as unknown.
+				q.Reply["album_no_info"] = all.Where(a => u.Album.Contains(a) || seen.Contains(a)).Select(a => (object)new D { { "album_no", a }, { "discovery_type", u.Album.Contains(a) ? 2 : 1 } }).ToList();
 				q.Reply["total_get_count"] = all.Count(a => u.Album.Contains(a));
 				q.Reply["total_count"] = all.Count;
 			});

@@ -35,11 +35,11 @@ namespace GameServerStandIn
 			return unit == null ? new D() : (D)Clone(unit);
 		}
 
-		/// <summary>A friendship as user u sees it (status_type 0 sent, 1 received, 2 friend).</summary>
+		/// <summary>A friendship as user u sees it (status_type 1 sent, 2 received, 3 friend).</summary>
 		D FriendJson(User u, D f)
 		{
 			User other = users[I(f, "from") == u.Id ? I(f, "to") : I(f, "from")];
-			int status = I(f, "status") == FriendAccepted ? (int)FRIEND_STATUS_TYPE.FRIEND : I(f, "from") == u.Id ? (int)FRIEND_STATUS_TYPE.OWN_FILED : 1;
+			int status = I(f, "status") == FriendAccepted ? (int)FRIEND_STATUS_TYPE.FRIEND : I(f, "to") == u.Id ? (int)FRIEND_STATUS_TYPE.OWN_FILED : 1;
 			D lead = LeaderUnit(other);
 			return new D
 			{
@@ -139,11 +139,33 @@ namespace GameServerStandIn
 			return t;
 		}
 
+		/// <summary>Players from the start that ask every new player for friendship once (npc_users rows with asks_friend).</summary>
+		readonly HashSet<string> npcAsked = new HashSet<string>();
+
+		void AskFromNpcs(User u)
+		{
+			foreach (D npc in Rows("npc_users").Where(n => I(n, "asks_friend") == 1))
+			{
+				User from = users.Values.FirstOrDefault(x => x.Name == Str(npc, "name") && x != u);
+				if (from == null || !npcAsked.Add(from.Id + ":" + u.Id) || FriendOf(u, from) != null) continue;
+				friendships.Add(new D { { "number", nextFriendship++ }, { "from", from.Id }, { "to", u.Id }, { "status", FriendPending } });
+			}
+		}
+
 		void RegisterSocial()
 		{
+			// Players from the start keep the public ID their row names, so that one can search for them.
+			foreach (D npc in Rows("npc_users").Where(n => Str(n, "open_unique_id").Length > 0))
+				foreach (User x in users.Values.Where(x => x.Name == Str(npc, "name"))) x.OpenUniqueId = Str(npc, "open_unique_id");
+			// and the ranking points their row names (term id: points).
+			foreach (D npc in Rows("npc_users").Where(n => n.ContainsKey("ranking_points")))
+				foreach (User x in users.Values.Where(x => x.Name == Str(npc, "name")))
+					foreach (KeyValuePair<string, object> p in (D)npc["ranking_points"]) x.RankingPoints[int.Parse(p.Key)] = Convert.ToInt32(p.Value);
+
 			Register("friend/get_list.php", q =>
 			{
 				User u = U(q);
+				AskFromNpcs(u);
 				q.Reply["merge_user_friends"] = friendships.Where(f => I(f, "from") == u.Id || I(f, "to") == u.Id).Select(f => (object)FriendJson(u, f)).ToList();
 			});
 
@@ -202,12 +224,18 @@ namespace GameServerStandIn
 			Register("mail/get_present.php", q =>
 			{
 				User u = U(q);
-				D m = Mail(u, q.I("user_mails_number"));
-				if (I(m, "receipt_flag") == 1) throw new ApiError(ResCodeDefine.PRESENT_RECEIVED, "already received");
-				foreach (D it in ((L)m["items"]).OfType<D>()) Grant(u, I(it, "item_category_type_masters_id"), I(it, "masters_id"), I(it, "value"));
-				m["receipt_flag"] = 1;
-				m["view_flag"] = 1;
-				q.Reply["item_list"] = Clone(m["items"]);
+				// Number 0 receives every present not yet received.
+				List<D> ms = q.I("user_mails_number") == 0 ? u.Mails.Where(x => I(x, "receipt_flag") == 0).ToList() : new List<D> { Mail(u, q.I("user_mails_number")) };
+				if (ms.Count == 0 || ms.Any(m => I(m, "receipt_flag") == 1)) throw new ApiError(ResCodeDefine.PRESENT_RECEIVED, "already received");
+				L got = new L();
+				foreach (D m in ms)
+				{
+					foreach (D it in ((L)m["items"]).OfType<D>()) Grant(u, I(it, "item_category_type_masters_id"), I(it, "masters_id"), I(it, "value"));
+					m["receipt_flag"] = 1;
+					m["view_flag"] = 1;
+					got.AddRange((L)Clone(m["items"]));
+				}
+				q.Reply["item_list"] = got;
 				q.Reply["merge_user_mails"] = MailsJson(u, q.Now);
 				q.Reply["user_status"] = Status(u);
 				q.Reply["user_stone"] = Stone(u);
@@ -216,7 +244,9 @@ namespace GameServerStandIn
 			Register("mail/delete.php", q =>
 			{
 				User u = U(q);
-				u.Mails.Remove(Mail(u, q.I("user_mails_number")));
+				// Number 0 deletes every mail whose present was received.
+				if (q.I("user_mails_number") == 0) u.Mails.RemoveAll(m => I(m, "receipt_flag") == 1);
+				else u.Mails.Remove(Mail(u, q.I("user_mails_number")));
 				q.Reply["merge_user_mails"] = MailsJson(u, q.Now);
 			});
 
@@ -249,11 +279,23 @@ namespace GameServerStandIn
 			Register("ranking/get_history.php", q =>
 			{
 				User u = U(q);
-				q.Reply["merge_ranking_banner_info"] = Rows("merge_ranking_quest_term_masters").Where(t => u.RankingPoints.ContainsKey(I(t, "id"))).Select(t => (object)new D
+				// term counts back per type as get_list takes it: 1 the latest opened, 2 the one before, ...
+				L l = new L();
+				foreach (IGrouping<int, D> type in Rows("merge_ranking_quest_term_masters").Where(t => !(DateTime.Parse(Str(t, "open_datetime")) > q.Now)).GroupBy(t => I(t, "ranking_type")))
 				{
-					{ "open_datetime", Str(t, "open_datetime") }, { "close_datetime", Str(t, "close_datetime") }, { "type", I(t, "ranking_type") }, { "term", I(t, "id") },
-					{ "my_order_no", RankingOrder(u, I(t, "id")) }, { "my_aquire_point", u.RankingPoints[I(t, "id")] }, { "banner_name", Str(t, "banner_name") },
-				}).ToList();
+					int term = 0;
+					foreach (D t in type.OrderByDescending(t => Str(t, "open_datetime")))
+					{
+						int mine;
+						u.RankingPoints.TryGetValue(I(t, "id"), out mine);
+						l.Add(new D
+						{
+							{ "open_datetime", Str(t, "open_datetime") }, { "close_datetime", Str(t, "close_datetime") }, { "type", type.Key }, { "term", ++term },
+							{ "my_order_no", mine > 0 ? RankingOrder(u, I(t, "id")) : 0 }, { "my_aquire_point", mine }, { "banner_name", Str(t, "banner_name") },
+						});
+					}
+				}
+				q.Reply["merge_ranking_banner_info"] = l;
 			});
 
 			Register("trial/get_list.php", q => { User u = U(q); q.Reply["merge_trial_masters"] = TrialsJson(u, q.Now); });

@@ -15,6 +15,12 @@ namespace GameServerStandIn
 
 		bool InTeam(User u, int number) { return u.Teams.Values.Any(t => t.Main.Contains(number) || t.Sub.Contains(number)); }
 
+		/// <summary>For tests: gives a user an item as a reward does (unit, rod, rod material, stones, points).</summary>
+		public void Give(int userId, int category, int mastersId, int value) { lock (gate) Grant(users[userId], category, mastersId, value); }
+
+		/// <summary>For tests: a user's recorded state (read it, or set up what play elsewhere would have done).</summary>
+		public User UserOf(int userId) { lock (gate) return users[userId]; }
+
 		/// <summary>Pays a rod row's coin and its five material costs.</summary>
 		void PayRod(User u, D rod)
 		{
@@ -42,9 +48,11 @@ namespace GameServerStandIn
 				List<D> sold = numbers.Select(n => Unit(u, n)).ToList();
 				if (sold.Any(s => InTeam(u, I(s, "number")) || I(s, "is_set_favorite") == 1 || I(s, "number") == u.HelperMain || I(s, "number") == u.HelperSub))
 					throw new ApiError(ResCodeDefine.SELL_UNIT_FAIL, "unit in use");
-				int coin = sold.Sum(s => I(UnitMaster(s), "disposal_value") * Math.Max(1, I(s, "level")));
+				// As the sale screen reckons it: disposal value per level, 100 per plus point, and the bond points.
+				int coin = sold.Sum(s => I(UnitMaster(s), "disposal_value") * Math.Max(1, I(s, "level")) + (I(s, "plus_hp") + I(s, "plus_attack") + I(s, "plus_recovery")) * 100);
 				foreach (D s in sold) u.Units.Remove(s);
 				AddCoin(u, coin);
+				u.BondsPoint = Math.Min(Math.Max(1, I(Constants, "friend_point_max")), u.BondsPoint + sold.Sum(s => I(UnitMaster(s), "bond_point")));
 				q.Reply["sell_coin"] = coin;
 				q.Reply["user_status"] = Status(u);
 				q.Reply["user_units"] = UnitsJson(u);
@@ -97,9 +105,11 @@ namespace GameServerStandIn
 					if (!skills.Contains(s)) skills.Add(s);
 				}
 				if (skills.Count > I(m, "passive_skill_slot")) throw new ApiError(ResCodeDefine.INVALID_PASSIVE_SKILL, "no free skill slot");
-				SpendCoin(u, I(m, "spend_coin_combine") * mats.Count);
+				// As the combine screen reckons it: the materials' combine coin times their count, 1000 per plus point.
+				string[] pluses = { "plus_hp", "plus_attack", "plus_recovery" };
+				SpendCoin(u, mats.Sum(x => I(UnitMaster(x), "spend_coin_combine")) * mats.Count + mats.Concat(new[] { unit }).Sum(x => pluses.Sum(p => I(x, p))) * 1000);
 				int plusMax = I(Constants, "plus_max");
-				foreach (string p in new[] { "plus_hp", "plus_attack", "plus_recovery" })
+				foreach (string p in pluses)
 					unit[p] = Math.Min(plusMax, I(unit, p) + mats.Sum(x => I(x, p)));
 				int maxSkill = Math.Max(1, I(Row("active_skill_masters", I(m, "active_skill_masters_id")), "max_lv"));
 				foreach (D x in mats)

@@ -11,6 +11,50 @@ namespace GameServerStandIn
 
 	public partial class GameServer
 	{
+		/// <summary>
+		/// While non-zero, every API call answers this res code with FailMsg: 55 or 56 maintenance, 82 an
+		/// outdated app, -4 a failed load the player may retry. FailCount &gt; 0 clears it after that many
+		/// calls. From the start: env GAME_SERVER_FAIL_RES, GAME_SERVER_FAIL_MSG, GAME_SERVER_FAIL_COUNT.
+		/// </summary>
+		public int FailRes = EnvInt("GAME_SERVER_FAIL_RES"), FailCount = EnvInt("GAME_SERVER_FAIL_COUNT");
+		public string FailMsg = Environment.GetEnvironmentVariable("GAME_SERVER_FAIL_MSG") ?? string.Empty;
+		/// <summary>The app version info/get_version answers (env GAME_SERVER_APP_VERSION); null: data/server.json's.</summary>
+		public string AppVersion = Environment.GetEnvironmentVariable("GAME_SERVER_APP_VERSION");
+		// Devices: native session -> device uuid, device uuid -> user, transfer code -> user, uuids whose account moved away.
+		readonly Dictionary<string, string> sessionUuid = new Dictionary<string, string>();
+		readonly Dictionary<string, int> uuidUser = new Dictionary<string, int>(), transferCodes = new Dictionary<string, int>();
+		readonly HashSet<string> movedUuids = new HashSet<string>();
+
+		static int EnvInt(string name) { int v; int.TryParse(Environment.GetEnvironmentVariable(name), out v); return v; }
+
+		void Fail()
+		{
+			if (FailRes == 0) return;
+			int res = FailRes;
+			if (FailCount > 0 && --FailCount == 0) FailRes = 0;
+			throw new ApiError(res, FailMsg);
+		}
+
+		/// <summary>The transfer pages the bridge url opens: type 1 gives the device's account a code, type 2 moves it here with the code.</summary>
+		string Web(System.Collections.Specialized.NameValueCollection p)
+		{
+			string uuid = p["uuid"] ?? string.Empty, code = p["code"];
+			int id;
+			if (p["type"] == "1")
+			{
+				if (!uuidUser.TryGetValue(uuid, out id)) return "No account on this device.";
+				code = NewKey(8);
+				transferCodes[code] = id;
+				return "Transfer code: " + code;
+			}
+			if (string.IsNullOrEmpty(code)) return "Enter the transfer code of the old device (code).";
+			if (!transferCodes.TryGetValue(code, out id)) return "Unknown transfer code.";
+			transferCodes.Remove(code);
+			foreach (string old in uuidUser.Where(kv => kv.Value == id).Select(kv => kv.Key).ToList()) { uuidUser.Remove(old); movedUuids.Add(old); }
+			uuidUser[uuid] = id;
+			return "Account " + users[id].Name + " moved to this device.";
+		}
+
 		string NewKey(int length)
 		{
 			const string chars = "abcdefghijklmnopqrstuvwxyz0123456789";
@@ -46,7 +90,7 @@ namespace GameServerStandIn
 			Register("info/get_version.php", q =>
 			{
 				D v = (D)Data["version"];
-				q.Reply["version"] = Str(v, "version");
+				q.Reply["version"] = AppVersion ?? Str(v, "version");
 				q.Reply["url"] = Str(v, "url");
 				q.Reply["message"] = Str(v, "message");
 				q.Reply["primary_flag"] = I(v, "primary_flag");
@@ -66,6 +110,7 @@ namespace GameServerStandIn
 				if (!nativeTokens.Remove(q.S("native_token"))) throw new ApiError(ResCodeDefine.KEY_NG, "unknown native token");
 				string id = NewKey(32), key = NewKey(32);
 				sessions[id] = key;
+				sessionUuid[id] = q.S("uuid");
 				q.Reply["native_session_id"] = id;
 				q.Reply["shared_security_key"] = key;
 			});
@@ -77,6 +122,8 @@ namespace GameServerStandIn
 					throw new ApiError(ResCodeDefine.NAME_NG, "name not allowed");
 				if (!sessions.ContainsKey(q.S("native_session_id"))) throw new ApiError(ResCodeDefine.KEY_NG, "unknown native session");
 				User u = NewUser(name, (L)Data["initial_units"], q.Now);
+				string uuid = sessionUuid[q.S("native_session_id")];
+				if (uuid.Length > 0) uuidUser[uuid] = u.Id;
 				foreach (D m in Rows("welcome_mails")) SendMail(u, Str(m, "title"), Str(m, "message"), (L)Clone(m["items"]), q.Now);
 				q.Reply["user_masters_id"] = u.Id;
 				q.Reply["auth_key"] = u.AuthKey;
@@ -84,9 +131,14 @@ namespace GameServerStandIn
 
 			Register("user/login.php", q =>
 			{
-				User u = U(q);
-				string key;
+				string key, uuid;
+				int moved;
 				if (!sessions.TryGetValue(q.S("native_session_id"), out key)) throw new ApiError(ResCodeDefine.KEY_NG, "unknown native session");
+				uuid = sessionUuid[q.S("native_session_id")];
+				if (movedUuids.Contains(uuid)) throw new ApiError(ResCodeDefine.ALREADY_ACCOUNT_INHERITED, "this account was moved to another device");
+				// A device that took an account over logs in by its uuid alone.
+				if (q.I("user_masters_id") == 0 && uuidUser.TryGetValue(uuid, out moved)) { q.Form["user_masters_id"] = moved.ToString(); q.Form["auth_key"] = users[moved].AuthKey; }
+				User u = U(q);
 				u.SharedKey = key;
 				bool firstToday = u.LastLogin.Date != q.Now.Date;
 				if (firstToday)
@@ -132,7 +184,7 @@ namespace GameServerStandIn
 
 			Register("user/get_bridge_url.php", q =>
 			{
-				q.Reply["bridge_url"] = BaseUrl + "bridge/web?type=" + q.I("type") + "&user=" + q.I("user_masters_id");
+				q.Reply["bridge_url"] = BaseUrl + "bridge/web?type=" + q.I("type") + "&uuid={UUID}&platform={typeId}";
 			});
 
 			Register("user/search.php", q =>

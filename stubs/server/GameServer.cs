@@ -104,6 +104,7 @@ namespace GameServerStandIn
 		public void Start(int port = DefaultPort)
 		{
 			Port = port == 0 ? FreePort() : port;
+			LoadState();
 			listener = new HttpListener();
 			listener.Prefixes.Add(BaseUrl);
 			listener.Start();
@@ -147,7 +148,7 @@ namespace GameServerStandIn
 			{
 				byte[] answer;
 				string type = "application/json; charset=utf-8";
-				lock (gate) answer = Answer(ctx.Request, ref type);
+				lock (gate) { answer = Answer(ctx.Request, ref type); SaveState(); }
 				if (answer == null) { ctx.Response.StatusCode = 404; answer = new byte[0]; }
 				if (Log) Console.Error.WriteLine("game server: " + ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " -> " + ctx.Response.StatusCode + " " + answer.Length + " bytes");
 				ctx.Response.ContentType = type;
@@ -169,6 +170,7 @@ namespace GameServerStandIn
 			{
 				if (path == "download/master/master.json") return masterBytes;
 				if (path == "download/master/daily.json") return dailyBytes;
+				if (path == "bridge/web") { type = "text/plain; charset=utf-8"; return Encoding.UTF8.GetBytes(Web(request.QueryString)); }
 				if (path.StartsWith("download/assets/android/") && !path.Contains(".."))
 				{
 					// A bundle is a file under data/assets, or a folder there zipped on request.
@@ -229,6 +231,7 @@ namespace GameServerStandIn
 					string time = sign.Substring(0, sign.LastIndexOf(':'));
 					if (NetworkEncryptor.CreateSignatureKey(body, time) != sign) throw new ApiError(ResCodeDefine.KEY_NG, "signature mismatch");
 				}
+				Fail();
 				api(q);
 			}
 			catch (ApiError e)

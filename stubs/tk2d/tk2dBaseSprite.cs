@@ -3,6 +3,7 @@
 // collection uses one shared blank collection, so SetSprite(name) works without art.
 using UnityEngine;
 
+[RequireComponent(typeof(MeshRenderer))]
 public class tk2dBaseSprite : MonoBehaviour
 {
 	public enum Anchor { LowerLeft, LowerCenter, LowerRight, MiddleLeft, MiddleCenter, MiddleRight, UpperLeft, UpperCenter, UpperRight }
@@ -29,6 +30,13 @@ public class tk2dBaseSprite : MonoBehaviour
 			return collection;
 		}
 		set { collection = value; }
+	}
+
+	// The sprite's renderer draws with its collection's material, as a built sprite's does.
+	void Awake()
+	{
+		MeshRenderer r = GetComponent<MeshRenderer>();
+		if (r.sharedMaterial == null) r.sharedMaterial = Collection.materials.Length > 0 ? Collection.materials[0] : new Material((Shader)null);
 	}
 
 	public int GetSpriteIdByName(string name) { return Collection.GetSpriteIdByName(name); }

@@ -1,0 +1,254 @@
+using System;
+using System.IO;
+using System.Linq;
+using PlayerStandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>
+/// The battle as a user plays it through the start (stubs/Player) against the server stand-in: a
+/// quest started from the home, chains drawn over the stones (press, drag, release) until every wave
+/// is cleared, the result the server recorded, the home again with the new progress.
+/// </summary>
+public class BattleJobTests
+{
+	readonly ITestOutputHelper log;
+
+	public BattleJobTests(ITestOutputHelper log) { this.log = log; }
+
+	static T Get<T>() where T : AbstractManager<T>
+	{
+		return AbstractManager<T>.GetInstance();
+	}
+
+	static void Run(Host host, params string[] lines)
+	{
+		foreach (string line in lines) Assert.True(host.Do(line));
+	}
+
+	/// <summary>A new user past the tutorial, started again, sent from the home into stage 1-1.</summary>
+	static Host NewUserInStage(StringWriter output)
+	{
+		Host host = new Host(Path.Combine(Path.GetTempPath(), "battletest-" + Guid.NewGuid().ToString("N")), 0, null) { Out = output };
+		foreach (string f in Directory.GetFiles(FileManager.GetSandboxRootPath())) File.Delete(f);
+		host.Boot();
+		Run(host, "tap Start", "tap Agree", "tap NameField", "type Tester", "tap NameOK");
+		bool done = false;
+		Get<TutorialManager>().SetTutorialStepForServer((int)TutorialManager.TutorialPhase.End, 0, r => done = true);
+		Assert.True(Engine.RunUntil(() => done, 600));
+		Run(host, "restart", "tap Start", "tap Fish2", "tap Quest", "tap World1", "tap Area", "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
+		Assert.Equal(ScreenManager.ScreenType.Stage, Get<ScreenManager>().NowScreenType);
+		return host;
+	}
+
+	static string Cell(int li, int la) { return "Drop_" + (la + 1) + "-" + (7 - li); }
+
+	/// <summary>
+	/// What a player draws, read off the board: same-coloured stones next to each other ending next
+	/// to a live enemy, then the enemy ("drag" over the cells' names); null when no stone touches one.
+	/// </summary>
+	static string ChainOnto(int enemyLi, int enemyLa)
+	{
+		StageDropManager board = Get<StageDropManager>();
+		for (int li = 0; li < 7; li++)
+			for (int la = 0; la < 6 - li % 2; la++)
+			{
+				int id = board.FindStone(li, la);
+				if (id < 0 || !board.NextDropCheck(li, la, enemyLi, enemyLa)) continue;
+				DropFactory.DropColor color = board.GetDropStatus(id).thisColor;
+				string chain = Cell(li, la) + " " + Cell(enemyLi, enemyLa);
+				int cli = li, cla = la, length = 1;
+				System.Collections.Generic.HashSet<int> used = new System.Collections.Generic.HashSet<int> { id };
+				for (bool grew = true; grew && length < 5; )
+				{
+					grew = false;
+					for (int nli = 0; nli < 7 && !grew; nli++)
+						for (int nla = 0; nla < 6 - nli % 2 && !grew; nla++)
+						{
+							int nid = board.FindStone(nli, nla);
+							if (nid < 0 || used.Contains(nid) || board.GetDropStatus(nid).thisColor != color || !board.NextDropCheck(nli, nla, cli, cla)) continue;
+							used.Add(nid);
+							chain = Cell(nli, nla) + " " + chain;
+							cli = nli; cla = nla; length++; grew = true;
+						}
+				}
+				return chain;
+			}
+		return null;
+	}
+
+	/// <summary>Draws chains onto the enemies, turn after turn, while the battle waits for the player.</summary>
+	static int PlayUntilOver(Host host, int turns)
+	{
+		int drawn = 0;
+		for (int t = 0; t < turns && Get<ScreenManager>().NowScreenType == ScreenManager.ScreenType.Stage; t++)
+		{
+			StageGameController game = (StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController));
+			if (game == null || game.GamePhaseType != StageGameController.GamePhase.PlayerAttack) { host.Do("wait 60"); continue; }
+			string chain = Enemies().Where(e => e.sStatus.NowHP > 0).Select(e => ChainOnto(e.Li, e.La)).FirstOrDefault(c => c != null);
+			Assert.NotNull(chain);
+			Run(host, "drag " + chain);
+			drawn++;
+		}
+		return drawn;
+	}
+
+	static System.Collections.Generic.List<WavEnemyManager.EnemyStatus> Enemies()
+	{
+		return (System.Collections.Generic.List<WavEnemyManager.EnemyStatus>)typeof(WavEnemyManager)
+			.GetProperty("Enemies", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Get<WavEnemyManager>());
+	}
+
+	[Fact]
+	public void AutoplayButtonPlaysByItself()
+	{
+		StringWriter output = new StringWriter();
+		Host host = NewUserInStage(output);
+		try
+		{
+			Run(host, "tap Autoplay");
+			for (int i = 0; i < 40 && Phase() != StageGameController.GamePhase.PhaseStageClear && Phase() != StageGameController.GamePhase.PhaseGameOver; i++) host.Do("wait 300");
+			log.WriteLine(output.ToString());
+			log.WriteLine(host.Show() + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
+			Assert.Equal(StageGameController.GamePhase.PhaseStageClear, Phase());
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	[Fact]
+	public void RetireFromTheBattleMenuEndsTheQuest()
+	{
+		StringWriter output = new StringWriter();
+		Host host = NewUserInStage(output);
+		try
+		{
+			Run(host, "tap MenuButton");
+			string menu = host.Show();
+			log.WriteLine(menu + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
+			Assert.Contains("button RetireButton", menu);
+			Assert.Contains("text QuestNameText01: 1/3", menu);
+			Run(host, "tap RetireButton");
+			Assert.Contains("Give up this quest?", host.Show());
+			Run(host, "tap Yes", "tap OK");
+			// QuestRetire: the quest is over on the server and the player is home.
+			Assert.Null(Me(host).Active);
+			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	static GameServerStandIn.User Me(Host host) { return host.Server.UserOf(Get<NewGameManager>().UserID); }
+
+	[Fact]
+	public void ChainsDrawnOverTheStonesClearTheStageAndTheServerRecordsIt()
+	{
+		StringWriter output = new StringWriter();
+		Host host = NewUserInStage(output);
+		try
+		{
+			int exp = Me(host).Exp, coin = Me(host).Coin;
+			Assert.NotNull(Me(host).Active);
+			string board = host.Show();
+			Assert.Contains("battle wave 1/3", board);
+			Assert.Contains("Drop_1-1=", board);
+			PlayUntilOver(host, 40);
+			string played = output.ToString();
+			log.WriteLine(played);
+			// The turns as the start printed them: chains, damage, enemies down, the waves.
+			Assert.Contains("chain Drop_", played);
+			Assert.Contains("(enemy)", played);
+			Assert.Contains(", down)", played);
+			Assert.Contains("wave 3", played);
+			Assert.Contains("stage cleared", played);
+			Assert.Equal(StageGameController.GamePhase.PhaseStageClear, ((StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController))).GamePhaseType);
+
+			// The clear board waits for a touch; then QuestSetResult and QuestGetClearList, and the home.
+			Run(host, "wait 300", "tap Drop_1-1");
+			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+			string result = host.Show();
+			log.WriteLine(result + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
+			// The result screen: the stage, the coins and the experience the server granted.
+			Assert.Contains("text QuestName: Stage 1-1", result);
+			Assert.Contains("text Money: " + Get<QuestManager>().GetResultMoney(), result);
+			Run(host, "tap Next");
+			Assert.Null(Me(host).Active);
+			Assert.True(Me(host).Exp > exp);
+			Assert.True(Me(host).Coin > coin);
+			Assert.True(Me(host).Cleared["1:1"].ContainsKey(1));	// stage 1 of world 1 recorded cleared
+			Assert.True(Get<QuestManager>().GetResultMoney() > 0);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	static StageGameController.GamePhase Phase()
+	{
+		return ((StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController))).GamePhaseType;
+	}
+
+	/// <summary>
+	/// The player brought down: chains that hit no enemy pass the turns, and while the enemies have
+	/// their turn the player's HP stands at zero (as a hit for all of it would leave it) until the
+	/// enemy turn ends in the game over.
+	/// </summary>
+	static void LoseTheTurn(Host host)
+	{
+		StagePlayerManager player = Get<StagePlayerManager>();
+		for (int t = 0; t < 20 && Phase() != StageGameController.GamePhase.PhaseGameOver; t++)
+		{
+			if (Phase() != StageGameController.GamePhase.PlayerAttack) { host.Do("wait 30"); continue; }
+			StageDropManager board = Get<StageDropManager>();
+			string chain = null;
+			for (int a = 0; a < 42 && chain == null; a++)
+				for (int b = 0; b < 42 && chain == null; b++)
+				{
+					int sa = board.FindStone(a / 6, a % 6), sb = board.FindStone(b / 6, b % 6);
+					if (sa >= 0 && sb >= 0 && sa != sb && board.GetDropStatus(sa).thisColor == board.GetDropStatus(sb).thisColor && board.NextDropCheck(a / 6, a % 6, b / 6, b % 6))
+						chain = Cell(a / 6, a % 6) + " " + Cell(b / 6, b % 6);
+				}
+			Assert.True(chain != null, host.Show());
+			host.Drag(chain.Split(' '));
+			Engine.RunUntil(() => Phase() != StageGameController.GamePhase.PlayerAttack, 600);
+			Engine.RunUntil(() =>
+			{
+				StageGameController.GamePhase p = Phase();
+				if (p == StageGameController.GamePhase.NEXTPhase || p == StageGameController.GamePhase.EnemyAttack) player.AddHP(-player.GetHP());
+				return p == StageGameController.GamePhase.PhaseGameOver || p == StageGameController.GamePhase.PlayerAttack;
+			}, 3000);
+		}
+		Assert.Equal(StageGameController.GamePhase.PhaseGameOver, Phase());
+	}
+
+	[Fact]
+	public void AtZeroHpTheContinueRefillsItAndGivingUpRetires()
+	{
+		StringWriter output = new StringWriter();
+		Host host = NewUserInStage(output);
+		try
+		{
+			Me(host).StoneFree = 10;
+			LoseTheTurn(host);
+			Run(host, "wait 900");
+			string ask = host.Show();
+			log.WriteLine(output.ToString());
+			log.WriteLine(ask);
+			Assert.True(ask.Contains("Continue for"), ask + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
+			int stones = Me(host).StoneFree + Me(host).StonePaid;
+			Run(host, "tap Yes", "wait 200");
+			// QuestContinue took the stones; HP and fever are full again and the player goes on.
+			Assert.True(Me(host).StoneFree + Me(host).StonePaid < stones);
+			Assert.Equal(1, GameServerStandIn.GameServer.I(Me(host).Active, "continues"));
+			Assert.Equal(Get<StagePlayerManager>().GetMaxHP(), Get<StagePlayerManager>().GetHP());
+
+			LoseTheTurn(host);
+			Run(host, "wait 900", "tap No");
+			Assert.Contains("Give up this quest?", host.Show());
+			Run(host, "tap Yes", "tap OK");
+			// QuestRetire: the quest is over on the server and the player is home.
+			Assert.Null(Me(host).Active);
+			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+		}
+		finally { host.Server.Stop(); }
+	}
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using PlayerStandIn;
+using UnityEngine.StandIn;
+using Xunit;
+
+/// <summary>
+/// A new user's tutorial from the start: the server's tutorial step 0 sends the first login into the
+/// tutorial dungeon (story scenes from the tutorial bundle between battle waves); the step the game
+/// reports (UserSetTutorialStep) brings the next start to the home, where HomeCommand1001 starts the
+/// tutorial's home steps: the tutorial gacha, then the team.
+/// </summary>
+public class TutorialTests
+{
+	static void Run(Host host, params string[] lines)
+	{
+		foreach (string line in lines) Assert.True(host.Do(line));
+	}
+
+	// Hex neighbours on the board: odd columns hold six stones, even ones five set half a stone lower.
+	static bool Near(string a, string b)
+	{
+		int r = a[0] - '0', c = a[1] - '0', r2 = b[0] - '0', c2 = b[1] - '0';
+		if (c == c2) return Math.Abs(r - r2) == 1;
+		return Math.Abs(c - c2) == 1 && (r2 == r || r2 == (c % 2 == 1 ? r - 1 : r + 1));
+	}
+
+	// Two or three touching stones of one colour, the last beside an enemy, as "drag ... ENEMY".
+	static string Chain(string screen)
+	{
+		Dictionary<string, string> stones = new Dictionary<string, string>();
+		foreach (Match m in Regex.Matches(screen, @"Drop_(\d)-(\d)=(\w+)")) if (m.Groups[3].Value != "-") stones[m.Groups[1].Value + m.Groups[2].Value] = m.Groups[3].Value;
+		foreach (Match m in Regex.Matches(screen, @"enemy \d+ at Drop_(\d)-(\d) HP [1-9]"))
+		{
+			string e = m.Groups[1].Value + m.Groups[2].Value;
+			foreach (string b in stones.Keys)
+				foreach (string a in stones.Keys)
+					foreach (string x in stones.Keys)
+						if (Near(b, e) && a != b && stones[a] == stones[b] && (Near(a, b) || x != a && x != b && stones[x] == stones[b] && Near(a, x) && Near(x, b)))
+							return "drag Drop_" + a[0] + "-" + a[1] + (Near(a, b) ? "" : " Drop_" + x[0] + "-" + x[1]) + " Drop_" + b[0] + "-" + b[1] + " Drop_" + e[0] + "-" + e[1];
+		}
+		return null;
+	}
+
+	/// <summary>Taps through each story line and drags a chain onto an enemy at each turn, until the stage is cleared; the story lines seen.</summary>
+	internal static List<string> PlayDungeon(Host host)
+	{
+		List<string> lines = new List<string>();
+		for (int i = 0; i < 100; i++)
+		{
+			string s = host.Show();
+			if (!s.StartsWith("screen Stage") || s.Contains("phase PhaseStageClear")) break;
+			foreach (Match m in Regex.Matches(s, @"text Adventure(?:Screen)?Text: (.*)")) if (!lines.Contains(m.Groups[1].Value)) lines.Add(m.Groups[1].Value);
+			string chain = s.Contains("phase PlayerAttack") ? Chain(s) : null;
+			Run(host, s.Contains("phase Adventure") ? "tap AdventureTouch" : chain ?? "wait 60");
+		}
+		return lines;
+	}
+
+	[Fact]
+	public void NewUserPlaysTheTutorialDungeonThenTheTutorialGachaAtHome()
+	{
+		StringWriter output = new StringWriter();
+		Host host = new Host(Path.Combine(Path.GetTempPath(), "tutorialtest-" + Guid.NewGuid().ToString("N")), 0, null) { Out = output };
+		foreach (string f in Directory.GetFiles(FileManager.GetSandboxRootPath())) File.Delete(f);
+		try
+		{
+			host.Boot();
+			Run(host, "tap Start", "tap Agree", "tap NameField", "type Hana", "tap NameOK");
+			Assert.True(AbstractManager<PlayerInfoManager>.GetInstance().FirstDungeon);
+			Assert.Contains("screen: TutorialDungeon", output.ToString());
+
+			// Seven waves: a story, a battle with a story, and so on, to the last story.
+			List<string> story = PlayDungeon(host);
+			Assert.Equal("ようこそ、新しい釣り人さん。", story[0]);
+			Assert.Contains("同じ色の石を / 指でなぞってつなげよう。", story);
+			Assert.Contains("やったね！ / 港に戻ろう。", story);
+			Assert.Contains("phase PhaseStageClear", host.Show());
+
+			// The clear board waits for a touch; the dungeon's end reports phase Gatya (1) to the server.
+			Run(host, "wait 300", "tap Drop_1-1");
+			Assert.False(AbstractManager<PlayerInfoManager>.GetInstance().FirstDungeon);
+			Assert.Equal(1, host.Server.UserOf(AbstractManager<NewGameManager>.GetInstance().UserID).TutorialStep);
+			Assert.Equal(ScreenManager.ScreenType.LoginBonus, AbstractManager<ScreenManager>.GetInstance().NowScreenType);
+			Run(host, "tap Fish2");
+			Assert.Equal(ScreenManager.ScreenType.Home, AbstractManager<ScreenManager>.GetInstance().NowScreenType);
+
+			// HomeCommand1001 on the home: the gacha step.
+			Assert.Contains("Welcome to the harbour! First meet a new partner: tap Gacha.", host.Show());
+			int units = AbstractManager<BoxManager>.GetInstance().NowBoxMonsterCount;
+			Run(host, "tap OK", "tap TutorialButton", "tap TutorialButton");
+			Assert.Contains("text Title: Tutorial gacha", host.Show());
+			Run(host, "tap TutorialButton", "tap TutorialButton");
+			Assert.True(AbstractManager<BoxManager>.GetInstance().NowBoxMonsterCount > units);
+
+			// Back from the result reports step Team (2) with the gacha confirmed; the team step follows.
+			Run(host, "tap Back");
+			Assert.Equal((int)TutorialManager.TutorialPhase.Team, AbstractManager<PlayerInfoManager>.GetInstance().TutorialType);
+			Assert.Contains("Tap Team to set up your team.", host.Show());
+			Run(host, "tap OK", "tap TutorialButton");
+			Assert.Contains("Tap a slot to choose who goes fishing.", host.Show());
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	// A cleared quest moves the tutorial on (and home) only when it is the phase's own quest.
+	[Fact]
+	public void QuestClearAdvancesOnlyItsOwnTutorialPhase()
+	{
+		Engine.Reset();
+		PlayerInfoManager player = new UnityEngine.GameObject("PlayerInfoManager").AddComponent<PlayerInfoManager>();
+		TutorialManager tutorial = new UnityEngine.GameObject("TutorialManager").AddComponent<TutorialManager>();
+
+		player.SetTutorialType((int)TutorialManager.TutorialPhase.Quest01);
+		tutorial.TutorialProgressUpdate(1, 1, 1, 2);
+		Assert.False(tutorial.GoToHome());
+		Assert.Equal((int)TutorialManager.TutorialPhase.Quest01, player.TutorialType);
+		tutorial.TutorialProgressUpdate(1, 1, 1, 1);
+		Assert.True(tutorial.GoToHome());
+		Assert.Equal((int)TutorialManager.TutorialPhase.Kyoka, player.TutorialType);
+
+		player.SetTutorialType((int)TutorialManager.TutorialPhase.Quest02);
+		tutorial.TutorialProgressUpdate(1, 1, 1, 2);
+		Assert.Equal((int)TutorialManager.TutorialPhase.Tamamusubi, player.TutorialType);
+
+		player.SetTutorialType((int)TutorialManager.TutorialPhase.Brank);
+		tutorial.TutorialProgressUpdate(1, 1, 6, 19);
+		Assert.Equal((int)TutorialManager.TutorialPhase.Rod, player.TutorialType);
+		// Once the tutorial is over no quest sends the player home for it.
+		player.SetTutorialType((int)TutorialManager.TutorialPhase.End);
+		Assert.False(tutorial.GoToHome());
+	}
+}
