@@ -114,7 +114,14 @@ public class GachaTests
 				if (kind[0] == "SpecialGacha") Assert.Contains("text Selected: Water", Do(host, "tap Element", "tap Water"));
 				if (kind[0] == "SpecialGacha") Assert.Contains("text Title: Rare gacha", Do(host, "tap ElementOK"));
 				Assert.Contains("for " + kind[2] + " stones?", Do(host, "tap " + kind[1]));
-				screen = Do(host, "tap Yes");
+				// The draw's effect (HomeCommand05) waits for the three touch points, in turn.
+				screen = Do(host, "tap Yes", "drag Touch1 Touch2 Touch3");
+				// Each new unit opens with its effect (HomeCommand39), named, until the screen is tapped.
+				string named = screen;
+				for (int t = 0; t < 10 && screen.Contains("text UnitName: "); t++) named += screen = Do(host, "tap UnitOpen");
+				Assert.False(screen.Contains("text UnitName: "));
+				Assert.All(gatya.GetRarityMosters().Where(p => p.isNew), p => Assert.Contains("text UnitName: " + p.Defines.MonsterName, named));
+				if (kind[3] == "1") Assert.Contains("text UnitName: " + gatya.GetRarityMosters()[0].Defines.MonsterName, named);	// a single draw always opens its unit
 				stones -= int.Parse(kind[2]);
 				Assert.Contains("text Stone: " + stones, screen);
 				Assert.Equal(int.Parse(kind[3]), screen.Split('\n').Count(l => l.StartsWith("button PlayerUnitAttackFrame")));

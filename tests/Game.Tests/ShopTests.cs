@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// The shop against the server stand-in, through the game's own classes: the point exchange
-/// (ShopManager over ShopGetExchangeList/ShopExchangeItem), buying stones (HomeCommand90's product
+/// (ShopGetExchangeList/ShopExchangeItem from the shop's exchange screens), buying stones (HomeCommand90's product
 /// list, HomeCommand62's age registration, HomeCommand103 and PurchaseConnectionManager with the
 /// billing stand-in, the balance by DepositGetChargeInfo) and the stone shop of a battle
 /// (StageStoneShopController).
@@ -22,42 +22,38 @@ public class ShopTests
 		return info.HasPaidJewel + info.HasFreeJewel;
 	}
 
-	// The exchange list, an exchange that takes the points and gives the item, and one the points
-	// don't cover, refused by the server with the game's error dialog and nothing taken.
+	// From the home as a user taps: the shop, the point exchange list (ShopGetExchangeList), an
+	// exchange with its confirmation that takes the points and gives the item (ShopExchangeItem);
+	// one the points don't cover is shown filtered and its tap opens no exchange, nothing taken;
+	// the same for the bond point shop.
 	[Fact]
 	public void PointExchangeAndOneRefused()
 	{
 		Host host = GachaTests.SignIn();
 		try
 		{
-			ShopManager shop = AbstractManager<ShopManager>.GetInstance();
 			PlayerInfoManager player = AbstractManager<PlayerInfoManager>.GetInstance();
-			shop.InitializeShop();
-			bool done = false;
-			shop.GetExchangeItemList(() => done = true);
-			GachaTests.Until(host, () => done);
-			Assert.Equal(2, shop.GetPriestessShopItemToArray.Length);
-			Assert.Single(shop.GetBondsShopToArray);
-
-			int points = player.MyExtraPoint, stones = ServerStones();
-			Assert.True(points >= 1);
-			shop.SetNowShopType(ShopManager.ShopType.Priestess);
-			shop.SetItemSelectIndex(0);
-			shop.SetPurchaseNum(1);
-			done = false;
-			string shown = GachaTests.Dialogs(host, () => shop.ExecutionPointTrade(() => done = true), () => done, "Yes", "OK");
-			Assert.StartsWith("Exchange for 1 points? | You got ", shown);
+			int stones = ServerStones();
+			Assert.Contains("button PointExchange", GachaTests.Do(host, "tap Shop"));
+			string screen = GachaTests.Do(host, "tap PointExchange");
+			int points = player.MyExtraPoint;
+			Assert.True(points >= 1 && points < 30);
+			Assert.Contains("text Goods: Fire Dragonfish\ntext Price: 30\ntext Text: 残り 1\ntext Text: Not enough points", screen);
+			Assert.Contains("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone) 1"));
+			Assert.Contains("text Text: Exchange for 1 points?", GachaTests.Do(host, "tap Exchange"));
+			Assert.StartsWith("message: You got ", GachaTests.Do(host, "tap Yes"));
+			Assert.Contains("text Points: " + (points - 1), GachaTests.Do(host, "tap OK"));
 			Assert.Equal(points - 1, player.MyExtraPoint);
 			Assert.Equal(stones + 1, ServerStones());
 
-			shop.SetNowShopType(ShopManager.ShopType.Bonds);
-			shop.SetItemSelectIndex(0);
+			Assert.DoesNotContain("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone) 2"));
+			GachaTests.Do(host, "tap Back");
+			Assert.Contains("text Text: Not enough points", GachaTests.Do(host, "tap BondExchange"));
 			int bonds = player.MyFriendPoint;
 			Assert.True(bonds < 100);
-			done = false;
-			shown = GachaTests.Dialogs(host, () => shop.ExecutionPointTrade(() => done = true), () => done, "Yes");
-			Assert.StartsWith("Exchange for 100 bond points? | ", shown);
+			Assert.DoesNotContain("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone)"));
 			Assert.Equal(bonds, player.MyFriendPoint);
+			Assert.Equal(points - 1, player.MyExtraPoint);
 			Assert.Equal(stones + 1, ServerStones());
 		}
 		finally { host.Server.Stop(); }

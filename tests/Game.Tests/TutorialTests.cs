@@ -96,6 +96,10 @@ public class TutorialTests
 			Assert.True(AbstractManager<BoxManager>.GetInstance().NowBoxMonsterCount > units);
 
 			// Back from the result reports step Team (2) with the gacha confirmed; the team step follows.
+			// The draw's effect waits for the three touch points, then the unit opens, named, until tapped.
+			Run(host, "drag Touch1 Touch2 Touch3");
+			Assert.Contains("text UnitName: ", host.Show());
+			Run(host, "tap UnitOpen");
 			Run(host, "tap Back");
 			Assert.Equal((int)TutorialManager.TutorialPhase.Team, AbstractManager<PlayerInfoManager>.GetInstance().TutorialType);
 			Assert.Contains("Tap Team to set up your team.", host.Show());
