@@ -6,6 +6,6 @@ public class BaseFade
 	public enum ButtonSpecialEvent
 	{
 		RodWindowMode = 52,
-		RodIconWindowMode = 54,
+		RodIconWindowMode = 57,
 	}
 }

@@ -7,7 +7,7 @@ public class HomeScreenManager
 	{
 		// No command shows an item's info, so holding a reward runs none.
 		ShowInfoItem = -1,
-		RodCompositeViewScreen = 57,
+		RodCompositeViewScreen = 54,
 		ShowInfoRod = 115,
 	}
 }

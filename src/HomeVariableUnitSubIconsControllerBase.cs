@@ -317,6 +317,7 @@ public class HomeVariableUnitSubIconsControllerBase : HomeVariableControllerBase
 	public override void ActiveUpdate (float minX = 0, float maxX = 1, float minY = 0, float maxY = 1)
 	{
 		base.ActiveUpdate (minX, maxX, minY, maxY);
+		if (AnchorPositionList == null) return;
 		CreateObjectThumbnail();
 		ObjectViewRefresh();
 	}

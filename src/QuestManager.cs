@@ -687,8 +687,8 @@ public class QuestManager : AbstractManager<QuestManager>
     {
         if (Quest == null)
         {
-            // DummyQuest is returned when no quest has been built, and it may be null.
-            return DummyQuest;
+            // With no quest built (the debug menu's start), the quest of the test stage is played.
+            return DummyQuest ?? (DummyQuest = DummyQuestCreate());
         }
         return Quest;
     }
@@ -1984,6 +1984,7 @@ public class QuestManager : AbstractManager<QuestManager>
         for (int i = 0; i < TestStageWaveInfos.Length; i++)
         {
             TestStageWaveMonsterGroupInfo[] GroupInfos = TestStageWaveInfos[i].GetGroupInfo();
+            CreateQuest.SetWaveInfo(i, 0, i, -1);
             //グループを決める
             int GroupNum = 0;
             List<int> MonsterNumList = new List<int>();
@@ -2055,10 +2056,13 @@ public class QuestManager : AbstractManager<QuestManager>
                             break;
                         }
                 }
+                CreateQuest.AddDummyEnemy(MonsterNum.monsterID, i, MonsterNum.X, MonsterNum.Y, MonsterNum.lv, size, MonsterNum.boss, 0, 0, 0, 0);
             }
         }
 
         CreateQuest.SetBornStoneColor(true, true, true, true, false);  
+        CreateQuest.Stage_Info = new StageInfo(-1, -1, -1, "TestStage", 1, null);
+        CreateQuest.Area_Info = new AreaInfo(-1, -1, "TestStage", string.Empty);
 
         return CreateQuest;
     }

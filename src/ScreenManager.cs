@@ -168,7 +168,8 @@ public class ScreenManager : AbstractManager<ScreenManager>
         }
         else
         {            
-            this.StartUpScreen(StartUpType);
+            // The debug menu comes after the title's login, which loads what its stage needs.
+            this.StartUpScreen(StartUpType == ScreenType.DebugMenu ? ScreenType.Title : StartUpType);
         }
     }
 
@@ -2009,7 +2010,11 @@ public class ScreenManager : AbstractManager<ScreenManager>
 
             {
                 // Players still in the first dungeon go to the tutorial instead of Home.
-                if (!AbstractManager<PlayerInfoManager>.GetInstance().FirstDungeon)
+                if (StartUpType == ScreenType.DebugMenu)
+                {
+                    this.StartUpScreen(ScreenType.DebugMenu);
+                }
+                else if (!AbstractManager<PlayerInfoManager>.GetInstance().FirstDungeon)
                 {
                     //ログインボーナス
                     if (AbstractManager<PlayerInfoManager>.GetInstance().LoginBonus.LoginBonusFlg ||

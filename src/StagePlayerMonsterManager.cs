@@ -706,9 +706,12 @@ public class StagePlayerMonsterManager : AbstractManager<StagePlayerMonsterManag
 			return;
 		}
 		AbstractManager<NewGameManager>.GetInstance().OnSkillUI = true;
+		// The player's turn waits while the skill plays (its kills end the turn only after it).
+		AbstractManager<NewGameManager>.GetInstance().SetAttackUpdateFlg(false);
 		AbstractManager<StagePlayerManager>.GetInstance().ExecActiveSkill(idx, () =>
 		{
 			AbstractManager<NewGameManager>.GetInstance().OnSkillUI = false;
+			AbstractManager<NewGameManager>.GetInstance().SetAttackUpdateFlg(true);
 		});
 	}
 

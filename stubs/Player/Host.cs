@@ -44,6 +44,9 @@ namespace PlayerStandIn
 			Directory.CreateDirectory(save + "Cache/");
 			typeof(FileManager).GetField("sandBoxPath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, save);
 			typeof(FileManager).GetField("cachePath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, save + "Cache/");
+			// The player on a phone: the game takes its device paths (the store's purchase flow). Set after
+			// FileManager has fixed its folders (above), which the host sets itself.
+			Engine.Platform = RuntimePlatform.Android;
 			shownScreen = null;
 			Engine.PrefabLoader = p => p == SceneKey ? BuildScene() : ViewLoader.Load(p);
 			Engine.BundleViewLoader = ViewLoader.FromBundle;
@@ -65,7 +68,11 @@ namespace PlayerStandIn
 			string file = Path.Combine(AppContext.BaseDirectory, "scene.json");
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }))
 			{
-				foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+				// "--startup NAME": what that start's scene sets besides (the debug start's team sizes)
+				JsonElement start;
+				IEnumerable<JsonProperty> entries = doc.RootElement.EnumerateObject().Where(p => !p.Name.StartsWith("--"));
+				if (StartUp != null && doc.RootElement.TryGetProperty("--startup " + StartUp, out start)) entries = entries.Concat(start.EnumerateObject());
+				foreach (JsonProperty p in entries)
 				{
 					JsonElement c;
 					if (p.Value.ValueKind == JsonValueKind.False) skip.Add(p.Name);

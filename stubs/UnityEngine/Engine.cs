@@ -37,6 +37,8 @@ namespace UnityEngine.StandIn
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static readonly List<Exception> Errors = new List<Exception>();
 		public static bool QuitRequested;
+		/// <summary>Application.platform: the editor unless the host says which player it stands in for.</summary>
+		public static RuntimePlatform Platform = RuntimePlatform.WindowsEditor;
 		public static TouchScreenKeyboard Keyboard;
 
 		static string resourcesRoot, dataRoot;

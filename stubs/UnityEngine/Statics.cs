@@ -26,7 +26,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
-		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
+		public static RuntimePlatform platform { get { return Engine.Platform; } }
 		public static bool isEditor { get { return true; } }
 		public static string dataPath { get { return Engine.Dir("Assets"); } }
 		public static string streamingAssetsPath { get { return Engine.Dir("Assets/StreamingAssets"); } }

@@ -65,6 +65,8 @@ namespace UnityEngine
 
 		public Transform Find(string n)
 		{
+			// a path from the scene's root ("/a/b")
+			if (n.StartsWith("/")) { GameObject g = GameObject.Find(n); return g == null ? null : g.tr; }
 			Transform t = this;
 			foreach (string part in n.Split('/'))
 			{

@@ -81,14 +81,14 @@ namespace GameServerStandIn
 			else SpendStones(u, value);
 		}
 
-		/// <summary>Weights of a prize list as percentages per unit (gacha_prize_unit_list rows).</summary>
+		/// <summary>Weights of a prize list as each unit's share, a fraction the game shows as a percentage (gacha_prize_unit_list rows).</summary>
 		L Rates(List<D> prizes)
 		{
 			double total = Math.Max(1, prizes.Sum(p => Math.Max(1, I(p, "weight"))));
 			return prizes.Select(p => (object)new D
 			{
 				{ "album_no", I(Row("unit_masters", I(p, "unit_masters_id")), "album_no") }, { "main_quest_world_masters_id", I(p, "main_quest_world_masters_id") },
-				{ "percentage", (Math.Max(1, I(p, "weight")) * 100.0 / total).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) },
+				{ "percentage", (Math.Max(1, I(p, "weight")) / total).ToString("0.00000", System.Globalization.CultureInfo.InvariantCulture) },
 			}).ToList();
 		}
 

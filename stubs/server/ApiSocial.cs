@@ -49,6 +49,12 @@ namespace GameServerStandIn
 			};
 		}
 
+		/// <summary>A user's friendships as friend/get_list answers them (a test reads what the server holds).</summary>
+		public List<D> FriendsOf(int userId)
+		{
+			return friendships.Where(f => I(f, "from") == userId || I(f, "to") == userId).Select(f => FriendJson(users[userId], f)).ToList();
+		}
+
 		D Friendship(User u, int number)
 		{
 			D f = friendships.FirstOrDefault(x => I(x, "number") == number && (I(x, "from") == u.Id || I(x, "to") == u.Id));
@@ -166,7 +172,7 @@ namespace GameServerStandIn
 			{
 				User u = U(q);
 				AskFromNpcs(u);
-				q.Reply["merge_user_friends"] = friendships.Where(f => I(f, "from") == u.Id || I(f, "to") == u.Id).Select(f => (object)FriendJson(u, f)).ToList();
+				q.Reply["merge_user_friends"] = FriendsOf(u.Id).Cast<object>().ToList();
 			});
 
 			Register("friend/request.php", q =>

@@ -38,6 +38,10 @@ public class BattleJobTests
 		bool done = false;
 		Get<TutorialManager>().SetTutorialStepForServer((int)TutorialManager.TutorialPhase.End, 0, r => done = true);
 		Assert.True(Engine.RunUntil(() => done, 600));
+		// Every enemy drops what it carries (the server's drop rate), so the result has drops to show.
+		System.Collections.Generic.Dictionary<string, object> data = (System.Collections.Generic.Dictionary<string, object>)typeof(GameServerStandIn.GameServer)
+			.GetField("Data", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host.Server);
+		((System.Collections.Generic.Dictionary<string, object>)data["version"])["drop_rate_percent"] = 100;
 		Run(host, "restart", "tap Start", "tap Fish2", "tap Quest", "tap World1", "tap Area", "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
 		Assert.Equal(ScreenManager.ScreenType.Stage, Get<ScreenManager>().NowScreenType);
 		return host;
@@ -148,7 +152,7 @@ public class BattleJobTests
 		Host host = NewUserInStage(output);
 		try
 		{
-			int exp = Me(host).Exp, coin = Me(host).Coin;
+			int exp = Me(host).Exp, coin = Me(host).Coin, unitCount = Me(host).Units.Count;
 			Assert.NotNull(Me(host).Active);
 			string board = host.Show();
 			Assert.Contains("battle wave 1/3", board);
@@ -167,12 +171,27 @@ public class BattleJobTests
 			// The clear board waits for a touch; then QuestSetResult and QuestGetClearList, and the home.
 			Run(host, "wait 300", "tap Drop_1-1");
 			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<HomeQuestRankUpModel>().Length > 0, 3000));
 			string result = host.Show();
 			log.WriteLine(result + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
 			// The result screen: the stage, the coins and the experience the server granted.
 			Assert.Contains("text QuestName: Stage 1-1", result);
 			Assert.Contains("text Money: " + Get<QuestManager>().GetResultMoney(), result);
-			Run(host, "tap Next");
+			// The experience took the new user's rank up: the rank-up shows the old and the new rank.
+			Assert.Contains("text RankOld: 1", result);
+			Assert.Contains("text RankNew: 2", result);
+			QuestTests.TapShown(host, "OK");
+			QuestTests.TapShown(host, "Next");
+			// The drops: a unit frame with its level per unit the server gave, then back to the area's stages.
+			int units = Get<QuestManager>().GetResultGetMonsterData().Length;
+			Assert.True(units > 0);
+			Assert.True(Engine.RunUntil(() => host.Show().Contains("button OK"), 3000));
+			string drops = host.Show();
+			Assert.Equal(units, drops.Split('\n').Count(l => l == "text Count: Lv.1"));
+			Assert.Equal(units, drops.Split('\n').Count(l => l.StartsWith("button PlayerUnitAttackFrame")));
+			Assert.Equal(unitCount + units, Me(host).Units.Count);
+			QuestTests.TapShown(host, "OK");
+			Assert.Contains("text StageName: Stage 1-2", host.Show());
 			Assert.Null(Me(host).Active);
 			Assert.True(Me(host).Exp > exp);
 			Assert.True(Me(host).Coin > coin);
@@ -187,6 +206,20 @@ public class BattleJobTests
 		return ((StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController))).GamePhaseType;
 	}
 
+	/// <summary>Two stones of one colour next to each other ("drag" over the cells' names), or null.</summary>
+	static string Pair()
+	{
+		StageDropManager board = Get<StageDropManager>();
+		for (int a = 0; a < 42; a++)
+			for (int b = 0; b < 42; b++)
+			{
+				int sa = board.FindStone(a / 6, a % 6), sb = board.FindStone(b / 6, b % 6);
+				if (sa >= 0 && sb >= 0 && sa != sb && board.GetDropStatus(sa).thisColor == board.GetDropStatus(sb).thisColor && board.NextDropCheck(a / 6, a % 6, b / 6, b % 6))
+					return Cell(a / 6, a % 6) + " " + Cell(b / 6, b % 6);
+			}
+		return null;
+	}
+
 	/// <summary>
 	/// The player brought down: chains that hit no enemy pass the turns, and while the enemies have
 	/// their turn the player's HP stands at zero (as a hit for all of it would leave it) until the
@@ -198,15 +231,7 @@ public class BattleJobTests
 		for (int t = 0; t < 20 && Phase() != StageGameController.GamePhase.PhaseGameOver; t++)
 		{
 			if (Phase() != StageGameController.GamePhase.PlayerAttack) { host.Do("wait 30"); continue; }
-			StageDropManager board = Get<StageDropManager>();
-			string chain = null;
-			for (int a = 0; a < 42 && chain == null; a++)
-				for (int b = 0; b < 42 && chain == null; b++)
-				{
-					int sa = board.FindStone(a / 6, a % 6), sb = board.FindStone(b / 6, b % 6);
-					if (sa >= 0 && sb >= 0 && sa != sb && board.GetDropStatus(sa).thisColor == board.GetDropStatus(sb).thisColor && board.NextDropCheck(a / 6, a % 6, b / 6, b % 6))
-						chain = Cell(a / 6, a % 6) + " " + Cell(b / 6, b % 6);
-				}
+			string chain = Pair();
 			Assert.True(chain != null, host.Show());
 			host.Drag(chain.Split(' '));
 			Engine.RunUntil(() => Phase() != StageGameController.GamePhase.PlayerAttack, 600);
@@ -248,6 +273,49 @@ public class BattleJobTests
 			// QuestRetire: the quest is over on the server and the player is home.
 			Assert.Null(Me(host).Active);
 			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	[Fact]
+	public void ABombAChargedSkillAndTheRodFeverHitTheEnemies()
+	{
+		StringWriter output = new StringWriter();
+		Host host = NewUserInStage(output);
+		try
+		{
+			// A bomb (the units' soul skill marks every second fire stone of a chain): two fire stones on
+			// the enemies' line, no enemy touched; the bombs go off along the line.
+			StageDropManager board = Get<StageDropManager>();
+			board.DropChangeColor(board.FindStone(1, 4), DropFactory.DropColor.Fire, DropFactory.StoneType.Normal, 0);
+			board.DropChangeColor(board.FindStone(1, 3), DropFactory.DropColor.Fire, DropFactory.StoneType.Normal, 0);
+			Run(host, "drag Drop_5-6 Drop_4-6");
+			log.WriteLine(output.ToString());
+			Assert.Contains("enemy 0 HP 82 -> ", output.ToString());
+			Assert.Contains("enemy 1 HP 82 -> ", output.ToString());
+
+			// A unit's active skill: its gauge full (the game's debug charge), a tap on the unit.
+			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PlayerAttack, 3000));
+			Get<StagePlayerManager>().debug_skill_point_max();
+			output.GetStringBuilder().Clear();
+			Run(host, "tap PlayerUnitFrame(Clone)");
+			log.WriteLine(output.ToString());
+			Assert.Contains(", down)", output.ToString());
+			Assert.False(Get<NewGameManager>().OnSkillUI);
+
+			// The rod's fever: its gauge full, a swipe from the player down onto the board, then a chain
+			// starts it; the turn passes with no enemy turn.
+			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PlayerAttack, 3000));
+			Get<StagePlayerManager>().debug_fever_point_max();
+			Run(host, "drag Player Drop_3-4");
+			Assert.True(Get<StagePlayerManager>().m_bFeverSecondPartWait);
+			output.GetStringBuilder().Clear();
+			Run(host, "drag " + Pair());
+			log.WriteLine(output.ToString());
+			Assert.Contains("phase NEXTPhase" + Environment.NewLine + "phase PlayerAttack", output.ToString());
+			Assert.DoesNotContain("EnemyAttack", output.ToString());
+			Assert.Contains("text FeverTime: Fever", host.Show());
+			Assert.True(Get<NewGameManager>().Fever);
 		}
 		finally { host.Server.Stop(); }
 	}

@@ -119,7 +119,7 @@ public class GachaTests
 				// Each new unit opens with its effect (HomeCommand39), named, until the screen is tapped.
 				string named = screen;
 				for (int t = 0; t < 10 && screen.Contains("text UnitName: "); t++) named += screen = Do(host, "tap UnitOpen");
-				Assert.False(screen.Contains("text UnitName: "));
+				Assert.DoesNotContain("text UnitName: ", screen);
 				Assert.All(gatya.GetRarityMosters().Where(p => p.isNew), p => Assert.Contains("text UnitName: " + p.Defines.MonsterName, named));
 				if (kind[3] == "1") Assert.Contains("text UnitName: " + gatya.GetRarityMosters()[0].Defines.MonsterName, named);	// a single draw always opens its unit
 				stones -= int.Parse(kind[2]);
@@ -144,7 +144,7 @@ public class GachaTests
 	}
 
 	// The gacha screen's data: the list (GachaGetList) and, per kind, the detail (GachaGetDetail) with
-	// the units it gives, their names and rates, the pickup unit of the special gacha and the price
+	// the units it gives, their names and rates, its pickup unit and the price
 	// of a draw (a step-up set at its first step's price).
 	[Fact]
 	public void ListAndDetailOfEachKind()
@@ -157,7 +157,7 @@ public class GachaTests
 			gatya.InitializeConnect(() => done = true);
 			Until(host, () => done);
 			Assert.Equal("Rare gacha", gatya.GetSpecialGachaMaster().Title);
-			foreach (int[] kind in new[] { new[] { 1, 3, 30 }, new[] { 3, 5, 50 }, new[] { 4, 0, 10 } })
+			foreach (int[] kind in new[] { new[] { 1, 3, 30, 4 }, new[] { 3, 5, 50, 3 }, new[] { 4, 0, 10, 6 } })
 			{
 				bool ok = false;
 				done = false;
@@ -167,12 +167,43 @@ public class GachaTests
 				GachaDetailInfo[] details = gatya.GetGachaDetailInformations();
 				Assert.NotEmpty(details);
 				Assert.All(details, d => Assert.False(string.IsNullOrEmpty(d.UnitName)));
-				Assert.InRange(details.Sum(d => d.Probabillity), 99.9f, 100.1f);
+				Assert.InRange(details.Sum(d => d.Probabillity), 0.999f, 1.001f);
 				Assert.Equal(kind[0] == 4, gatya.IsStepupGacha);
 				Assert.Equal(kind[1], gatya.GetDrawSpendValue(false));
 				Assert.Equal(kind[2], gatya.GetDrawSpendValue(true));
-				Assert.Equal(kind[0] == 3 ? 3 : 0, gatya.RecommendPageMax == 0 ? 0 : gatya.GetNowRecommendUnitData().AlbumID);
+				Assert.Equal(kind[3], gatya.GetNowRecommendUnitData().AlbumID);
 			}
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	// From the home as a user taps: the special gacha's draw screen with its pickup unit (the
+	// recommended unit of GachaGetDetail), the unit's page (HomeCommand101) and back, its detail list
+	// (state 8: a panel per unit the gacha gives, with its name and rate as a percentage) and back.
+	[Fact]
+	public void DetailListAndPickupUnitFromTheHome()
+	{
+		Host host = SignIn();
+		try
+		{
+			GatyaManager gatya = AbstractManager<GatyaManager>.GetInstance();
+			string screen = Do(host, "tap Gatya", "tap SpecialGacha");
+			Assert.Contains("text PickupNo: No.003", screen);
+			Assert.Contains("text PickupName: Fire Dragonfish", screen);
+			Assert.Contains("text PickupIntro: A strong fire fish", screen);
+			screen = Do(host, "tap PickupUnit");
+			Assert.Contains("text Name: Fire Dragonfish", screen);
+			Assert.Contains("text Number: No.0003", screen);
+			Assert.DoesNotContain("button DrawOnce", screen);
+			Assert.Contains("button DrawOnce", Do(host, "tap Back"));
+			screen = Do(host, "tap Detail");
+			GachaDetailInfo[] details = gatya.GetGachaDetailInformations();
+			Assert.Equal(details.Length, screen.Split('\n').Count(l => l.StartsWith("button GatyaDetailPanel")));
+			Assert.Contains("text DetailText: " + gatya.GetDrawGachaMaster().DetailText, screen);
+			Assert.All(details, d => Assert.Contains("text UnitName: " + d.UnitName + "\ntext Rate: " + d.Probabillity.ToString("0.000%"), screen));
+			Assert.Contains("text Rate: 15.385%", screen);	// weight 10 of 65
+			Assert.DoesNotContain("button DrawOnce", screen);
+			Assert.Contains("button DrawOnce", Do(host, "tap Close"));
 		}
 		finally { host.Server.Stop(); }
 	}

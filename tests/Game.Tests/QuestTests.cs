@@ -53,6 +53,13 @@ public class QuestTests
 		host.RunIdle();
 	}
 
+	/// <summary>Taps the button once it shows (the result screens show theirs after their effects).</summary>
+	internal static void TapShown(Host host, string name)
+	{
+		Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<tk2dButton>().Any(b => b.name == name && b.enabled), 3000), name);
+		Run(host, "tap " + name);
+	}
+
 	static QuestInfo Quest { get { return Get<QuestManager>().GetQuestInfo(); } }
 
 	[Fact]
@@ -164,6 +171,35 @@ public class QuestTests
 			Assert.Equal(ScreenManager.ScreenType.Stage, Get<ScreenManager>().NowScreenType);
 			Assert.Equal(QuestManager.WorldType.Event, Get<QuestManager>().GetNowDugeonType());
 			Assert.Equal(201, Quest.Stage_Info.StageMasterID);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	[Fact]
+	public void ARankingStageClearedShowsItsCatchAndRankThenTheEventArea()
+	{
+		Host host = NewUserAtHome();
+		try
+		{
+			Run(host, "tap Quest", "tap Events");
+			TapArea(host, "Ranking waters");
+			Run(host, "tap Stage", "tap Helper", "tap Sortie", "tap Autoplay");
+			StageGameController stage = (StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController));
+			Assert.True(Engine.RunUntil(() => stage.GamePhaseType == StageGameController.GamePhase.PhaseStageClear, 20000));
+			// The result, the rank-up, the drops, then the ranking result: this run's catch (the
+			// enemies' points the server summed), the best and the rank among the players.
+			Run(host, "wait 300", "tap Drop_1-1");
+			TapShown(host, "OK");
+			TapShown(host, "Next");
+			TapShown(host, "OK");
+			string ranking = host.Show();
+			Assert.Contains("text QuestName: Ranking waters / Ranking stage", ranking);
+			int points = Get<QuestManager>().GetRankingPoint();
+			Assert.True(points > 0);
+			Assert.Contains("text Weight: " + points, ranking);
+			Assert.Contains("text Ranking: " + Get<QuestManager>().GetRankingInfo().OrderNo, ranking);
+			Run(host, "tap OK");
+			Assert.Contains("text AreaName: Ranking waters", host.Show());
 		}
 		finally { host.Server.Stop(); }
 	}

@@ -1,67 +1,21 @@
 using System.Linq;
 using GameServerStandIn;
 using PlayerStandIn;
-using UnityEngine;
-using UnityEngine.StandIn;
 using Xunit;
 
 /// <summary>
-/// Rods and the team against the server stand-in, through the game's own managers: growing a rod
-/// (RodBoxManager.RodEvolutionConnect: RodExtend from a stage 0 rod, RodUpgrade after), the rod and
-/// units of a team sent on leaving the team screen (PlayerInfoManager.ConnectInfoUpload: TeamSetData)
-/// and the helper icon units (SetMyHelperMonsterConnect: UserSetHelperIcon).
+/// Rods and the team from the start, against the server stand-in: growing a rod (RodExtend from a
+/// stage 0 rod, RodUpgrade after; HomeCommand60's effect), choosing the rod in use and editing the
+/// team's units (TeamSetData, sent on leaving), and choosing the helper icon units (UserSetHelperIcon).
 /// </summary>
 public class RodTeamTests
 {
-	static RodBoxManager Rods { get { return AbstractManager<RodBoxManager>.GetInstance(); } }
+	static int[] Rods(User me) { return me.Rods.Select(r => GameServer.I(r, "rod_masters_id")).ToArray(); }
 
-	static int[] Owned() { return Rods.GetPossessionRodList().Select(r => r.BaseStatus.RodMasterID).ToArray(); }
-
+	// The Team tab shows the team's rod and its skills; the grow screen does nothing while the
+	// materials are short, else the server takes them and the grow effect plays until a touch.
 	[Fact]
-	public void RodGrowsWithItsMaterialsTakenAndIsRefusedWithout()
-	{
-		Host host = UnitTests.SignIn();
-		try
-		{
-			User me = host.Server.UserOf(UnitTests.Me);
-			Assert.Equal(new[] { 1 }, Owned());
-			RodBoxInfo bamboo = Rods.GetBoxInfo(1);
-			Assert.Equal(new[] { 2 }, bamboo.SeriesAfterRodID);
-			Assert.Equal(new[] { 1, 2, 3 }, Rods.GetAllRodList().Select(r => r.BaseStatus.RodMasterID).ToArray());
-
-			// Without the materials the grow screen refuses (HomeCommand59 checks them); sent anyway,
-			// the server refuses too and the game shows its message.
-			Assert.False(Rods.GetAfterMaterialCheck(2));
-			bool failed = false;
-			GachaTests.Dialogs(host, () => Rods.RodEvolutionConnect(1, 2, () => Assert.Fail("grown without materials"), () => failed = true), () => failed, "OK");
-			Assert.Equal(new[] { 1 }, me.Rods.Select(r => GameServer.I(r, "rod_masters_id")).ToArray());
-
-			// The stage 0 rod is extended (RodExtend): a new rod of the series joins the box.
-			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.RodMaterial, 1, 3);
-			UnitTests.Relogin(host);
-			Assert.True(Rods.GetAfterMaterialCheck(2));
-			UnitTests.Run(h => Rods.RodEvolutionConnect(1, 2, h, () => Assert.Fail("extend")));
-			Assert.Equal(new[] { 1, 2 }, Owned());
-			Assert.Equal(1, AbstractManager<ItemPossessionManager>.GetInstance().GetMaterialCount(1));
-			Assert.Equal(1, me.Materials[1]);
-			Assert.Equal(10000 - 500, UnitTests.Player.MyMoney);
-
-			// A later stage is upgraded (RodUpgrade): the rod itself becomes the next one.
-			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.RodMaterial, 2, 2);
-			UnitTests.Relogin(host);
-			UnitTests.Run(h => Rods.RodEvolutionConnect(2, 3, h, () => Assert.Fail("upgrade")));
-			Assert.Equal(new[] { 1, 3 }, Owned());
-			Assert.Equal(0, me.Materials[2]);
-			Assert.Equal(10000 - 500 - 1000, me.Coin);
-		}
-		finally { host.Server.Stop(); }
-	}
-
-	// From the start: the Team tab shows the team's rod with its skills; its grow screen lists the
-	// materials and coins the next rod takes, does nothing while they are short, and builds it when
-	// they are there (the server takes them).
-	[Fact]
-	public void RodDetailsAndGrowthFromTheStart()
+	public void RodGrowsFromTheStart()
 	{
 		Host host = UnitTests.SignIn();
 		try
@@ -80,62 +34,92 @@ public class RodTeamTests
 			Assert.Single(me.Rods);
 
 			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.RodMaterial, 1, 2);
+			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.RodMaterial, 2, 2);
 			UnitTests.ToHome(host);
 			Assert.Contains("text Count: 2/2", UnitTests.Do(host, "tap Team", "tap Rod", "tap Grow"));
-			string grown = UnitTests.Do(host, "tap Build");
-			Assert.Contains("text Money: 9500", grown);
-			Assert.Contains("text Count: 0/2", grown);
-			Assert.Equal(new[] { 1, 2 }, me.Rods.Select(r => GameServer.I(r, "rod_masters_id")).ToArray());
-			Assert.Equal(0, me.Materials[1]);
+			string playing = UnitTests.Do(host, "tap Build");
+			Assert.Contains("text Money: 9500", playing);
+			Assert.DoesNotContain("button Grow", playing);
+			Assert.Equal(new[] { 1, 2 }, Rods(me));
+			Assert.Contains("text Name: Bamboo Rod+", UnitTests.Do(host, "tap GrowTouch"));
+
+			// Past stage 0 the rod itself becomes the next one.
+			UnitTests.Do(host, "tap Grow", "tap Build");
+			Assert.Contains("text Name: Bamboo Rod++", UnitTests.Do(host, "tap GrowTouch"));
+			Assert.Equal(new[] { 1, 3 }, Rods(me));
+			Assert.Equal(0, me.Materials[1] + me.Materials[2]);
+			Assert.Equal(10000 - 500 - 1000, me.Coin);
 		}
 		finally { host.Server.Stop(); }
 	}
 
-	// The team screen keeps its changes and sends them when it is left: the units of each slot and the
-	// rod in use; a team with a sub but no main in a slot cannot be closed.
+	// The rod chosen on the rod screen is the team's after Decide, sent when the Team tab is left.
 	[Fact]
-	public void TeamUnitsAndRodAreSentOnLeavingAndTheHelperIconsSet()
+	public void RodInUseChosenFromTheStart()
+	{
+		Host host = UnitTests.SignIn();
+		try
+		{
+			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.Rod, 2, 1);
+			UnitTests.ToHome(host);
+			Assert.Contains("text NowRod: Bamboo Rod", UnitTests.Do(host, "tap Team", "tap ChangeRod"));
+			Assert.Contains("text SelectedRod: Bamboo Rod+", UnitTests.Do(host, "tap RodPanel 2"));
+			Assert.Contains("text NowRod: Bamboo Rod+", UnitTests.Do(host, "tap Decide"));
+			UnitTests.Do(host, "tap Home");
+			Assert.Equal(2, host.Server.UserOf(UnitTests.Me).Teams[1].Rod);
+			UnitTests.ToHome(host);
+			Assert.Contains("text Name: Bamboo Rod+", UnitTests.Do(host, "tap Team", "tap Rod"));
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	// A slot tapped, then a unit of the box, puts it in the team; Remove empties the slot. A team
+	// with no unit cannot be closed (nothing is sent); else closing sends it and a new start shows it.
+	[Fact]
+	public void TeamEditedFromTheStart()
+	{
+		Host host = UnitTests.SignIn();
+		try
+		{
+			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.Unit, 2, 1);
+			UnitTests.ToHome(host);
+			Assert.Contains("text HP: 300", UnitTests.Do(host, "tap Team", "tap Edit"));
+			string edited = UnitTests.Do(host, "tap UnitMainAnchor2", "tap New Game Object 4");
+			Assert.Contains("text HP: 500", edited);
+			Assert.Contains("text ATK: 250", edited);
+			Assert.Contains("text HP: 0", UnitTests.Do(host, "tap UnitMainAnchor1", "tap Remove", "tap UnitMainAnchor2", "tap Remove", "tap UnitMainAnchor3", "tap Remove"));
+			Assert.Contains("text Text: Put a unit in the team's first slot.", UnitTests.Do(host, "tap Back"));
+			Assert.Equal(new[] { 1, 2, 3 }, host.Server.UserOf(UnitTests.Me).Teams[1].Main.ToArray());
+			UnitTests.Do(host, "tap OK", "tap UnitMainAnchor1", "tap New Game Object 1", "tap UnitMainAnchor2", "tap New Game Object 4", "tap Back");
+			Assert.Equal(new[] { 1, 4, 0 }, host.Server.UserOf(UnitTests.Me).Teams[1].Main.ToArray());
+			UnitTests.ToHome(host);
+			string shown = UnitTests.Do(host, "tap Team", "tap Edit");
+			Assert.Contains("text HP: 400", shown);
+			Assert.Contains("text ATK: 200", shown);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	// The helper icons are picked from the friends screen and sent on Decide; a new start shows them.
+	[Fact]
+	public void HelperIconsChosenFromTheStart()
 	{
 		Host host = UnitTests.SignIn();
 		try
 		{
 			User me = host.Server.UserOf(UnitTests.Me);
-			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.Unit, 10, 3);
-			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.RodMaterial, 1, 2);
-			UnitTests.Relogin(host);
-			UnitTests.Run(h => Rods.RodEvolutionConnect(1, 2, h, () => Assert.Fail("extend")));
-			Assert.Equal(new[] { 0, 1, 2 }, UnitTests.Player.GetUnitInfo(0).MyBoxInfo.Select(u => u.MainMyBoxID).ToArray());
-
-			// Slots 0-3 are the main units, 4 on the subs. A sub without its main: the screen will not close.
-			UnitTests.Player.ChengeNowUnitInfo(4, 3);
-			UnitTests.Player.ChengeNowUnitInfo(0, -1);
-			Assert.Equal(1, UnitTests.Player.CheckTeamClose());
-			UnitTests.Player.ChengeNowUnitInfo(0, 0);
-			Assert.Equal(-1, UnitTests.Player.CheckTeamClose());
-
-			UnitTests.Player.SetSelectRodID(2);
-			UnitTests.Player.SelectRodIDPut();
-			UnitTests.Run(h => UnitTests.Player.ConnectInfoUpload(h));
-			Assert.Equal(new[] { 1, 2, 3 }, me.Teams[1].Main.ToArray());
-			Assert.Equal(new[] { 4, 0, 0 }, me.Teams[1].Sub.ToArray());
-			Assert.Equal(2, me.Teams[1].Rod);
-
-			// A unit of the team cannot be sold; the one taken out can.
-			UnitTests.Player.ChengeNowUnitInfo(2, -1);
-			UnitTests.Run(h => UnitTests.Player.ConnectInfoUpload(h));
-			Assert.Equal(new[] { 1, 2, 0 }, me.Teams[1].Main.ToArray());
-			UnitTests.Relogin(host);
-			Assert.Equal(2, UnitTests.Player.GetUnitInfo(0).RodID);
-			Assert.Equal(3, UnitTests.Player.GetUnitInfo(0).MyBoxInfo[0].SubMyBoxID);
-			AbstractManager<SaleManager>.GetInstance().SaleInit(false);
-			Assert.False(AbstractManager<SaleManager>.GetInstance().AddSaleMonster(3));
-			Assert.True(AbstractManager<SaleManager>.GetInstance().AddSaleMonster(2));
-
-			UnitTests.Player.SetMyHelperMonster_Main(4);
-			UnitTests.Player.SetMyHelperMonster_Sub(5);
-			UnitTests.Run(h => UnitTests.Player.SetMyHelperMonsterConnect(h, e => Assert.Fail("helper " + e)));
-			Assert.Equal(5, me.HelperMain);
-			Assert.Equal(6, me.HelperSub);
+			host.Server.Give(UnitTests.Me, (int)ItemDefineManager.ItemCategoryType.Unit, 2, 1);
+			UnitTests.ToHome(host);
+			Assert.Contains("text MainLevel: 0/0", UnitTests.Do(host, "tap Other", "tap Friends", "tap Helpers"));
+			Assert.Contains("text MainATK: 150", UnitTests.Do(host, "tap HelperMain", "tap New Game Object 4"));
+			Assert.Contains("text SubATK: 25", UnitTests.Do(host, "tap HelperSub", "tap New Game Object 2"));
+			UnitTests.Do(host, "tap Decide");
+			Assert.Equal(4, me.HelperMain);
+			Assert.Equal(2, me.HelperSub);
+			UnitTests.ToHome(host);
+			string shown = UnitTests.Do(host, "tap Other", "tap Friends", "tap Helpers");
+			Assert.Contains("text MainLevel: 1/30", shown);
+			Assert.Contains("text SubATK: 25", shown);
 		}
 		finally { host.Server.Stop(); }
 	}

@@ -9,8 +9,8 @@ using Xunit;
 /// The shop against the server stand-in, through the game's own classes: the point exchange
 /// (ShopGetExchangeList/ShopExchangeItem from the shop's exchange screens), buying stones (HomeCommand90's product
 /// list, HomeCommand62's age registration, HomeCommand103 and PurchaseConnectionManager with the
-/// billing stand-in, the balance by DepositGetChargeInfo) and the stone shop of a battle
-/// (StageStoneShopController).
+/// billing stand-in, the balance by DepositGetChargeInfo) and the stone shop of a battle started from the
+/// home (StageStoneShopController, from the game over's continue).
 /// </summary>
 public class ShopTests
 {
@@ -61,8 +61,8 @@ public class ShopTests
 
 	// From the home as a user taps: the shop, buy stones; the first time the birth year and month
 	// are asked (DepositGetProductList refuses, HomeCommand62 registers them), then the product list.
-	// A product bought with nothing paid: the billing and server stand-ins answer unpaid, the game shows
-	// its failure and the balance (DepositGetChargeInfo) is unchanged. Then the test itself has the
+	// A product bought with nothing paid: the billing stand-in answers unpaid, the game cancels the begun
+	// charge and shows its failure, and the balance (Other, Purchases: DepositGetChargeInfo) is unchanged. Then the test itself has the
 	// store and the server take the payment, and the stones arrive.
 	[Fact]
 	public void BuyingStonesFromTheHome()
@@ -70,7 +70,6 @@ public class ShopTests
 		Host host = GachaTests.SignIn();
 		try
 		{
-			PlayerInfoManager player = AbstractManager<PlayerInfoManager>.GetInstance();
 			int stones = ServerStones();
 			Assert.Contains("button BuyStones", GachaTests.Do(host, "tap Shop"));
 			string screen = GachaTests.Do(host, "tap BuyStones");
@@ -84,40 +83,49 @@ public class ShopTests
 
 			Assert.Contains("text Text: Buy 10 stones for 120 yen?", GachaTests.Do(host, "tap StonePlate(Clone)"));
 			Assert.Contains("text Text: The purchase failed. No stones were added.", GachaTests.Do(host, "tap Yes"));
-			GachaTests.Do(host, "tap OK");
-			Assert.Equal(stones, ServerStones());
-			Assert.Equal(stones, player.MyStone_All);
+			// the balance as the game shows it (Other, Purchases: DepositGetChargeInfo)
+			Assert.Contains("text Paid: 0\ntext Free: " + stones + "\ntext Total: " + stones, GachaTests.Do(host, "tap OK", "tap Other", "tap Purchases"));
+			Assert.Empty(host.Server.UserOf(WWWPostBaseModel.GetUserId()).Charges);	// charge_cancel dropped the begun charge
 
 			PurchaseManager.SetPaid("stone_010");
 			host.Server.SetChargePaid(WWWPostBaseModel.GetUserId(), "stone_010");
-			GachaTests.Do(host, "tap StonePlate(Clone)");
-			screen = GachaTests.Do(host, "tap Yes");
-			Assert.Equal(stones + 10, ServerStones());
+			GachaTests.Do(host, "tap Shop", "tap BuyStones", "tap StonePlate(Clone)");
+			Assert.Contains("text Text: Thank you. The stones were added.", GachaTests.Do(host, "tap Yes"));
 			Assert.Contains("text Stone: " + (stones + 10), GachaTests.Do(host, "tap OK"));
+			Assert.Contains("text Paid: 10\ntext Free: " + stones + "\ntext Total: " + (stones + 10), GachaTests.Do(host, "tap Other", "tap Purchases"));
+			Assert.Equal(stones + 10, ServerStones());
 		}
 		finally { host.Server.Stop(); }
 	}
 
-	// The stone shop inside a battle, run as the battle runs it (StageGameController puts the shop and
-	// the age registration beside the stage's left screen, StageGameOverController starts it): the
-	// birth month asked the first time, the shop's products, a purchase refused unpaid with the
-	// balance unchanged, and the shop closed.
+	// The stone shop inside a battle started from the home: a user with 2 stones (the server's record, as
+	// spending elsewhere would leave it) goes into stage 1-1; HP at zero when a turn ends (as the
+	// enemies' hits would leave it) brings the game over's continue; too few stones for it: "Go to the
+	// shop?", the stone shop (StageStoneShopController): the birth month asked the first time, the
+	// products, a purchase refused unpaid with the balance unchanged, the shop closed, the continue asked again.
 	[Fact]
 	public void StoneShopInABattle()
 	{
 		Host host = GachaTests.SignIn();
 		try
 		{
-			int stones = ServerStones();
-			GameObject stage = new GameObject("StageGame");
-			StageStoneShopController shop = stage.AddComponent<StageStoneShopController>();
-			stage.AddComponent<StageAgeRegistrationController>();
-			GameObject left = new GameObject("StageUIScreenHexLeft(Clone)");
-			left.transform.parent = stage.transform;
-			new GameObject("ViewCamera3", typeof(Camera)).transform.parent = left.transform;
-			bool closed = false;
-			shop.StartPhase(r => closed = true);
-			Assert.Contains("button OK", GachaTests.Do(host, "wait 300"));
+			host.Server.UserOf(WWWPostBaseModel.GetUserId()).StoneFree = 2;
+			GachaTests.Do(host, "restart", "tap Start", "tap Quest", "tap World1", "tap Area", "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
+			StagePlayerManager player = AbstractManager<StagePlayerManager>.GetInstance();
+			StageDropManager board = AbstractManager<StageDropManager>.GetInstance();
+			Assert.True(Engine.RunUntil(() => ((StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController))).GamePhaseType == StageGameController.GamePhase.PlayerAttack, 3000));
+			player.AddHP(-player.GetHP());
+			string chain = null;
+			for (int a = 0; a < 42 && chain == null; a++)
+				for (int b = 0; b < 42 && chain == null; b++)
+				{
+					int sa = board.FindStone(a / 6, a % 6), sb = board.FindStone(b / 6, b % 6);
+					if (sa >= 0 && sb >= 0 && sa != sb && board.GetDropStatus(sa).thisColor == board.GetDropStatus(sb).thisColor && board.NextDropCheck(a / 6, a % 6, b / 6, b % 6))
+						chain = "drag Drop_" + (a % 6 + 1) + "-" + (7 - a / 6) + " Drop_" + (b % 6 + 1) + "-" + (7 - b / 6);
+				}
+			Assert.Contains("text Text: Continue for 5 stones? You have 2.", GachaTests.Do(host, chain, "wait 900"));
+			Assert.Contains("text Text: Not enough stones. Go to the shop?", GachaTests.Do(host, "tap Yes"));
+			Assert.Contains("button OK", GachaTests.Do(host, "tap Yes"));
 			Assert.Contains("button AgeRegister", GachaTests.Do(host, "tap OK"));
 			Assert.Contains("text Text: Your birth year and month were registered.", GachaTests.Do(host, "tap AgeYear", "type 1990", "tap AgeMonth", "type 5", "tap AgeRegister"));
 			string screen = GachaTests.Do(host, "tap OK");
@@ -125,9 +133,8 @@ public class ShopTests
 			Assert.Contains("button Product2", screen);
 			Assert.Contains("text Text: Buy 60 stones for 600 yen?", GachaTests.Do(host, "tap Product2"));
 			Assert.Contains("text Text: The purchase failed. No stones were added.", GachaTests.Do(host, "tap Yes"));
-			GachaTests.Do(host, "tap OK", "tap CloseButton");
-			Assert.True(closed);
-			Assert.Equal(stones, ServerStones());
+			Assert.Contains("text Text: Continue for 5 stones? You have 2.", GachaTests.Do(host, "tap OK", "tap CloseButton"));
+			Assert.Equal(2, ServerStones());
 		}
 		finally { host.Server.Stop(); }
 	}

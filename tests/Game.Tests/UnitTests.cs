@@ -10,10 +10,9 @@ using UnityEngine.StandIn;
 using Xunit;
 
 /// <summary>
-/// The unit box against the server stand-in, through the game's own managers: the list, its sort and
-/// filter (BoxManager, UnitListComparer, kept in a1.dat), selling (SaleManager), levelling and
-/// favourites sent on leaving the screen (PlayerInfoManager.ConnectEnhanceUpload), combining
-/// (MonsterJoinManager) and the picture book (PictureBookManager, AppearanceManager).
+/// The unit box against the server stand-in, from the start as a user taps it: the list, its sort and
+/// filter (kept in a1.dat), a unit's page, selling, expanding, favourites, enhancing, evolving,
+/// combining and the picture book; and the sale rules through SaleManager.
 /// </summary>
 public class UnitTests
 {
@@ -92,34 +91,6 @@ public class UnitTests
 	internal static Dictionary<string, object> ServerUnit(Host host, int boxId)
 	{
 		return host.Server.UserOf(Me).Units.First(u => GameServer.I(u, "number") == boxId + 1);
-	}
-
-	static string[] Names(BoxMonsterStatusInfo[] box) { return box.Select(b => b.MonsterStatus.baseStatus.MonsterName).ToArray(); }
-
-	[Fact]
-	public void BoxIsSortedFilteredAndTheSortIsKeptInA1()
-	{
-		Host host = SignIn();
-		try
-		{
-			host.Server.Give(Me, (int)ItemDefineManager.ItemCategoryType.Unit, 2, 1);
-			ServerUnit(host, 1)["level"] = 7;
-			Relogin(host);
-			Assert.Equal(new[] { "Fire Carp", "Water Carp", "Wind Carp", "Fire Great Carp" }, Names(Box.GetNowBoxInfo(BoxManager.SortCalledScreenType.UnitBox)));
-
-			Box.SetNowSortAttribute(UnitListComparer.UnitListSortAttribute.Level);
-			Box.SwitchNowFilterAttribute(BoxManager.BoxFilterAttribute.Fire);
-			Box.SwitchNowFilterAttribute(BoxManager.BoxFilterAttribute.Water);
-			Box.StartShowingScreenSort();
-			Assert.Equal(new[] { "Water Carp", "Fire Carp", "Fire Great Carp" }, Names(Box.GetNowBoxInfo()));
-			Assert.Equal(7, Box.GetNowBoxInfo()[0].MonsterStatus.Level);
-
-			// The sort lives in a1.dat: forgotten in memory, it comes back from the file at the next login.
-			Box.SetSaveInfo(new SortLocalSaveInfo[0]);
-			Relogin(host);
-			Assert.Equal(new[] { "Water Carp", "Fire Carp", "Fire Great Carp" }, Names(Box.GetNowBoxInfo(BoxManager.SortCalledScreenType.UnitBox)));
-		}
-		finally { host.Server.Stop(); }
 	}
 
 	// From the start: the Team tab's unit box lists the units, a unit's page shows its details and
@@ -224,91 +195,134 @@ public class UnitTests
 		finally { host.Server.Stop(); }
 	}
 
-	// Levels bought on the enhance screen are sent on leaving it; the server takes the coin of the
-	// same cost table the screen charged.
+	// From the start: the unit box's sort and filter (the Sort popup, BoxManager) order and thin out
+	// the box, and the choice comes back from a1.dat at the next start.
 	[Fact]
-	public void EnhanceSendsTheLevelsBoughtAndTheServerChargesTheSame()
+	public void SortAndFilterFromTheStartAreKeptInA1()
 	{
 		Host host = SignIn();
 		try
 		{
-			MonsterStatusInfo carp = Box.GetBoxInfoForID(0).MonsterStatus;
-			int charged = 0;
-			for (int i = 0; i < 3; i++)
-			{
-				int atk, rec, hp, money;
-				carp.LevelUP(out atk, out rec, out hp, out money);
-				Player.UseMyMoney(money);
-				charged += money;
-			}
-			Assert.Equal(200 + 300 + 400, charged);
-			Run(h => Player.ConnectEnhanceUpload(h));
-			Assert.Equal(4, GameServer.I(ServerUnit(host, 0), "level"));
-			Assert.Equal(4, Box.GetBoxInfoForID(0).MonsterStatus.Level);
-			Assert.Equal(10000 - charged, host.Server.UserOf(Me).Coin);
+			host.Server.Give(Me, (int)ItemDefineManager.ItemCategoryType.Unit, 2, 1);
+			ServerUnit(host, 1)["level"] = 7;
+			ToHome(host);
+			Assert.Contains("text Count: LV.1\ntext Count: LV.7", Do(host, "tap Team", "tap Units"));
+			Assert.Contains("text On: ByGet on", Do(host, "tap Sort"));
+			Assert.Contains("text On: Water on", Do(host, "tap ByLevel", "tap FilterTab", "tap Fire", "tap Water"));
+			string sorted = Do(host, "tap OK");
+			Assert.Contains("text Count: 4/50\ntext Count: LV.7\ntext Count: LV.1\ntext Count: LV.1\nbutton", sorted);
+
+			ToHome(host);
+			Assert.Contains("text Count: 4/50\ntext Count: LV.7\ntext Count: LV.1\ntext Count: LV.1\nbutton", Do(host, "tap Team", "tap Units"));
 		}
 		finally { host.Server.Stop(); }
 	}
 
-	// A combine takes its materials out of the box, adds their plus values and costs what the
-	// combine screen showed.
+	// From the start: levels bought on a unit's page are charged at once and sent (UnitEnhance) on
+	// leaving it; short of coins the level does not rise and the coins show as short.
 	[Fact]
-	public void CombineTakesTheMaterialsAndCostsWhatTheScreenShows()
+	public void EnhanceFromTheStart()
+	{
+		Host host = SignIn();
+		try
+		{
+			ToHome(host);
+			string chosen = Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Plus1", "tap Plus1");
+			Assert.Contains("text NextLevel: 3\ntext Cost: 500\ntext AddLevel: +2", chosen);
+			string grown = Do(host, "tap GrowUp");
+			Assert.Contains("text Level: 3/20", grown);
+			Assert.Contains("text Money: 9500", grown);
+			Do(host, "tap Back");
+			Assert.Equal(3, GameServer.I(ServerUnit(host, 0), "level"));
+			Assert.Equal(9500, host.Server.UserOf(Me).Coin);
+
+			host.Server.UserOf(Me).Coin = 100;
+			ToHome(host);
+			string refused = Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Plus1", "tap GrowUp");
+			Assert.Contains("text Level: 3/20", refused);
+			Assert.Contains("text Money: ^m02100", refused);
+			Do(host, "tap Back");
+			Assert.Equal(3, GameServer.I(ServerUnit(host, 0), "level"));
+			Assert.Equal(100, host.Server.UserOf(Me).Coin);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	// From the start: a unit at its top level whose target fish are defeated evolves (UnitEvolve)
+	// for the coins shown; short of coins nothing happens.
+	[Fact]
+	public void EvolveFromTheStart()
+	{
+		Host host = SignIn();
+		try
+		{
+			Dictionary<string, object> carp = ServerUnit(host, 0);
+			carp["level"] = 20;
+			carp["target_01__subjugation_flag"] = 1;
+			carp["target_02__subjugation_flag"] = 1;
+			host.Server.UserOf(Me).Coin = 500;
+			ToHome(host);
+			string refused = Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Evolve", "tap EvolveOK");
+			Assert.Contains("text UseMoney: 1000\ntext MyMoney: ^m02500", refused);
+			Assert.Equal(1, GameServer.I(carp, "unit_masters_id"));
+
+			host.Server.UserOf(Me).Coin = 10000;
+			ToHome(host);
+			Assert.Contains("text AfterLevel: 1", Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Evolve"));
+			Assert.Contains("text EvolvedName: Fire Great Carp", Do(host, "tap EvolveOK"));
+			string evolved = Do(host, "tap EvolveTouch");
+			Assert.Contains("text Name: Fire Great Carp", evolved);
+			Assert.Contains("text Level: 1/30", evolved);
+			Assert.Contains("text Money: 9000", evolved);
+			Assert.Equal(2, GameServer.I(carp, "unit_masters_id"));
+			Assert.Equal(9000, host.Server.UserOf(Me).Coin);
+		}
+		finally { host.Server.Stop(); }
+	}
+
+	// From the start: a combine (UnitCombine) takes the material chosen out of the box, adds its plus
+	// values and costs what the combine screen showed (the materials' coin, 1000 per plus point).
+	[Fact]
+	public void CombineFromTheStart()
 	{
 		Host host = SignIn();
 		try
 		{
 			host.Server.Give(Me, (int)ItemDefineManager.ItemCategoryType.Unit, 1, 1);
 			ServerUnit(host, 3)["plus_attack"] = 2;
-			Relogin(host);
-			MonsterJoinManager join = AbstractManager<MonsterJoinManager>.GetInstance();
-			join.Initialize();
-			join.SetJoinMonster(0);
-			Assert.Equal(new[] { 3 }, join.CheckBoxInfoForJoinMaterial().Take(1).Select(b => b.BoxID).ToArray());
-			Assert.False(join.CheckEnableJoinMonster(Box.GetBoxInfoForID(0), Box.GetBoxInfoForID(1)));
-			join.SetAddJoinMaterialMonster(3);
-			// As the combine screen's button (HomeCommand65) does: the material's skill would go to a free
-			// slot, but slots open only at the top level.
-			join.CheckPassiveSkillCount();
-			join.SetAddPassiveSkillDirect(Box.GetBoxInfoForID(0).MonsterStatus.GetNowAddPossiblePassiveCount());
-			int cost = join.GetUseMoney();
-			Assert.Equal(100 + 2 * 1000, cost);
-			int money = Player.MyMoney;
-			bool done = false;
-			join.JoinConnect(() => done = true, e => Assert.Fail("combine " + e));
-			Assert.True(Engine.RunUntil(() => done, 3000), string.Join("\n", Engine.Errors));
-			join.ResultReflection1();
-			join.ResultReflection2();
-			Assert.Equal(money - cost, Player.MyMoney);
-			Assert.Equal(2, Box.GetBoxInfoForID(0).MonsterStatus.ATKPlus);
-			Assert.DoesNotContain(Box.GetBoxInfoForID(0).MonsterStatus.AddPassiveSkillID, s => s > 0);
-			Assert.Null(Box.GetBoxInfoForID(3));
+			ToHome(host);
+			Assert.Contains("text Selected: 1/5", Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Combine", "tap New Game Object 1"));
+			string shown = Do(host, "tap Decide", "tap Next");
+			Assert.Contains("text Cost: 2100\ntext MyMoney: 10000", shown);
+			Assert.Contains("text ATKPlus: +2", shown);
+			Do(host, "tap CombineOK");
+			string combined = Do(host, "tap CombineTouch");
+			Assert.Contains("text Name: Fire Carp", combined);
+			Assert.Contains("text Money: 7900", combined);
+			Assert.Equal(2, GameServer.I(ServerUnit(host, 0), "plus_attack"));
 			Assert.Equal(3, host.Server.UserOf(Me).Units.Count);
+			Assert.Equal(7900, host.Server.UserOf(Me).Coin);
 		}
 		finally { host.Server.Stop(); }
 	}
 
-	// The picture book: units met are in the album list, the detail lists where a fish is found.
+	// From the start: the picture book (AlbumGetList) has a panel per album number; a fish met opens
+	// its page and the stages it is found in (AlbumGetDetail), one not met opens nothing.
 	[Fact]
-	public void PictureBookListsTheUnitsMet()
+	public void PictureBookFromTheStart()
 	{
 		Host host = SignIn();
 		try
 		{
-			PictureBookManager book = AbstractManager<PictureBookManager>.GetInstance();
-			bool done = false;
-			book.PictureBookInfoLoadConnect(() => done = true, () => Assert.Fail("album list"));
-			Assert.True(Engine.RunUntil(() => done, 3000));
-			Assert.True(book.GetPictureBookMaxCount() >= 15);
-			Assert.True(book.PictureBookOpenCheck(1));
-			Assert.False(book.PictureBookOpenCheck(2));
-			Assert.Equal("Wind Carp", book.GetAlbumInfo(7).MonsterDefine.Name);
-			Assert.Equal("???", book.GetAlbumInfo(2).MonsterDefine.Name);
-
-			// The detail of the Wind Carp: the stages whose fish drop it (Wind Minnows swim in stage 1).
-			AbstractManager<UnitViewManager>.GetInstance().SetViewMonsterInfo(Box.GetBoxInfoForID(2).MonsterStatus);
-			Run(h => AbstractManager<AppearanceManager>.GetInstance().InitializeConnect(h));
-			Assert.Contains(1, AbstractManager<AppearanceManager>.GetInstance().GetAppearanceStageInfoList().Select(s => s.StageMasterID));
+			ToHome(host);
+			string book = Do(host, "tap Other", "tap PictureBook");
+			Assert.Contains("text Count: No.1\n", book);
+			Assert.Contains("text Count: No.23\n", book);
+			Assert.Contains("text Name: Wind Carp", Do(host, "tap New Game Object 7"));
+			string found = Do(host, "tap Appearance");
+			Assert.Contains("text FishName: Wind Carp", found);
+			Assert.Contains("text StageName: Stage 1-1", found);
+			Assert.Contains("text Count: No.2\n", Do(host, "tap Back", "tap Back", "tap New Game Object 2"));
 		}
 		finally { host.Server.Stop(); }
 	}
