@@ -105,6 +105,16 @@ public class TutorialTests
 			Assert.Contains("Tap Team to set up your team.", host.Show());
 			Run(host, "tap OK", "tap TutorialButton");
 			Assert.Contains("Tap a slot to choose who goes fishing.", host.Show());
+
+			// The team edit (Team 4) opens as a popup in a window, its slots and the box's units listed.
+			Engine.Errors.Clear();
+			Run(host, "tap OK", "tap TutorialButton");
+			string edit = host.Show();
+			Assert.Contains("text Text: Pick the new partner.", edit);
+			Assert.Contains("button UnitMainAnchor1", edit);
+			Assert.Contains("button New Game Object", edit);
+			Assert.Empty(Engine.Errors);
+			Assert.Equal((int)TutorialManager.TutorialPhase.Team, host.Server.UserOf(AbstractManager<NewGameManager>.GetInstance().UserID).TutorialStep);
 		}
 		finally { host.Server.Stop(); }
 	}
