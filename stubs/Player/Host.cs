@@ -68,11 +68,7 @@ namespace PlayerStandIn
 			string file = Path.Combine(AppContext.BaseDirectory, "scene.json");
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }))
 			{
-				// "--startup NAME": what that start's scene sets besides (the debug start's team sizes)
-				JsonElement start;
-				IEnumerable<JsonProperty> entries = doc.RootElement.EnumerateObject().Where(p => !p.Name.StartsWith("--"));
-				if (StartUp != null && doc.RootElement.TryGetProperty("--startup " + StartUp, out start)) entries = entries.Concat(start.EnumerateObject());
-				foreach (JsonProperty p in entries)
+				foreach (JsonProperty p in doc.RootElement.EnumerateObject())
 				{
 					JsonElement c;
 					if (p.Value.ValueKind == JsonValueKind.False) skip.Add(p.Name);
@@ -167,8 +163,9 @@ namespace PlayerStandIn
 				case "web": Web(arg); return true;
 				case "type": Type(arg); break;
 				case "tap": if (!Tap(arg)) Out.WriteLine("no " + arg + " to tap"); break;
+				case "hold": if (!Hold(arg)) Out.WriteLine("no " + arg + " to hold"); break;
 				case "drag": Drag(arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); break;
-				default: Out.WriteLine("commands: tap NAME | type TEXT | drag NAME NAME... | wait FRAMES | show | restart | device DIR | web [FIELDS] | quit"); return true;
+				default: Out.WriteLine("commands: tap NAME | hold NAME | type TEXT | drag NAME NAME... | wait FRAMES | show | restart | device DIR | web [FIELDS] | quit"); return true;
 			}
 			RunIdle();
 			return true;
@@ -202,14 +199,35 @@ namespace PlayerStandIn
 		/// `show` lists them), else taps its collider's screen point.</summary>
 		public bool Tap(string name)
 		{
-			tk2dButton button = UnityEngine.Object.FindObjectsOfType<tk2dButton>().FirstOrDefault(k => k.name == name && k.enabled);
-			int nth, cut = name.LastIndexOf(' ');
-			if (button == null && cut > 0 && int.TryParse(name.Substring(cut + 1), out nth) && nth > 0)
-				button = UnityEngine.Object.FindObjectsOfType<tk2dButton>().Where(k => k.name == name.Substring(0, cut) && k.enabled).Skip(nth - 1).FirstOrDefault();
+			tk2dButton button = Button(name);
 			if (button != null) return button.Press();
 			Vector3? p = ScreenPoint(Active(name));
 			if (p == null) return false;
 			Engine.Tap(p.Value);
+			return true;
+		}
+
+		static tk2dButton Button(string name)
+		{
+			tk2dButton button = UnityEngine.Object.FindObjectsOfType<tk2dButton>().FirstOrDefault(k => k.name == name && k.enabled);
+			int nth, cut = name.LastIndexOf(' ');
+			if (button == null && cut > 0 && int.TryParse(name.Substring(cut + 1), out nth) && nth > 0)
+				button = UnityEngine.Object.FindObjectsOfType<tk2dButton>().Where(k => k.name == name.Substring(0, cut) && k.enabled).Skip(nth - 1).FirstOrDefault();
+			return button;
+		}
+
+		/// <summary>Puts a finger on what `tap` would tap (its tk2dButton down, the mouse down on its screen point) and keeps
+		/// it there while frames run until the screen holds still (at least 240 frames, past the game's hold times), then lifts it.</summary>
+		public bool Hold(string name)
+		{
+			tk2dButton button = Button(name);
+			Vector3? p = ScreenPoint(button != null ? button.gameObject : Active(name));
+			if (button == null && p == null) return false;
+			Engine.SetMouse(p ?? Input.mousePosition, true);
+			if (button != null && !button.PressDown()) { Engine.SetMouse(Input.mousePosition, false); return false; }
+			RunIdle();
+			if (button != null) button.Release();
+			Engine.SetMouse(Input.mousePosition, false);
 			return true;
 		}
 

@@ -122,6 +122,7 @@ namespace GameServerStandIn
 					throw new ApiError(ResCodeDefine.NAME_NG, "name not allowed");
 				if (!sessions.ContainsKey(q.S("native_session_id"))) throw new ApiError(ResCodeDefine.KEY_NG, "unknown native session");
 				User u = NewUser(name, (L)Data["initial_units"], q.Now);
+				foreach (object id in (L)Data["initial_box_units"]) AddUnit(u, Convert.ToInt32(id));
 				string uuid = sessionUuid[q.S("native_session_id")];
 				if (uuid.Length > 0) uuidUser[uuid] = u.Id;
 				foreach (D m in Rows("welcome_mails")) SendMail(u, Str(m, "title"), Str(m, "message"), (L)Clone(m["items"]), q.Now);

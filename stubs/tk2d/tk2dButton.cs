@@ -5,7 +5,7 @@
 // collider (if it has one) enabled, it sends ButtonDownEvent and then ButtonUpEvent with itself;
 // otherwise nothing happens, as a touch would not reach it. A down handler that deactivates the
 // button's GameObject ends the touch there, with no ButtonUpEvent. Press returns whether it was
-// touched.
+// touched. PressDown and Release are its two halves, for a finger held on the button between them.
 using UnityEngine;
 
 public class tk2dButton : MonoBehaviour
@@ -30,6 +30,17 @@ public class tk2dButton : MonoBehaviour
 
 	public bool Press()
 	{
+		if (!PressDown())
+		{
+			return false;
+		}
+		Release();
+		return true;
+	}
+
+	// The first half of Press: the finger touches the button and stays (ButtonDownEvent only).
+	public bool PressDown()
+	{
 		Collider buttonCollider = GetComponent<Collider>();
 		if (!enabled || !gameObject.activeInHierarchy || (buttonCollider != null && !buttonCollider.enabled))
 		{
@@ -40,16 +51,21 @@ public class tk2dButton : MonoBehaviour
 		{
 			ButtonDownEvent(this);
 		}
+		return true;
+	}
+
+	// The second half: the finger lifts (ButtonUpEvent), unless the button went inactive meanwhile.
+	public void Release()
+	{
 		if (!gameObject.activeInHierarchy)
 		{
-			return true;
+			return;
 		}
 		ShowSprite(buttonUpSprite);
 		if (ButtonUpEvent != null)
 		{
 			ButtonUpEvent(this);
 		}
-		return true;
 	}
 
 	private void ShowSprite(string spriteName)

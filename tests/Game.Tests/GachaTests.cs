@@ -179,7 +179,8 @@ public class GachaTests
 
 	// From the home as a user taps: the special gacha's draw screen with its pickup unit (the
 	// recommended unit of GachaGetDetail), the unit's page (HomeCommand101) and back, its detail list
-	// (state 8: a panel per unit the gacha gives, with its name and rate as a percentage) and back.
+	// (state 8: a panel per unit the gacha gives, with its name and rate as a percentage), a panel held
+	// to its unit's page and back, and back.
 	[Fact]
 	public void DetailListAndPickupUnitFromTheHome()
 	{
@@ -203,6 +204,14 @@ public class GachaTests
 			Assert.All(details, d => Assert.Contains("text UnitName: " + d.UnitName + "\ntext Rate: " + d.Probabillity.ToString("0.000%"), screen));
 			Assert.Contains("text Rate: 15.385%", screen);	// weight 10 of 65
 			Assert.DoesNotContain("button DrawOnce", screen);
+			// a row tapped opens nothing; held (HomeInnerTransitionController's hold time), its unit's page
+			Assert.DoesNotContain("button Back", Do(host, "tap GatyaDetailPanel(Clone) 2"));
+			screen = Do(host, "hold GatyaDetailPanel(Clone) 2");
+			Assert.Contains("text Name: " + details[1].UnitName, screen);
+			Assert.DoesNotContain("button Close", screen);
+			screen = Do(host, "tap Back");
+			Assert.DoesNotContain("text Name: " + details[1].UnitName, screen);
+			Assert.Contains("text DetailText: ", screen);
 			Assert.Contains("button DrawOnce", Do(host, "tap Close"));
 		}
 		finally { host.Server.Stop(); }

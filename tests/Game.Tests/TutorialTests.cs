@@ -10,7 +10,7 @@ using Xunit;
 /// A new user's tutorial from the start: the server's tutorial step 0 sends the first login into the
 /// tutorial dungeon (story scenes from the tutorial bundle between battle waves); the step the game
 /// reports (UserSetTutorialStep) brings the next start to the home, where HomeCommand1001 starts the
-/// tutorial's home steps: the tutorial gacha, then the team.
+/// tutorial's home steps: the tutorial gacha, the team, then the tutorial quest.
 /// </summary>
 public class TutorialTests
 {
@@ -41,6 +41,10 @@ public class TutorialTests
 						if (Near(b, e) && a != b && stones[a] == stones[b] && (Near(a, b) || x != a && x != b && stones[x] == stones[b] && Near(a, x) && Near(x, b)))
 							return "drag Drop_" + a[0] + "-" + a[1] + (Near(a, b) ? "" : " Drop_" + x[0] + "-" + x[1]) + " Drop_" + b[0] + "-" + b[1] + " Drop_" + e[0] + "-" + e[1];
 		}
+		// No such chain: two touching stones of one colour anywhere.
+		foreach (string a in stones.Keys)
+			foreach (string b in stones.Keys)
+				if (a != b && stones[a] == stones[b] && Near(a, b)) return "drag Drop_" + a[0] + "-" + a[1] + " Drop_" + b[0] + "-" + b[1];
 		return null;
 	}
 
@@ -60,7 +64,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void NewUserPlaysTheTutorialDungeonThenTheTutorialGachaAtHome()
+	public void NewUserPlaysTheTutorialDungeonThenTheGachaTeamAndFirstQuestAtHome()
 	{
 		StringWriter output = new StringWriter();
 		Host host = new Host(Path.Combine(Path.GetTempPath(), "tutorialtest-" + Guid.NewGuid().ToString("N")), 0, null) { Out = output };
@@ -115,6 +119,26 @@ public class TutorialTests
 			Assert.Contains("button New Game Object", edit);
 			Assert.Empty(Engine.Errors);
 			Assert.Equal((int)TutorialManager.TutorialPhase.Team, host.Server.UserOf(AbstractManager<NewGameManager>.GetInstance().UserID).TutorialStep);
+
+			// Five slots, each a tap on the slot (the first is already chosen) and one on a unit, fill the
+			// team with box units 6, 1, 2, 3, 4; it is sent and step Quest01 (3) reported.
+			Run(host, "tap OK");
+			for (int i = 0; i < 10; i++) Run(host, "tap TutorialButton");
+			GameServerStandIn.User me = host.Server.UserOf(AbstractManager<NewGameManager>.GetInstance().UserID);
+			Assert.Equal(new[] { 7, 2, 3, 4, 5 }, me.Teams[1].Main);
+			Assert.Equal((int)TutorialManager.TutorialPhase.Quest01, me.TutorialStep);
+			Assert.Contains("text Cost: 25/26", host.Show());
+
+			// Three hints, then Quest, the world, the area, the stage, a helper and Sortie start the tutorial
+			// quest with the five units and the helper; its clear reports step Kyoka (4).
+			Run(host, "tap OK", "tap OK", "tap OK");
+			for (int i = 0; i < 6; i++) Run(host, "tap TutorialButton");
+			Assert.Equal(6, Regex.Matches(host.Show(), @"button PlayerUnit(Attack)?Frame\(Clone\)").Count);
+			PlayDungeon(host);
+			Run(host, "wait 300", "tap Drop_1-1");
+			Assert.Contains("text QuestName: Stage 1-1", host.Show());
+			Assert.Equal((int)TutorialManager.TutorialPhase.Kyoka, me.TutorialStep);
+			Assert.Empty(Engine.Errors);
 		}
 		finally { host.Server.Stop(); }
 	}

@@ -104,7 +104,7 @@ public class UnitTests
 			host.Server.Give(Me, (int)ItemDefineManager.ItemCategoryType.Unit, 10, 1);
 			ToHome(host);
 			string box = Do(host, "tap Team", "tap Units");
-			Assert.Contains("text Count: 4/50", box);
+			Assert.Contains("text Count: 7/50", box);
 			string unit = Do(host, "tap New Game Object 1");
 			Assert.Contains("text Name: Fire Carp", unit);
 			Assert.Contains("text Level: 1/20", unit);
@@ -116,9 +116,9 @@ public class UnitTests
 			string sold = Do(host, "tap Yes");
 			Assert.Contains("text Text: Sold.", sold);
 			Assert.Contains("text Money: 10050", sold);
-			Assert.Contains("text Count: 3/50", sold);
+			Assert.Contains("text Count: 6/50", sold);
 			Assert.Equal(10050, host.Server.UserOf(Me).Coin);
-			Assert.Equal(3, host.Server.UserOf(Me).Units.Count);
+			Assert.Equal(6, host.Server.UserOf(Me).Units.Count);
 		}
 		finally { host.Server.Stop(); }
 	}
@@ -138,7 +138,7 @@ public class UnitTests
 			ToHome(host);
 			Do(host, "tap Team", "tap Units", "tap Expand");
 			Assert.Contains("text Text: Not enough stones. Go to the shop?", Do(host, "tap Yes"));
-			Assert.Contains("text Count: 3/50", Do(host, "tap No"));
+			Assert.Contains("text Count: 6/50", Do(host, "tap No"));
 			Assert.Equal(50, me.MaxUnit);
 
 			me.StoneFree = 50;
@@ -147,7 +147,7 @@ public class UnitTests
 			string expanded = Do(host, "tap Yes");
 			Assert.Contains("text Text: The unit box now holds 55.", expanded);
 			Assert.Contains("text Stone: 45", expanded);
-			Assert.Contains("text Count: 3/55", Do(host, "tap OK"));
+			Assert.Contains("text Count: 6/55", Do(host, "tap OK"));
 			Assert.Equal(55, me.MaxUnit);
 
 			Do(host, "tap New Game Object 1", "tap Favorite", "tap Back", "tap Back", "tap Home");
@@ -188,9 +188,9 @@ public class UnitTests
 			Assert.Equal(money + 200, Player.MyMoney);
 			Assert.Equal(money + 200, host.Server.UserOf(Me).Coin);
 			Assert.Equal(bonds + 10, host.Server.UserOf(Me).BondsPoint);
-			Assert.Equal(3, Box.NowBoxMonsterCount);
+			Assert.Equal(6, Box.NowBoxMonsterCount);
 			Assert.Null(Box.GetBoxInfoForID(3));
-			Assert.Equal(3, host.Server.UserOf(Me).Units.Count);
+			Assert.Equal(6, host.Server.UserOf(Me).Units.Count);
 		}
 		finally { host.Server.Stop(); }
 	}
@@ -210,10 +210,10 @@ public class UnitTests
 			Assert.Contains("text On: ByGet on", Do(host, "tap Sort"));
 			Assert.Contains("text On: Water on", Do(host, "tap ByLevel", "tap FilterTab", "tap Fire", "tap Water"));
 			string sorted = Do(host, "tap OK");
-			Assert.Contains("text Count: 4/50\ntext Count: LV.7\ntext Count: LV.1\ntext Count: LV.1\nbutton", sorted);
+			Assert.Contains("text Count: 7/50\ntext Count: LV.7\ntext Count: LV.1\ntext Count: LV.1\ntext Count: LV.1\nbutton", sorted);
 
 			ToHome(host);
-			Assert.Contains("text Count: 4/50\ntext Count: LV.7\ntext Count: LV.1\ntext Count: LV.1\nbutton", Do(host, "tap Team", "tap Units"));
+			Assert.Contains("text Count: 7/50\ntext Count: LV.7\ntext Count: LV.1\ntext Count: LV.1\ntext Count: LV.1\nbutton", Do(host, "tap Team", "tap Units"));
 		}
 		finally { host.Server.Stop(); }
 	}
@@ -300,7 +300,7 @@ public class UnitTests
 			Assert.Contains("text Name: Fire Carp", combined);
 			Assert.Contains("text Money: 7900", combined);
 			Assert.Equal(2, GameServer.I(ServerUnit(host, 0), "plus_attack"));
-			Assert.Equal(3, host.Server.UserOf(Me).Units.Count);
+			Assert.Equal(6, host.Server.UserOf(Me).Units.Count);
 			Assert.Equal(7900, host.Server.UserOf(Me).Coin);
 		}
 		finally { host.Server.Stop(); }
