@@ -28,15 +28,7 @@ public class AccountTests : IDisposable
 	string Save(string file) { return Path.Combine(Engine.DataRoot, "Save", file); }
 
 	/// <summary>Runs the input lines and returns what they printed and the screen after them.</summary>
-	string Do(params string[] lines)
-	{
-		StringWriter w = new StringWriter();
-		host.Out = w;
-		foreach (string line in lines) host.Do(line);
-		w.Write(host.Show());
-		host.Out = TextWriter.Null;
-		return w.ToString();
-	}
+	string Do(params string[] lines) { return GachaTests.Do(host, lines); }
 
 	/// <summary>A new player: terms and name on the title, then the tutorial marked done at the server (as its end does).</summary>
 	void SignUp(string name)

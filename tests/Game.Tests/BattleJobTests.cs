@@ -201,7 +201,7 @@ public class BattleJobTests
 		finally { host.Server.Stop(); }
 	}
 
-	static StageGameController.GamePhase Phase()
+	internal static StageGameController.GamePhase Phase()
 	{
 		return ((StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController))).GamePhaseType;
 	}

@@ -17,11 +17,6 @@ public class DebugStartTests
 
 	public DebugStartTests(ITestOutputHelper log) { this.log = log; }
 
-	static StageGameController.GamePhase Phase()
-	{
-		return ((StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController))).GamePhaseType;
-	}
-
 	[Fact]
 	public void DebugMenuPlaysTheTestStageToItsEnd()
 	{
@@ -43,7 +38,7 @@ public class DebugStartTests
 			// The test stage's two waves (TestStage.csv) with the test teams.
 			Assert.Contains("battle wave 1/2", host.Show());
 			Assert.True(host.Do("tap Autoplay"));
-			for (int i = 0; i < 40 && Phase() != StageGameController.GamePhase.PhaseStageClear && Phase() != StageGameController.GamePhase.PhaseGameOver; i++) host.Do("wait 300");
+			for (int i = 0; i < 40 && BattleJobTests.Phase() != StageGameController.GamePhase.PhaseStageClear && BattleJobTests.Phase() != StageGameController.GamePhase.PhaseGameOver; i++) host.Do("wait 300");
 			string played = output.ToString();
 			log.WriteLine(played);
 			// Chains drawn by the autoplay bring the enemies of both waves down.
@@ -51,7 +46,7 @@ public class DebugStartTests
 			Assert.Contains(", down)", played);
 			Assert.Contains("wave 2", played);
 			Assert.Contains("stage cleared", played);
-			Assert.Equal(StageGameController.GamePhase.PhaseStageClear, Phase());
+			Assert.Equal(StageGameController.GamePhase.PhaseStageClear, BattleJobTests.Phase());
 		}
 		finally { host.Server.Stop(); }
 	}
