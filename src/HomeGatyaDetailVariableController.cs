@@ -41,7 +41,7 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 			SetViewCount(infos.Length);
 			//まだアンカーが無い時はpanelを作成して
 			//アンカーを追加する
-			if(AnchorList == null)
+			if(AnchorList == null || ViewObject.Count == 0)
 			{
 				//アンカーの作成
 				AnchorCreate(infos.Length , this.model.PlacementRevers , 10);

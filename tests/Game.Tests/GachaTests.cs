@@ -92,7 +92,7 @@ public class GachaTests
 	}
 
 	// From the home as a user taps: the gacha screen's three gachas, a draw from each (normal once,
-	// special once with the water element chosen, step-up a set) with its confirmation, the result
+	// special once with the water element chosen, step-up once and a set) with its confirmation, the result
 	// screen with the units drawn and the stones left as the server counted them; then a set the
 	// stones don't cover, refused.
 	[Fact]
@@ -108,7 +108,7 @@ public class GachaTests
 			Assert.Contains("button NormalGacha", screen);
 			Assert.Contains("button StepUpGacha", screen);
 			int stones = player.MyStone_All;
-			foreach (string[] kind in new[] { new[] { "NormalGacha", "DrawOnce", "3", "1", "Normal gacha" }, new[] { "SpecialGacha", "DrawOnce", "5", "1", "Rare gacha" }, new[] { "StepUpGacha", "DrawSet", "10", "10", "Step-up gacha" } })
+			foreach (string[] kind in new[] { new[] { "NormalGacha", "DrawOnce", "3", "1", "Normal gacha" }, new[] { "SpecialGacha", "DrawOnce", "5", "1", "Rare gacha" }, new[] { "StepUpGacha", "DrawOnce", "3", "1", "Step-up gacha" }, new[] { "StepUpGacha", "DrawSet", "10", "10", "Step-up gacha" } })
 			{
 				Assert.Contains("text Title: " + kind[4], Do(host, "tap " + kind[0]));
 				if (kind[0] == "SpecialGacha") Assert.Contains("text Selected: Water", Do(host, "tap Element", "tap Water"));
@@ -157,7 +157,7 @@ public class GachaTests
 			gatya.InitializeConnect(() => done = true);
 			Until(host, () => done);
 			Assert.Equal("Rare gacha", gatya.GetSpecialGachaMaster().Title);
-			foreach (int[] kind in new[] { new[] { 1, 3, 30, 4 }, new[] { 3, 5, 50, 3 }, new[] { 4, 0, 10, 6 } })
+			foreach (int[] kind in new[] { new[] { 1, 3, 30, 4 }, new[] { 3, 5, 50, 3 }, new[] { 4, 3, 10, 6 } })
 			{
 				bool ok = false;
 				done = false;
@@ -212,6 +212,10 @@ public class GachaTests
 			screen = Do(host, "tap Back");
 			Assert.DoesNotContain("text Name: " + details[1].UnitName, screen);
 			Assert.Contains("text DetailText: ", screen);
+			// its 10 rows (the count of the list's pooled anchors) come back, and hold again
+			Assert.Equal(10, screen.Split('\n').Count(l => l.StartsWith("button GatyaDetailPanel")));
+			Assert.Contains("text Name: " + details[9].UnitName, Do(host, "hold GatyaDetailPanel(Clone) 10"));
+			Do(host, "tap Back");
 			Assert.Contains("button DrawOnce", Do(host, "tap Close"));
 		}
 		finally { host.Server.Stop(); }
