@@ -23,9 +23,9 @@ public class ShopTests
 	}
 
 	// From the home as a user taps: the shop, the point exchange list (ShopGetExchangeList), an
-	// exchange with its confirmation that takes the points and gives the item (ShopExchangeItem);
-	// one the points don't cover is shown filtered and its tap opens no exchange, nothing taken;
-	// the same for the bond point shop.
+	// exchange with its confirmation that takes the points and gives the item (ShopExchangeItem: 銭,
+	// coins, in the header at once); one the points don't cover is shown filtered and its tap opens
+	// no exchange, nothing taken; the same for the bond point shop; Back from each list, no errors.
 	[Fact]
 	public void PointExchangeAndOneRefused()
 	{
@@ -41,20 +41,26 @@ public class ShopTests
 			Assert.Contains("text Goods: Fire Dragonfish\ntext Price: 30\ntext Text: 残り 1\ntext Text: Not enough points", screen);
 			Assert.Contains("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone) 1"));
 			Assert.Contains("text Text: Exchange for 1 points?", GachaTests.Do(host, "tap Exchange"));
-			Assert.StartsWith("message: You got ", GachaTests.Do(host, "tap Yes"));
-			Assert.Contains("text Points: " + (points - 1), GachaTests.Do(host, "tap OK"));
+			int coins = player.MyMoney;
+			Assert.StartsWith("message: You got 銭 x1", GachaTests.Do(host, "tap Yes"));
+			screen = GachaTests.Do(host, "tap OK");
+			Assert.Contains("text Points: " + (points - 1), screen);
+			Assert.Contains("text Money: " + (coins + 1), screen);	// the header, from the reply's user_status
 			Assert.Equal(points - 1, player.MyExtraPoint);
-			Assert.Equal(stones + 1, ServerStones());
+			Assert.Equal(coins + 1, host.Server.UserOf(WWWPostBaseModel.GetUserId()).Coin);
+			Assert.Equal(stones, ServerStones());
 
 			Assert.DoesNotContain("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone) 2"));
-			GachaTests.Do(host, "tap Back");
+			Assert.Contains("button BondExchange", GachaTests.Do(host, "tap Back"));
+			Assert.DoesNotContain(Engine.Errors, e => (e.StackTrace ?? "").Contains("ShopManager"));
 			Assert.Contains("text Text: Not enough points", GachaTests.Do(host, "tap BondExchange"));
 			int bonds = player.MyFriendPoint;
 			Assert.True(bonds < 100);
 			Assert.DoesNotContain("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone)"));
 			Assert.Equal(bonds, player.MyFriendPoint);
 			Assert.Equal(points - 1, player.MyExtraPoint);
-			Assert.Equal(stones + 1, ServerStones());
+			Assert.Contains("button BondExchange", GachaTests.Do(host, "tap Back"));
+			Assert.DoesNotContain(Engine.Errors, e => (e.StackTrace ?? "").Contains("ShopManager"));
 		}
 		finally { host.Server.Stop(); }
 	}
