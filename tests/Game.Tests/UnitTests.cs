@@ -248,8 +248,8 @@ public class UnitTests
 		finally { host.Server.Stop(); }
 	}
 
-	// From the start: a unit at its top level whose target fish are defeated evolves (UnitEvolve)
-	// for the coins shown; short of coins nothing happens.
+	// From the start: a unit grown to its top level (GrowUp, its level-max effect) whose target fish
+	// are defeated evolves (UnitEvolve) for the coins shown; short of coins nothing happens.
 	[Fact]
 	public void EvolveFromTheStart()
 	{
@@ -257,13 +257,15 @@ public class UnitTests
 		try
 		{
 			Dictionary<string, object> carp = ServerUnit(host, 0);
-			carp["level"] = 20;
+			carp["level"] = 19;
 			carp["target_01__subjugation_flag"] = 1;
 			carp["target_02__subjugation_flag"] = 1;
-			host.Server.UserOf(Me).Coin = 500;
+			host.Server.UserOf(Me).Coin = 2500;
 			ToHome(host);
-			string refused = Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Evolve", "tap EvolveOK");
+			Assert.Contains("text Level: 20/20", Do(host, "tap Team", "tap Units", "tap New Game Object 1", "tap Plus1", "tap GrowUp"));
+			string refused = Do(host, "tap Evolve", "tap EvolveOK");
 			Assert.Contains("text UseMoney: 1000\ntext MyMoney: ^m02500", refused);
+			Assert.Equal(20, GameServer.I(carp, "level"));
 			Assert.Equal(1, GameServer.I(carp, "unit_masters_id"));
 
 			host.Server.UserOf(Me).Coin = 10000;
