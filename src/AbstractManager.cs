@@ -28,6 +28,14 @@ public abstract class AbstractManager<ManagerType> : MonoBehaviour where Manager
 	}
 
 	/// <summary>
+	/// 他のマネージャーを取得
+	/// </summary>
+	public static T GetInstance<T>() where T : MonoBehaviour
+	{
+		return AbstractManager<T>.GetInstance();
+	}
+
+	/// <summary>
 	/// 破棄するとnull
 	/// </summary>
 	public virtual void OnDestroy()

@@ -30,8 +30,8 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //データダウンロード
     public void Message_Download()
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().GetSystemMessage("data_downloading");
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowOpen(
+        SystemMessage mes = GetInstance<SystemMessageManager>().GetSystemMessage("data_downloading");
+        GetInstance<SimpleWindowManager>().SimpleWindowOpen(
             mes.WindowSize,mes.Text,true);
     }
     //ストレージ容量不足
@@ -92,7 +92,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //リターンの時データをロードするか
     public void Message_ReturnDataLoad(Handler Yes, Handler No)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("restart_continue");
         DirectMessage_SystemMessage(mes, Yes, No);
     }
@@ -127,7 +127,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //きえせき精錬
     public void Message_JoinRare3Check(Handler Yes, Handler No)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("synthesis_rere");
         DirectMessage_SystemMessage(mes, Yes, No);
     }
@@ -136,7 +136,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     public void Message_MonsterSell(int money, int point, Handler Yes, Handler No)
     {
         string text = string.Empty;
-        SystemMessage msg = AbstractManager<SystemMessageManager>.GetInstance()
+        SystemMessage msg = GetInstance<SystemMessageManager>()
             .GetSystemMessage("sale_unit_confirmation");
         text = string.Format(msg.Text, money, point);
         // If ButtonType is neither No_Yes nor Yes_No, no window opens and neither handler is ever
@@ -153,14 +153,14 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //モンスター売却のレアチェック
     public void Message_MonsterSellCheckRare(Handler han1,Handler han2)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("sale_unit_rare");
         DirectMessage_SystemMessage(mes, han1, han2);
     }
     //進化したモンスターを売却させない。
     public void Message_MonsterSellCheckPlus(Handler han1, Handler han2)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("sale_unit_plus");
         DirectMessage_SystemMessage(mes, han1, han2);
     }
@@ -168,7 +168,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //モンスター売却終了
     public void Message_MonsterSellFinish(Handler OK)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance()
+        SystemMessage mes = GetInstance<SystemMessageManager>()
             .GetSystemMessage("sale_unit_result");
         DirectMessage_SystemMessage(mes, OK);
     }
@@ -176,7 +176,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //謎の祠クリア報酬表示
     public void Message_TrialClear(string itemName, int num,Handler OK)
     {
-        SystemMessage msg = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage msg = GetInstance<SystemMessageManager>().
             GetSystemMessage("trial_reward");
         string s = string.Format(msg.Text, itemName, num);
         DirectMessage_OkOnly(s, msg.WindowSize, OK);
@@ -185,7 +185,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     //チームが更新されコストオーバー
     public void Message_CostOver(Handler Finish)
     {
-        SystemMessage msg = AbstractManager<SystemMessageManager>.GetInstance()
+        SystemMessage msg = GetInstance<SystemMessageManager>()
             .GetSystemMessage("evolution_team_cost_over");
         DirectMessage_SystemMessage(msg, Finish);
     }
@@ -215,7 +215,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
 
     public void Message_StaminaChage(int kind, Handler Yes, Handler No)
     {
-        SystemMessage msg = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage msg = GetInstance<SystemMessageManager>().
             GetSystemMessage("stamina_lack");
         // kind fills the {0} slot of the stamina_lack text. The window is always No_Yes, whatever
         // ButtonType the message asks for.
@@ -225,7 +225,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
 
     public void Message_StaminaRecover(Handler han)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("stamina_recovery");
         DirectMessage_SystemMessage(mes, han);
     }
@@ -244,7 +244,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     /// <param name="No"></param>
     public void Message_UserNameChange(string name, Handler Yes, Handler No)
     {
-        SystemMessage msg = AbstractManager<SystemMessageManager>.GetInstance()
+        SystemMessage msg = GetInstance<SystemMessageManager>()
                         .GetSystemMessage("name_confirmation");
         string txt = string.Format(msg.Text, name);
         DirectMessage_NoYes(txt, msg.WindowSize, Yes, No);
@@ -263,7 +263,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     /// <param name="No"></param>
     public void Message_TitleDataDownloadConfirm(Handler Yes, Handler No)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("data_download_confirmation");
         DirectMessage_SystemMessage(mes, Yes, No);
     }
@@ -278,7 +278,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     {
         // kind picks the variant of friend_no_users, in the same way that num picks the entry in
         // SystemMessage(type, num).
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("friend_no_users", kind);
         DirectMessage_SystemMessage(mes, handle);
     }
@@ -289,7 +289,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     /// <param name="handle"></param>
     public void Message_FriendAlready(Handler handle)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("friend_already");
         DirectMessage_SystemMessage(mes, handle);
     }
@@ -299,7 +299,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     /// <param name="handle"></param>
     public void Message_FriendApply(Handler handle)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("friend_approcal");
         DirectMessage_SystemMessage(mes, handle);
     }
@@ -310,7 +310,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     /// <param name="handle"></param>
     public void Message_FriendRequest(Handler handle)
     {
-        SystemMessage mes = AbstractManager<SystemMessageManager>.GetInstance().
+        SystemMessage mes = GetInstance<SystemMessageManager>().
             GetSystemMessage("friend_request");
         DirectMessage_SystemMessage(mes, handle);
     }
@@ -329,7 +329,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     private IEnumerator DirectMessage_OkOnlyCoroutine(string text, int size, Handler Finish)
     {
         bool loop = true;
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowOpen(
+        GetInstance<SimpleWindowManager>().SimpleWindowOpen(
             size,text,
             SimpleWindowManager.ButtonType.OK_Only,
             no => { loop = false; });
@@ -337,7 +337,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         {
             yield return 0;
         }
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+        GetInstance<SimpleWindowManager>().SimpleWindowClose();
         Finish();
     }
 
@@ -356,7 +356,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     {
         bool loop = true;
         int ans = 0;
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowOpen(
+        GetInstance<SimpleWindowManager>().SimpleWindowOpen(
             size,text,
             SimpleWindowManager.ButtonType.Yes_No,
             no =>
@@ -370,7 +370,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         {
             yield return 0;
         }
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+        GetInstance<SimpleWindowManager>().SimpleWindowClose();
         if (ans == 1)
             Yes();
         else
@@ -392,7 +392,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     {
         bool loop = true;
         int ans = 0;
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowOpen(
+        GetInstance<SimpleWindowManager>().SimpleWindowOpen(
             size,text,
             SimpleWindowManager.ButtonType.No_Yes,
             no =>
@@ -406,7 +406,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         {
             yield return 0;
         }
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+        GetInstance<SimpleWindowManager>().SimpleWindowClose();
         if (ans == 1)
             Yes();
         else
@@ -423,7 +423,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         bool loop = true;
         int ans = 0;
         SystemMessageManager.GroupType type = SystemMessageManager.GroupType.ConnectErrorMessage;
-        AbstractManager<SystemMessageManager>.GetInstance().ShowSystemMessage(type, errorCode,
+        GetInstance<SystemMessageManager>().ShowSystemMessage(type, errorCode,
             no => { ans = no;loop=false; });
 
         while (loop)
@@ -440,7 +440,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         }
         else
         {
-            SystemMessageManager.MessageResultType t = AbstractManager<SystemMessageManager>.GetInstance()
+            SystemMessageManager.MessageResultType t = GetInstance<SystemMessageManager>()
                 .GetMessageResultType(type, errorCode);
             // In a two-button dialog, answer 0 sends the player back to the title. Any other
             // answer retries and leaves the window open.
@@ -448,8 +448,8 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
             {
                 if (ans == 0)
                 {
-                    AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
-                    AbstractManager<ScreenManager>.GetInstance().BackToRetryTitleScreen();
+                    GetInstance<SimpleWindowManager>().SimpleWindowClose();
+                    GetInstance<ScreenManager>().BackToRetryTitleScreen();
                     Execution = ErrorExecute.BackToTitle;
                 }
                 else
@@ -457,7 +457,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
             }
             else
             {
-                AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+                GetInstance<SimpleWindowManager>().SimpleWindowClose();
                 // The range is inclusive at -999 and exclusive at 10001. Codes from -999 to 10000
                 // end with None, so the caller carries on and does not retry. Codes outside the
                 // range, for example 10002, retry.
@@ -494,22 +494,22 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
     {
         bool wait = true;
         //メンテナンス情報は直にメッセージ表示。
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowOpen(
+        GetInstance<SimpleWindowManager>().SimpleWindowOpen(
             1,
             resErrorMessage, SimpleWindowManager.ButtonType.OK_Only, x => { wait = false; });
 
         while (wait) { yield return 0; }
 
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+        GetInstance<SimpleWindowManager>().SimpleWindowClose();
 
-        if (AbstractManager<ScreenManager>.GetInstance().NowScreenType == ScreenManager.ScreenType.Title)
+        if (GetInstance<ScreenManager>().NowScreenType == ScreenManager.ScreenType.Title)
         {
             Execution = ErrorExecute.None;
         }
         else
         {
             //メンテナンス情報はタイトルへ戻る。
-            AbstractManager<ScreenManager>.GetInstance().BackToRetryTitleScreen();
+            GetInstance<ScreenManager>().BackToRetryTitleScreen();
             Execution = ErrorExecute.BackToTitle;
         }
 
@@ -533,7 +533,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         bool loop = true;
         int ans = 0;
         SystemMessageManager.GroupType type = SystemMessageManager.GroupType.ConnectErrorMessage;
-        AbstractManager<SystemMessageManager>.GetInstance().ShowSystemMessage(type, errorCode, 
+        GetInstance<SystemMessageManager>().ShowSystemMessage(type, errorCode, 
             no => { ans = no; loop = false; });
 
         while (loop)
@@ -541,10 +541,10 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
             yield return 0;
         }
 
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+        GetInstance<SimpleWindowManager>().SimpleWindowClose();
 
         //リトライしたいけど、アプリケーションを終了するくらいしか対処がないので、タイトルにもどす。
-        AbstractManager<ScreenManager>.GetInstance().BackToRetryTitleScreen();
+        GetInstance<ScreenManager>().BackToRetryTitleScreen();
         Execution = ErrorExecute.BackToTitle;
 
         Retry(Execution);
@@ -568,7 +568,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
 
         //メッセージの表示
         SystemMessageManager.GroupType type = SystemMessageManager.GroupType.ConnectErrorMessage;
-        AbstractManager<SystemMessageManager>.GetInstance().ShowSystemMessage(type, errorCode, 
+        GetInstance<SystemMessageManager>().ShowSystemMessage(type, errorCode, 
             no => { ans = no; loop = false; });
 
         while (loop)
@@ -577,7 +577,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         }
 
         //無条件にリトライ。
-        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+        GetInstance<SimpleWindowManager>().SimpleWindowClose();
         Execution = ErrorExecute.Retry;
 
         Retry(Execution);
@@ -606,7 +606,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         bool loop = true;
         int ans = 0;
 
-        AbstractManager<SystemMessageManager>.GetInstance().ShowSystemMessage(type, num, 
+        GetInstance<SystemMessageManager>().ShowSystemMessage(type, num, 
             no => { ans = no; loop = false; });
 
         while (loop)
@@ -615,10 +615,10 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         }
 
         SystemMessageManager.MessageResultType t =
-            AbstractManager<SystemMessageManager>.GetInstance().GetMessageResultType(type, num);
+            GetInstance<SystemMessageManager>().GetMessageResultType(type, num);
         if (t == SystemMessageManager.MessageResultType.Double)
         {
-            AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+            GetInstance<SimpleWindowManager>().SimpleWindowClose();
             if (ans == 1)
             {
                 if (First != null)
@@ -632,7 +632,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         }
         else if (t == SystemMessageManager.MessageResultType.Single)
         {
-            AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+            GetInstance<SimpleWindowManager>().SimpleWindowClose();
             if (First != null)
                 First();
         }
@@ -661,14 +661,14 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
 	        int result = 0;
 	        SimpleWindowManager.ButtonType btype =
 	            (SimpleWindowManager.ButtonType)msg.ButtonType;
-	        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowOpen(msg.WindowSize,
+	        GetInstance<SimpleWindowManager>().SimpleWindowOpen(msg.WindowSize,
 	            msg.Text, btype, no => { result = no; loop = false; });
 	
 	        while (loop)
 	        {
 	            yield return 0;
 	        }
-	        AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
+	        GetInstance<SimpleWindowManager>().SimpleWindowClose();
 	
 	        // For any other button type, the window is closed and neither handler is called.
 	        if (btype == SimpleWindowManager.ButtonType.OK_Only)

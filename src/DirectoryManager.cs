@@ -70,7 +70,7 @@ public class DirectoryManager : AbstractManager<DirectoryManager>
     public void InitPath()
     {
         //アセットパスの初期化は永続データから取得する。
-        AssetPassMasters[] AsPasMas = AbstractManager<MasterDataManager>.GetInstance().GetAssetPassMasters();
+        AssetPassMasters[] AsPasMas = GetInstance<MasterDataManager>().GetAssetPassMasters();
         for (int i = 0; i < AsPasMas.Length; i++)
         {
             // Ids that match no case are skipped. Each path gets a trailing "/" so that callers
@@ -181,7 +181,7 @@ public class DirectoryManager : AbstractManager<DirectoryManager>
 
         foreach (string p in PathList)
         {
-            if (AbstractManager<DirectoryManager>.GetInstance().IsLocalCreatePath(p))
+            if (GetInstance<DirectoryManager>().IsLocalCreatePath(p))
             {
                 try
                 {
@@ -197,7 +197,7 @@ public class DirectoryManager : AbstractManager<DirectoryManager>
 
         // The graphic version save file is deleted after the folders are removed, which makes the
         // next version check treat the assets as absent.
-        AbstractManager<SaveFileManager>.GetInstance().DeleteGraphicVersionSaveFile();
+        GetInstance<SaveFileManager>().DeleteGraphicVersionSaveFile();
 
         //キャッシュクリア
         Caching.CleanCache();

@@ -30,7 +30,7 @@ public class DownloadManager : AbstractManager<DownloadManager>
         List<string> names = new List<string>();
         List<int> types = new List<int>();
 
-        string basePath = AbstractManager<DirectoryManager>.GetInstance().EffectGeneralDirectoryPath;
+        string basePath = GetInstance<DirectoryManager>().EffectGeneralDirectoryPath;
         names.Add(basePath + "generalpurposeenemyeffectprefab.unity3d");
         types.Add((int)DirectoryManager.Directories.EffectGeneralGraphic);
         names.Add(basePath + "generalpurposebombeffectprefab.unity3d");
@@ -49,22 +49,22 @@ public class DownloadManager : AbstractManager<DownloadManager>
         AddAssetDownload(types.ToArray(), names.ToArray());
 
         //サウンド関係のダウンロード
-        AbstractManager<SoundFileFactory>.GetInstance().FirstDownloadAllGroupFile();
+        GetInstance<SoundFileFactory>().FirstDownloadAllGroupFile();
 
         //ロッドモデルのダウンロード
-        AbstractManager<RodFactory>.GetInstance().AddDownloadFirstRodModel();
+        GetInstance<RodFactory>().AddDownloadFirstRodModel();
 
         //モンスターモデルのダウンロード
-        AbstractManager<MonsterFactory>.GetInstance().AddDownloadFirstMonsterModel();
+        GetInstance<MonsterFactory>().AddDownloadFirstMonsterModel();
 
         //アイテムモデルの再生成
-        AbstractManager<ItemGraphicFactory>.GetInstance().AddDownloadFirstItemModel();
+        GetInstance<ItemGraphicFactory>().AddDownloadFirstItemModel();
 
         //アドベンチャーのファイルの再生成
-        AbstractManager<AdventureFactory>.GetInstance().FirstDownloadFile();
+        GetInstance<AdventureFactory>().FirstDownloadFile();
 
         //以前セーブされている中断ダウンロードファイルのリスト
-        DownloadAssetCollection[] cols = AbstractManager<SaveFileManager>.GetInstance()
+        DownloadAssetCollection[] cols = GetInstance<SaveFileManager>()
             .LoadDownloadAssets();
         if (cols != null)
         {
@@ -84,7 +84,7 @@ public class DownloadManager : AbstractManager<DownloadManager>
         // are replaced with what it returns. If the list is null, the previous arrays are kept.
         if (DownloadCollectionList != null)
         {
-            AbstractManager<CacheLoadManager>.GetInstance().CheckFileName(
+            GetInstance<CacheLoadManager>().CheckFileName(
                 DownloadCollectionList.ToArray(), out DownloadType, out DownloadNames);
 
             if (DownloadNames != null && DownloadNames.Length > 0)
@@ -195,7 +195,7 @@ public class DownloadManager : AbstractManager<DownloadManager>
         {
             // This uses the arrays built by CheckDownLoadFile, not the live queue, so it must run
             // after CheckDownLoadFile. The registered events run before Finish.
-            AbstractManager<CacheLoadManager>.GetInstance().AssetBundleLoad(
+            GetInstance<CacheLoadManager>().AssetBundleLoad(
                  DownloadType, DownloadNames,
                 () =>
                 {
@@ -223,26 +223,26 @@ public class DownloadManager : AbstractManager<DownloadManager>
         bool wait;
 
         // 717: BGM_01_名前決めてない _bgmfieldmap
-        wait = AbstractManager<SoundManager>.GetInstance().PreDownloadSoundGroup(717,
+        wait = GetInstance<SoundManager>().PreDownloadSoundGroup(717,
             () => { wait = false; });
         // The wait is only as long as the Pre* method's return value. If it returns false, the
         // next group starts at once without waiting for the callback.
         while (wait) { yield return 0; }
 
         // group_se_jin_ingame: SE_Jin:冒険時のジンの声
-        wait = AbstractManager<SoundManager>.GetInstance().
+        wait = GetInstance<SoundManager>().
             PreDownloadSoundGroupByGroupName("group_se_jin_ingame", 
             () => { wait = false; });
         while (wait) { yield return 0; }
         
         // group_se_ingame: 冒険時SE
-        wait = AbstractManager<SoundManager>.GetInstance().
+        wait = GetInstance<SoundManager>().
             PreDownloadSoundGroupByGroupName("group_se_ingame", 
             () => { wait = false; });
         while (wait) { yield return 0; }
         
         // group_in_voice_01: モンスターの効果音
-        wait = AbstractManager<SoundManager>.GetInstance().
+        wait = GetInstance<SoundManager>().
             PreDownloadSoundGroupByGroupName("group_in_voice_01", 
             () => { wait = false; });
         while (wait) { yield return 0; }
