@@ -50,8 +50,8 @@ public class FriendTests
 		if (System.IO.Directory.Exists(saves)) foreach (string f in System.IO.Directory.GetFiles(saves)) System.IO.File.Delete(f);
 	}
 
-	/// <summary>The errors the frames logged (but the sound stand-in's, which has no bundles to load).</summary>
-	internal static string Errors() { return string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("SoundFileFactory"))); }
+	/// <summary>The errors the frames logged.</summary>
+	internal static string Errors() { return string.Join("\n", Engine.Errors); }
 
 	/// <summary>The names in a user's friendships as the server stand-in holds them, by status (1 sent, 2 received, 3 friend).</summary>
 	static string[] Held(Host host, int status, int user = 0)

@@ -72,6 +72,8 @@ public class StartTests
 			// The master data downloaded from the server stand-in is in the game's manager.
 			Assert.Equal(1, AbstractManager<MasterDataManager>.GetInstance().GetConstantMasters().OperationModeType);
 			Assert.NotEmpty(AbstractManager<MasterDataManager>.GetInstance().GetUnitMasterData());
+			// No error on the way (the title's sound banks are built-in resources).
+			Assert.Empty(Engine.Errors);
 			bool done = false;
 			AbstractManager<TutorialManager>.GetInstance().SetTutorialStepForServer((int)TutorialManager.TutorialPhase.End, 0, r => done = true);
 			Assert.True(Engine.RunUntil(() => done, 600));
@@ -89,6 +91,7 @@ public class StartTests
 			Assert.Contains("text Stone: ", home);
 			Assert.Contains("text Stamina: ", home);
 			Assert.Contains("screen: Home", output.ToString());
+			Assert.Empty(Engine.Errors);
 		}
 		finally { host.Server.Stop(); }
 	}
