@@ -18,7 +18,7 @@ namespace GameServerStandIn
 		/// <summary>The file the players' state is read from at Start and written to after each request, or null.</summary>
 		public string StateFile;
 
-		static readonly string[] Kept = { "users", "sessions", "nativeTokens", "nextUserId", "friendships", "npcAsked", "sessionUuid", "uuidUser", "transferCodes", "movedUuids" };
+		static readonly string[] Kept = { "users", "sessions", "nativeTokens", "nextUserId", "friendships", "nextFriendship", "npcAsked", "sessionUuid", "uuidUser", "transferCodes", "movedUuids" };
 		static readonly JsonSerializerOptions StateJson = new JsonSerializerOptions { IncludeFields = true, Converters = { new PlainValues() } };
 
 		static FieldInfo Field(string name) { return typeof(GameServer).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic); }

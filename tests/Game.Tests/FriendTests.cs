@@ -159,10 +159,18 @@ public class FriendTests
 		Host host = Home(System.IO.TextWriter.Null);
 		string ann = Engine.DataRoot;
 		int annId = AbstractManager<NewGameManager>.GetInstance().UserID;
+		string state = host.Server.StateFile = System.IO.Path.Combine(ann, "server-state.json");
 		try
 		{
 			host.Do("device " + ann + "-b");
 			PastTutorial(host, "Bob");
+			// The start run again: a new server from the players' state file, then Bob's request after Ann's kept ones.
+			host.Server.Stop();
+			host.Server = new GameServerStandIn.GameServer { StateFile = state };
+			host.Server.Start(0);
+			host.Do("restart");
+			host.Do("tap Start");
+			if (UnityEngine.Object.FindObjectOfType(typeof(HomeNewsViewModel)) != null) host.Do("tap Close");
 			string[] shown = QuestWith(host, "Ann");
 			// a helper panel: Name, Rank, Point (the bond points it gives), Friend or NotFriend
 			Assert.Matches(@"text Name: Ann\ntext Rank: 1\ntext Point: 5\ntext NotFriend: Not a friend\n", shown[0]);
@@ -178,11 +186,13 @@ public class FriendTests
 			string[] asked = Texts(Do(host, "tap Other", "tap Friends", "tap Requests"), "Player");
 			Assert.Equal(Held(host, 2), asked.OrderBy(n => n).ToArray());
 			Assert.Contains("Bob", asked);
-			Do(host, "tap Permit", "tap OK", "tap Close", "tap Close");
-			shown = QuestWith(host, asked[0]);
-			Assert.Matches("text Name: " + asked[0] + @"\ntext Rank: \d+\ntext Point: 10\ntext Friend: Friend\n", shown[0]);
+			Assert.Contains("You are friends now.", Do(host, "tap Permit " + (Array.IndexOf(asked, "Bob") + 1)));
+			Assert.Equal(new[] { "Bob" }, Held(host, 3));
+			Do(host, "tap OK", "tap Close", "tap Close");
+			shown = QuestWith(host, "Bob");
+			Assert.Matches(@"text Name: Bob\ntext Rank: \d+\ntext Point: 10\ntext Friend: Friend\n", shown[0]);
 			Assert.Single(Texts(shown[0], "Friend"));
-			Assert.Contains("text IsFriend: Friend\ntext Name: " + asked[0] + "\n", shown[1]);
+			Assert.Contains("text IsFriend: Friend\ntext Name: Bob\n", shown[1]);
 			Assert.DoesNotContain("button Request", shown[1]);
 		}
 		finally { host.Server.Stop(); }
