@@ -125,8 +125,10 @@ public class MailNewsTrialRankingTests
 			string detail = FriendTests.Do(host, "tap Detail");
 			Assert.Equal(new[] { "Ranking waters" }, FriendTests.Texts(detail, "Area"));
 			Assert.Equal(new[] { "Catch as much as you can" }, FriendTests.Texts(detail, "Outline"));
-			Assert.Equal(new[] { "1位の報酬", "2位～10位の報酬" }, FriendTests.Texts(FriendTests.Do(host, "tap RankRewards"), "Range"));
+			// the detail opens on the rank rewards' rows
+			Assert.Equal(new[] { "1位の報酬", "2位～10位の報酬" }, FriendTests.Texts(detail, "Range"));
 			Assert.Equal(new[] { "1000pt 達成報酬" }, FriendTests.Texts(FriendTests.Do(host, "tap PointRewards"), "Need"));
+			Assert.Equal(new[] { "1位の報酬", "2位～10位の報酬" }, FriendTests.Texts(FriendTests.Do(host, "tap RankRewards"), "Range"));
 			string daily = FriendTests.Do(host, "tap Close", "tap Close", "tap Daily");
 			Assert.Equal(new[] { "[Daily]" }, FriendTests.Texts(daily, "DailyOn"));
 			Assert.Empty(FriendTests.Texts(daily, "Player"));
