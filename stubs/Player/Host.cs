@@ -50,7 +50,9 @@ namespace PlayerStandIn
 			shownScreen = null;
 			Engine.PrefabLoader = p => p == SceneKey ? BuildScene() : ViewLoader.Load(p);
 			Engine.BundleViewLoader = ViewLoader.FromBundle;
-			WWWManager.ServerHostURL = Server.BaseUrl;
+			// The API at the server's root ("./" drops out of each request's path); the game puts its web pages at
+			// "<API host>:8881/", which this host (with its port) turns into the server's path "/.:8881/".
+			WWWManager.ServerHostURL = Server.BaseUrl + "./";
 			// Loading the scene as a prefab and instantiating it gives every manager its inspector
 			// values before any Awake runs, as a scene load does.
 			GameObject scene = (GameObject)Resources.Load(SceneKey, typeof(GameObject));
@@ -171,13 +173,20 @@ namespace PlayerStandIn
 			return true;
 		}
 
-		/// <summary>Prints the open web view's page; fields ("code=...") are sent as the page's form would send them.</summary>
+		/// <summary>Prints the open web view's page; fields ("code=...") are sent as the page's form would send them.
+		/// Only this machine's pages load; another host's, a malformed URL or a failed request prints that it cannot.</summary>
 		public void Web(string fields)
 		{
 			WebViewObject view = UnityEngine.Object.FindObjectsOfType<WebViewObject>().FirstOrDefault(v => v.Visible);
 			if (view == null) { Out.WriteLine("no web page open"); return; }
 			string url = view.Url + (fields.Length == 0 ? "" : (view.Url.Contains("?") ? "&" : "?") + fields.Replace(' ', '&'));
-			using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient()) Out.WriteLine("web: " + client.GetStringAsync(url).Result);
+			Uri uri;
+			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.IsLoopback) { Out.WriteLine("web: cannot load " + url); return; }
+			try
+			{
+				using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient()) Out.WriteLine("web: " + client.GetStringAsync(uri).Result);
+			}
+			catch (AggregateException e) { Out.WriteLine("web: cannot load " + url + ": " + e.GetBaseException().Message); }
 		}
 
 		/// <summary>Types the text into the open on-screen keyboard (seen for a frame, as keys are) and closes it.</summary>

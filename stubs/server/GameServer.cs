@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the HTTP side of it. Listens on 127.0.0.1, takes the game's form
 // POSTs to <group>/<verb>.php (bodies encrypted by the game's own NetworkEncryptor), answers one flat
 // JSON object (res, server_time, server_microtime, msg + the endpoint's fields), and serves the master
-// and daily JSON by plain GET. State lives in memory while it runs (see User.cs); endpoints are in
+// and daily JSON and the web pages (data/web) by plain GET. State lives in memory while it runs (see User.cs); endpoints are in
 // Api*.cs; rows come from data/*.json.
 using System;
 using System.Collections.Generic;
@@ -59,7 +59,7 @@ namespace GameServerStandIn
 		Thread thread;
 		long lastMicro;
 		byte[] masterBytes, dailyBytes;
-		readonly string assetDir;
+		readonly string assetDir, webDir;
 		/// <summary>Tables of the master file, the daily file and the server-only file (data/).</summary>
 		internal D Master, Daily, Data;
 
@@ -77,6 +77,7 @@ namespace GameServerStandIn
 				if (!Directory.Exists(dataDir)) dataDir = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location) ?? ".", "data");
 			}
 			assetDir = Path.Combine(dataDir, "assets");
+			webDir = Path.Combine(dataDir, "web");
 			masterBytes = File.ReadAllBytes(Path.Combine(dataDir, "master.json"));
 			dailyBytes = File.ReadAllBytes(Path.Combine(dataDir, "daily.json"));
 			Master = (D)Parse(Encoding.UTF8.GetString(masterBytes));
@@ -171,6 +172,9 @@ namespace GameServerStandIn
 				if (path == "download/master/master.json") return masterBytes;
 				if (path == "download/master/daily.json") return dailyBytes;
 				if (path == "bridge/web") { type = "text/plain; charset=utf-8"; return Encoding.UTF8.GetBytes(Web(request.QueryString)); }
+				// The game's own pages (help, credit, rights, ...) are at port 8881 of its API host: "<API host>:8881/<page>".
+				string[] page = path.Split('/');
+				if (page.Length == 2 && page[0].EndsWith(":8881") && File.Exists(Path.Combine(webDir, page[1]))) { type = "text/html; charset=utf-8"; return File.ReadAllBytes(Path.Combine(webDir, page[1])); }
 				if (path.StartsWith("download/assets/android/") && !path.Contains(".."))
 				{
 					// A bundle is a file under data/assets, or a folder there zipped on request.

@@ -71,9 +71,13 @@ public class MailNewsTrialRankingTests
 			FriendTests.Do(host, "tap Close", "tap Other");
 			Assert.True(AbstractManager<WebviewManager>.GetInstance().GetEnabled(WebviewManager.Functions.Review));
 			Assert.False(AbstractManager<WebviewManager>.GetInstance().GetEnabled(WebviewManager.Functions.MangaOne));
-			Assert.Matches("web view http://.*/help.html", FriendTests.Do(host, "tap Help"));
-			Assert.Matches("web view http://.*/rights.html", FriendTests.Do(host, "tap Close", "tap Rights"));
+			// The game's pages at port 8881 of its API host, served by the server stand-in; another host's page does not load.
+			Assert.Matches("web view http://127.0.0.1:\\d+/.*:8881/help.html", FriendTests.Do(host, "tap Help"));
+			Assert.Contains("<title>Help</title>", GachaTests.Do(host, "web"));
+			Assert.Matches("web view http://.*:8881/rights.html", FriendTests.Do(host, "tap Close", "tap Rights"));
+			Assert.Contains("<title>Rights</title>", GachaTests.Do(host, "web"));
 			Assert.Contains("&tagname=user", FriendTests.Do(host, "tap Close", "tap Inquiry"));
+			Assert.Contains("web: cannot load http://support.example/", GachaTests.Do(host, "web"));
 			string review = FriendTests.Do(host, "tap Close", "tap Review");
 			Assert.DoesNotContain("web view", review);
 			Assert.Contains("browser market://details?id=fishing.game", review);
