@@ -174,7 +174,7 @@ public class AccountTests : IDisposable
 		server.FailRes = 0;
 		server.AppVersion = "9.9.9";
 		Assert.Contains("A new version is out. Please update.", Do("tap Start", "tap Agree"));
-		Do("tap OK");
+		Assert.Contains("browser market://details?id=fishing.game", Do("tap OK"));
 		Assert.Single(Engine.OpenedUrls);
 
 		server.AppVersion = null;
