@@ -196,11 +196,11 @@ namespace PlayerStandIn
 		}
 
 		/// <summary>Presses the tk2dButton on the active GameObject of that name ("NAME N": the N-th of that name, as
-		/// `show` lists them), else taps its collider's screen point.</summary>
+		/// `show` lists them), where a finger on it lands (see Reached), else taps its collider's screen point.</summary>
 		public bool Tap(string name)
 		{
 			tk2dButton button = Button(name);
-			if (button != null) return button.Press();
+			if (button != null) { button = Reached(button); return button == null || button.Press(); }
 			Vector3? p = ScreenPoint(Active(name));
 			if (p == null) return false;
 			Engine.Tap(p.Value);
@@ -223,6 +223,7 @@ namespace PlayerStandIn
 			tk2dButton button = Button(name);
 			Vector3? p = ScreenPoint(button != null ? button.gameObject : Active(name));
 			if (button == null && p == null) return false;
+			if (button != null) button = Reached(button);
 			Engine.SetMouse(p ?? Input.mousePosition, true);
 			if (button != null && !button.PressDown()) { Engine.SetMouse(Input.mousePosition, false); return false; }
 			RunIdle();
@@ -245,9 +246,40 @@ namespace PlayerStandIn
 			Engine.Step();
 		}
 
-		// The screen point at which a camera's ray hits the object's collider.
+		// The button that a finger on this one's collider touches, as on a phone: the nearest collider on the camera's
+		// ray, if one lies in front of the button's own (not one the ray starts inside: the engine's raycasts miss those),
+		// takes the touch, and the output says so. Null when that collider has no button to press. Each view is laid
+		// out on its own at the origin, so only the colliders of the button's own view can lie over it.
+		tk2dButton Reached(tk2dButton button)
+		{
+			Ray ray;
+			RaycastHit own, hit;
+			if (ScreenPoint(button.gameObject, out ray, out own) == null) return button;
+			Collider front = null;
+			foreach (Collider c in UnityEngine.Object.FindObjectsOfType<Collider>())
+				if (c != own.collider && c.transform.root == button.transform.root && c.gameObject.layer != LayerMask.NameToLayer("Ignore Raycast") && c.Raycast(ray, out hit, own.distance - 0.01f) && hit.distance > 0f)
+				{
+					own.distance = hit.distance + 0.01f;
+					front = c;
+				}
+			if (front == null) return button;
+			Out.WriteLine(front.name + " is in front of " + button.name + " and takes the touch");
+			tk2dButton other = front.GetComponent<tk2dButton>();
+			return other != null && other.enabled ? other : null;
+		}
+
 		static Vector3? ScreenPoint(GameObject g)
 		{
+			Ray ray;
+			RaycastHit hit;
+			return ScreenPoint(g, out ray, out hit);
+		}
+
+		// The screen point at which a camera's ray hits the object's collider (the ray and its hit as well).
+		static Vector3? ScreenPoint(GameObject g, out Ray ray, out RaycastHit hit)
+		{
+			ray = new Ray();
+			hit = new RaycastHit();
 			Collider c = g == null ? null : g.GetComponent<Collider>();
 			if (c == null) return null;
 			// cameras of the same view first: the game raycasts through the camera that shows the object
@@ -255,8 +287,8 @@ namespace PlayerStandIn
 			{
 				if (!cam.enabled) continue;
 				Vector3 s = cam.WorldToScreenPoint(g.transform.position);
-				RaycastHit hit;
-				if (c.Raycast(cam.ScreenPointToRay(s), out hit, float.MaxValue)) return new Vector3(s.x, s.y, 0f);
+				ray = cam.ScreenPointToRay(s);
+				if (c.Raycast(ray, out hit, float.MaxValue)) return new Vector3(s.x, s.y, 0f);
 			}
 			return null;
 		}
