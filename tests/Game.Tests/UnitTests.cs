@@ -109,6 +109,12 @@ public class UnitTests
 			Assert.Contains("text Name: Fire Carp", unit);
 			Assert.Contains("text Level: 1/20", unit);
 			Assert.Contains("text ActiveSkill: Strike", unit);
+			// Fire Minnow evolves into nothing: the page's off cover over Evolve takes the touch, no evolve screen opens.
+			host.Out = new StringWriter();
+			string minnow = Do(host, "tap Back", "tap New Game Object 6", "tap Evolve");
+			Assert.Contains("text Name: Fire Minnow", minnow);
+			Assert.DoesNotContain("button EvolveOK", minnow);
+			Assert.Contains("EvolveOff is in front of Evolve and takes the touch", host.Out.ToString());
 			Do(host, "tap Back", "tap SaleMode", "tap New Game Object 1");
 			Assert.Contains("text Selected: 0/10", host.Show());
 			Assert.Contains("text Coins: 50", Do(host, "tap New Game Object 4"));
