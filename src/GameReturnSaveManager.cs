@@ -58,6 +58,9 @@ public class GameReturnSaveManager : AbstractManager<GameReturnSaveManager>
 		//最後に戦ったフラグ
 		this.SaveModel1.LastAttack = false;
 
+		// A quest started anew is not a resumed one (ReturnQuestInitializeData sets the flag).
+		AbstractManager<QuestManager>.GetInstance().SetReturnQuestFlg(false);
+
 		//セーブ
 		this.Save2();
 		// The quest setup is saved before the turn model, so the setup file is written first,

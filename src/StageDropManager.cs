@@ -54,6 +54,7 @@ public class StageDropManager : AbstractManager<StageDropManager>
 		}
 		CreateFlg = false;
 		DownUpdateFlg = false;
+		DropTouchFlg = true;
 	}
 
 	/// <summary>

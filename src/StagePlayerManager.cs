@@ -316,6 +316,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
         // instead of easing from 0.
         dispHP = -1f;
         coinDispTime = 0;
+        coinTotal = 0;
         // -1 means nothing has been shown yet, so the first SetCoinToController call copies
         // coinTotal without an ease.
         coinDisp = -1;
@@ -2311,6 +2312,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
     private IEnumerator _ExecActiveSkillCoroutine(int idx, Handler Finish)
     {
         int             i = idx;
+        AbstractManager<StageDirectiveManager>.GetInstance ().AddActiveSkillCount();
         // ここでSEを流し込む。
         AbstractManager<SoundManager>.GetInstance().PlaySound("SE_ZIP_0132");
 
