@@ -28,8 +28,11 @@ public class BattleJobTests
 		foreach (string line in lines) Assert.True(host.Do(line));
 	}
 
-	/// <summary>A new user past the tutorial, started again, sent from the home into stage 1-1.</summary>
-	static Host NewUserInStage(StringWriter output)
+	/// <summary>
+	/// A new user past the tutorial, started again, sent from the home into stage 1-1, or, with the
+	/// stages of world 1 before it recorded cleared (as play elsewhere leaves them), into that area's next stage.
+	/// </summary>
+	static Host NewUserInStage(StringWriter output, string area = "Area", params int[] cleared)
 	{
 		Host host = new Host(Path.Combine(Path.GetTempPath(), "battletest-" + Guid.NewGuid().ToString("N")), 0, null) { Out = output };
 		foreach (string f in Directory.GetFiles(FileManager.GetSandboxRootPath())) File.Delete(f);
@@ -42,7 +45,8 @@ public class BattleJobTests
 		System.Collections.Generic.Dictionary<string, object> data = (System.Collections.Generic.Dictionary<string, object>)typeof(GameServerStandIn.GameServer)
 			.GetField("Data", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host.Server);
 		((System.Collections.Generic.Dictionary<string, object>)data["version"])["drop_rate_percent"] = 100;
-		Run(host, "restart", "tap Start", "tap Fish2", "tap Quest", "tap World1", "tap Area", "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
+		if (cleared.Length > 0) Me(host).Cleared["1:1"] = new System.Collections.Generic.SortedDictionary<int, int[]>(cleared.ToDictionary(s => s, s => new[] { 1, 0, 0, 0 }));
+		Run(host, "restart", "tap Start", "tap Fish2", "tap Quest", "tap World1", "tap " + area, "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
 		Assert.Equal(ScreenManager.ScreenType.Stage, Get<ScreenManager>().NowScreenType);
 		return host;
 	}
@@ -117,6 +121,16 @@ public class BattleJobTests
 			log.WriteLine(output.ToString());
 			log.WriteLine(host.Show() + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
 			Assert.Equal(StageGameController.GamePhase.PhaseStageClear, Phase());
+
+			// The result, then the next stage: a drag draws a chain again after the autoplayed battle.
+			Run(host, "wait 300", "tap Drop_1-1");
+			QuestTests.TapShown(host, "OK");
+			QuestTests.TapShown(host, "Next");
+			QuestTests.TapShown(host, "OK");
+			Run(host, "tap Stage 2", "tap Helper", "tap Sortie");
+			output.GetStringBuilder().Clear();
+			Assert.Equal(1, PlayUntilOver(host, 1));
+			Assert.Contains("(enemy)", output.ToString());
 		}
 		finally { host.Server.Stop(); }
 	}
@@ -157,6 +171,7 @@ public class BattleJobTests
 			string board = host.Show();
 			Assert.Contains("battle wave 1/3", board);
 			Assert.Contains("Drop_1-1=", board);
+			Assert.Contains("text point1: 0", board);	// the coin counter
 			PlayUntilOver(host, 40);
 			string played = output.ToString();
 			log.WriteLine(played);
@@ -221,26 +236,17 @@ public class BattleJobTests
 	}
 
 	/// <summary>
-	/// The player brought down: chains that hit no enemy pass the turns, and while the enemies have
-	/// their turn the player's HP stands at zero (as a hit for all of it would leave it) until the
-	/// enemy turn ends in the game over.
+	/// The player brought down: chains that hit no enemy pass the turns until the enemies' hits end
+	/// in the game over.
 	/// </summary>
 	static void LoseTheTurn(Host host)
 	{
-		StagePlayerManager player = Get<StagePlayerManager>();
 		for (int t = 0; t < 20 && Phase() != StageGameController.GamePhase.PhaseGameOver; t++)
 		{
 			if (Phase() != StageGameController.GamePhase.PlayerAttack) { host.Do("wait 30"); continue; }
 			string chain = Pair();
 			Assert.True(chain != null, host.Show());
-			host.Drag(chain.Split(' '));
-			Engine.RunUntil(() => Phase() != StageGameController.GamePhase.PlayerAttack, 600);
-			Engine.RunUntil(() =>
-			{
-				StageGameController.GamePhase p = Phase();
-				if (p == StageGameController.GamePhase.NEXTPhase || p == StageGameController.GamePhase.EnemyAttack) player.AddHP(-player.GetHP());
-				return p == StageGameController.GamePhase.PhaseGameOver || p == StageGameController.GamePhase.PlayerAttack;
-			}, 3000);
+			Run(host, "drag " + chain);
 		}
 		Assert.Equal(StageGameController.GamePhase.PhaseGameOver, Phase());
 	}
@@ -249,25 +255,51 @@ public class BattleJobTests
 	public void AtZeroHpTheContinueRefillsItAndGivingUpRetires()
 	{
 		StringWriter output = new StringWriter();
-		Host host = NewUserInStage(output);
+		// Stages 1-1 and 1-2 cleared: stage 1-3, the last of world 1, autoplayed to its end.
+		Host host = NewUserInStage(output, "Area 2", 1, 2);
 		try
 		{
-			Me(host).StoneFree = 10;
+			Run(host, "tap Autoplay");
+			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PhaseStageClear, 20000));
+			Run(host, "wait 300", "tap Drop_1-1");
+			Assert.Contains("text QuestName: Stage 1-3", host.Show());
+			QuestTests.TapShown(host, "OK");
+			QuestTests.TapShown(host, "Next");
+			QuestTests.TapShown(host, "OK");
+			// Stones for one continue and the birth month registered (as play elsewhere leaves them); a
+			// later login, and world 1 cleared has opened the next difficulty's stage.
+			Me(host).StoneFree = 5;
+			Me(host).StonePaid = 0;
+			Me(host).BirthYear = 1990;
+			Me(host).BirthMonth = 5;
+			Run(host, "restart", "tap Start");
+			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+			Run(host, "tap Quest", "tap World1", "tap Area", "tap Difficulty", "tap Rank2");
+			Assert.Contains("text StageName: Hard 1-1", host.Show());
+			Run(host, "tap Stage", "tap Helper", "tap Sortie");
+
+			// Its enemies hit harder than the team's HP.
 			LoseTheTurn(host);
 			Run(host, "wait 900");
 			string ask = host.Show();
 			log.WriteLine(output.ToString());
 			log.WriteLine(ask);
-			Assert.True(ask.Contains("Continue for"), ask + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
-			int stones = Me(host).StoneFree + Me(host).StonePaid;
+			Assert.True(ask.Contains("Continue for 5 stones? You have 5."), ask + string.Join("\n", Engine.Errors.Select(e => e.ToString().Split('\n')[0] + e.StackTrace.Split('\n')[0]).Distinct()));
 			Run(host, "tap Yes", "wait 200");
 			// QuestContinue took the stones; HP and fever are full again and the player goes on.
-			Assert.True(Me(host).StoneFree + Me(host).StonePaid < stones);
+			Assert.Equal(0, Me(host).StoneFree + Me(host).StonePaid);
 			Assert.Equal(1, GameServerStandIn.GameServer.I(Me(host).Active, "continues"));
 			Assert.Equal(Get<StagePlayerManager>().GetMaxHP(), Get<StagePlayerManager>().GetHP());
 
+			// Down again with no stones: the battle's stone shop, closed, the continue asked again, given up.
 			LoseTheTurn(host);
-			Run(host, "wait 900", "tap No");
+			Run(host, "wait 900", "tap Yes");
+			Assert.Contains("Not enough stones. Go to the shop?", host.Show());
+			Run(host, "tap Yes");
+			Assert.Contains("text Name: 10 stones", host.Show());
+			Run(host, "tap CloseButton");
+			Assert.Contains("Continue for 5 stones? You have 0.", host.Show());
+			Run(host, "tap No");
 			Assert.Contains("Give up this quest?", host.Show());
 			Run(host, "tap Yes", "tap OK");
 			// QuestRetire: the quest is over on the server and the player is home.
@@ -316,6 +348,13 @@ public class BattleJobTests
 			Assert.DoesNotContain("EnemyAttack", output.ToString());
 			Assert.Contains("text FeverTime: Fever", host.Show());
 			Assert.True(Get<NewGameManager>().Fever);
+
+			// Played to its end: the result records the stage cleared, with no continue, and refuses
+			// the mission of no active skill.
+			Run(host, "tap Autoplay");
+			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PhaseStageClear, 20000));
+			Run(host, "wait 300", "tap Drop_1-1");
+			Assert.Equal(new[] { 1, 1, 1, 0 }, Me(host).Cleared["1:1"][1]);
 		}
 		finally { host.Server.Stop(); }
 	}

@@ -102,6 +102,21 @@ public class QuestTests
 			Assert.Equal(1, stage.NowWave);	// the second wave
 			Assert.Equal(1, Quest.Stage_Info.StageMasterID);
 			Assert.Equal(stamina - 5, Get<PlayerInfoManager>().MyStamina);
+
+			// The resumed quest played to its end; the next quest starts anew, not resumed: its board
+			// fills and waits for the player.
+			Run(host, "tap Autoplay");
+			Assert.True(Engine.RunUntil(() => stage.GamePhaseType == StageGameController.GamePhase.PhaseStageClear, 20000));
+			Run(host, "wait 300", "tap Drop_1-1");
+			TapShown(host, "OK");
+			TapShown(host, "Next");
+			TapShown(host, "OK");
+			Run(host, "tap Stage", "tap Helper", "tap Sortie");
+			Assert.False(Get<QuestManager>().ReturnQuestFlg);
+			stage = (StageGameController)UnityEngine.Object.FindObjectOfType(typeof(StageGameController));
+			Assert.True(Engine.RunUntil(() => stage.GamePhaseType == StageGameController.GamePhase.PlayerAttack, 3000));
+			Assert.Equal(0, stage.NowWave);
+			Assert.True(Get<StageDropManager>().FindStone(0, 0) >= 0);
 		}
 		finally { host.Server.Stop(); }
 	}
