@@ -355,6 +355,14 @@ public class BattleJobTests
 			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PhaseStageClear, 20000));
 			Run(host, "wait 300", "tap Drop_1-1");
 			Assert.Equal(new[] { 1, 1, 1, 0 }, Me(host).Cleared["1:1"][1]);
+			// Played again with no skill: the next quest's counts start anew and the mission is paid.
+			QuestTests.TapShown(host, "OK");
+			QuestTests.TapShown(host, "Next");
+			QuestTests.TapShown(host, "OK");
+			Run(host, "tap Stage", "tap Helper", "tap Sortie", "tap Autoplay");
+			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PhaseStageClear, 20000));
+			Run(host, "wait 300", "tap Drop_1-1");
+			Assert.Equal(new[] { 1, 1, 1, 1 }, Me(host).Cleared["1:1"][1]);
 		}
 		finally { host.Server.Stop(); }
 	}
