@@ -214,21 +214,25 @@ namespace GameServerStandIn
 			Register("user/set_tutorial_step.php", q =>
 			{
 				User u = U(q);
-				u.TutorialStep = Math.Max(u.TutorialStep, q.I("progress_no"));
-				L prizes = new L();
-				if (q.I("is_gacha_confirm") == 1)
-				{
-					D gacha = Rows("gacha_masters").FirstOrDefault(g => I(g, "gacha_type") == 6);
-					if (gacha != null) prizes.AddRange(Draw(u, gacha, PrizeList(I(gacha, "id")), Math.Max(1, I(gacha, "lottery_count")), 0));
-				}
+				int step = q.I("progress_no");
+				// The tutorial gacha was drawn by gacha/get_prize; is_gacha_confirm only confirms it. A step's
+				// rewards (tutorial_step_rewards in server.json) are given when the step is first reached.
+				L items = new L();
+				if (step > u.TutorialStep)
+					foreach (D w in Rows("tutorial_step_rewards").Where(w => I(w, "progress_no") == step))
+					{
+						Grant(u, I(w, "item_category_type_masters_id"), I(w, "masters_id"), I(w, "value"));
+						items.Add(Item(I(w, "item_category_type_masters_id"), I(w, "masters_id"), I(w, "value")));
+					}
+				u.TutorialStep = Math.Max(u.TutorialStep, step);
 				D r = q.Reply;
 				r["user_status"] = Status(u);
 				r["user_units"] = UnitsJson(u);
 				r["user_stone"] = Stone(u);
 				r["merge_user_rods"] = RodsJson(u);
 				r["user_rod_materials"] = MaterialsJson(u);
-				r["item_list"] = new L();
-				r["gacha_prize_masters"] = prizes;
+				r["item_list"] = items;
+				r["gacha_prize_masters"] = new L();
 			});
 
 			Register("user/set_user_profile.php", q =>

@@ -97,7 +97,7 @@ public class TutorialTests
 			Run(host, "tap OK", "tap TutorialButton", "tap TutorialButton");
 			Assert.Contains("text Title: Tutorial gacha", host.Show());
 			Run(host, "tap TutorialButton", "tap TutorialButton");
-			Assert.True(AbstractManager<BoxManager>.GetInstance().NowBoxMonsterCount > units);
+			Assert.Equal(units + 1, AbstractManager<BoxManager>.GetInstance().NowBoxMonsterCount);
 
 			// Back from the result reports step Team (2) with the gacha confirmed; the team step follows.
 			// The draw's effect waits for the three touch points, then the unit opens, named, until tapped.
@@ -106,6 +106,9 @@ public class TutorialTests
 			Run(host, "tap UnitOpen");
 			Run(host, "tap Back");
 			Assert.Equal((int)TutorialManager.TutorialPhase.Team, AbstractManager<PlayerInfoManager>.GetInstance().TutorialType);
+			// The confirm draws nothing more: the box holds the one unit drawn.
+			Assert.Equal(units + 1, AbstractManager<BoxManager>.GetInstance().NowBoxMonsterCount);
+			Assert.Equal(units + 1, host.Server.UserOf(AbstractManager<NewGameManager>.GetInstance().UserID).Units.Count);
 			Assert.Contains("Tap Team to set up your team.", host.Show());
 			Run(host, "tap OK", "tap TutorialButton");
 			Assert.Contains("Tap a slot to choose who goes fishing.", host.Show());
@@ -129,9 +132,12 @@ public class TutorialTests
 			Assert.Equal((int)TutorialManager.TutorialPhase.Quest01, me.TutorialStep);
 			Assert.Contains("text Cost: 25/26", host.Show());
 
-			// Three hints, then Quest, the world, the area, the stage, a helper and Sortie start the tutorial
-			// quest with the five units and the helper; its clear reports step Kyoka (4).
-			Run(host, "tap OK", "tap OK", "tap OK");
+			// Two hints and the step's reward (tutorial_step_rewards: 5 stones), then Quest, the world, the
+			// area, the stage, a helper and Sortie start the tutorial quest with the five units and the helper;
+			// its clear reports step Kyoka (4).
+			Run(host, "tap OK", "tap OK");
+			Assert.Contains("Team tutorial cleared! Reward: 緋石 x5", host.Show());
+			Run(host, "tap OK", "tap OK");
 			for (int i = 0; i < 6; i++) Run(host, "tap TutorialButton");
 			Assert.Equal(6, Regex.Matches(host.Show(), @"button PlayerUnit(Attack)?Frame\(Clone\)").Count);
 			PlayDungeon(host);
