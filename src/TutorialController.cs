@@ -1613,6 +1613,8 @@ public class TutorialController : MonoBehaviour
 			yield return 0;
 		}
 		
+		// The confirmation screen may start the next sub-step before CommandExec returns.
+		SetTargetPhase(TargetPhase.Tamamusubi);
 		AbstractManager<HomeInnerScreenManager>.GetInstance().CommandExec(HomeFactory.HomeScreenType.Team, 0, 64, null, null, ()=>{});	
 		
 		Finish();
@@ -1632,6 +1634,8 @@ public class TutorialController : MonoBehaviour
 		// command's callback.
 		if(AbstractManager<PlayerInfoManager>.GetInstance().TutorialType == 8)
 		{
+			// As in the evolution step: the screens the combine opens find the step waiting.
+			SetTargetPhase(TargetPhase.TamamusubiWait);
 			AbstractManager<HomeInnerScreenManager>.GetInstance().CommandExec(HomeFactory.HomeScreenType.none, 0, 68, null, null, ()=>
 			{						
 				AbstractManager<AdvertisementSDKManager>.GetInstance().TutorialClearReport();			

@@ -32,7 +32,8 @@ public class WindowManager : AbstractManager<WindowManager>
 	}
 
 	public Camera GetInnerCamera(){
-		return LastWindow.controller.InnerCamera;
+		// Before any window has been opened, this falls back to the base window.
+		return (LastWindow ?? WindowInfo).controller.InnerCamera;
 	}
 
 	public float GetInnerCameraViewPortY(){
