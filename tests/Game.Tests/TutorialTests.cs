@@ -10,7 +10,8 @@ using Xunit;
 /// A new user's tutorial from the start: the server's tutorial step 0 sends the first login into the
 /// tutorial dungeon (story scenes from the tutorial bundle between battle waves); the step the game
 /// reports (UserSetTutorialStep) brings the next start to the home, where HomeCommand1001 starts the
-/// tutorial's home steps: the tutorial gacha, the team, then the tutorial quest.
+/// tutorial's home steps: the tutorial gacha, the team, the tutorial quest, the power-up, the evolution,
+/// quest 1-2, the combine, the free quests up to stage 6-1, the rod and the element gacha's message (999).
 /// </summary>
 public class TutorialTests
 {
@@ -63,8 +64,17 @@ public class TutorialTests
 		return lines;
 	}
 
+	// A quest's clear board, then its result: a rank-up's OK when there is one, the drops, back.
+	static void Clear(Host host, string quest)
+	{
+		PlayDungeon(host);
+		Run(host, "wait 300", "tap Drop_1-1");
+		Assert.Contains("text QuestName: " + quest, host.Show());
+		Run(host, "tap OK", "tap Next", "tap OK");
+	}
+
 	[Fact]
-	public void NewUserPlaysTheTutorialDungeonThenTheGachaTeamAndFirstQuestAtHome()
+	public void NewUserPlaysTheWholeTutorialByTapsToTheNormalHome()
 	{
 		StringWriter output = new StringWriter();
 		Host host = new Host(Path.Combine(Path.GetTempPath(), "tutorialtest-" + Guid.NewGuid().ToString("N")), 0, null) { Out = output };
@@ -140,11 +150,74 @@ public class TutorialTests
 			Run(host, "tap OK", "tap OK");
 			for (int i = 0; i < 6; i++) Run(host, "tap TutorialButton");
 			Assert.Equal(6, Regex.Matches(host.Show(), @"button PlayerUnit(Attack)?Frame\(Clone\)").Count);
-			PlayDungeon(host);
-			Run(host, "wait 300", "tap Drop_1-1");
-			Assert.Contains("text QuestName: Stage 1-1", host.Show());
+			Clear(host, "Stage 1-1");
 			Assert.Equal((int)TutorialManager.TutorialPhase.Kyoka, me.TutorialStep);
+
+			// The power-up: Team, a hold on the fifth partner (box 4, Dark Carp) opens its page, a hold on
+			// the highlighted power-up raises it to its top level; step Evolution (6) and its reward.
+			Assert.Contains("Tap Team to power up a partner.", host.Show());
+			Run(host, "tap OK", "tap TutorialButton", "tap OK", "hold TutorialButton", "tap OK", "tap OK", "hold TutorialButton");
+			Assert.Contains("text Level: 10/10", host.Show());
+			Run(host, "tap OK");
+			Assert.Contains("Power-up tutorial cleared! Reward: 緋石 x5", host.Show());
+			Assert.Equal((int)TutorialManager.TutorialPhase.Evolution, me.TutorialStep);
+
+			// The evolution: Evolve, its confirm and the effect's touch; step Quest02 (7) and its reward.
+			Run(host, "tap OK", "tap OK", "tap TutorialButton", "tap OK", "tap TutorialButton", "tap EvolveTouch");
+			Assert.Contains("text Name: Dark Great Carp", host.Show());
+			Run(host, "tap OK");
+			Assert.Contains("Evolution tutorial cleared! Reward: 緋石 x5", host.Show());
+			Assert.Equal((int)TutorialManager.TutorialPhase.Quest02, me.TutorialStep);
+
+			// Quest 1-2 by the same six targets; its clear sends the combine step (Tamamusubi, 8).
+			Run(host, "tap OK", "tap OK");
+			for (int i = 0; i < 6; i++) Run(host, "tap TutorialButton");
+			Clear(host, "Stage 1-2");
+			Assert.Equal((int)TutorialManager.TutorialPhase.Tamamusubi, me.TutorialStep);
+
+			// The combine: Team, a hold on the second partner (box 1), Combine, three hints, the material
+			// (box 5), the confirm, the combine and its effect's touch; step Brank (9) and its reward.
+			Assert.Contains("Tap Team to bind skills.", host.Show());
+			Run(host, "tap OK", "tap TutorialButton", "tap OK", "hold TutorialButton", "tap TutorialButton", "tap OK", "tap OK", "tap OK");
+			Run(host, "tap TutorialButton", "tap TutorialButton", "tap TutorialButton", "tap CombineTouch", "tap OK", "tap OK");
+			Assert.Contains("Binding tutorial cleared! Reward: 緋石 x5", host.Show());
+			Assert.Null(AbstractManager<BoxManager>.GetInstance().GetBoxInfoForID(5));
+			Run(host, "tap OK", "tap OK");
+			Assert.Equal((int)TutorialManager.TutorialPhase.Brank, me.TutorialStep);
+
+			// Then the quests are free: world 1's stages up to 6-1 (stage 19, area 6), whose first clear
+			// gives the Reed Rod (100), send the rod step (10).
+			Run(host, "tap Quest", "tap World1");
+			for (int area = 2; area <= 6; area++)
+			{
+				Run(host, "tap Area " + area, "tap Stage", "tap Helper", "tap Sortie");
+				Clear(host, area == 2 ? "Stage 1-3" : "Stage " + area + "-1");
+			}
+			Assert.Equal((int)TutorialManager.TutorialPhase.Rod, me.TutorialStep);
+
+			// The rod: Team, the rod list (Team 2), the Reed Rod's page (Team 9), its branches (Team 13),
+			// the Gale branch (121) to build (Team 11), its effect's touch; step RodFinish (12) and its reward,
+			// then the element gacha's message and step End (999).
+			Assert.Contains("Tap Team to look after your rods.", host.Show());
+			Run(host, "tap OK", "tap TutorialButton", "tap OK", "tap TutorialButton", "tap TutorialButton", "tap OK", "tap TutorialButton", "tap TutorialButton");
+			Assert.Contains("text Name: Reed Rod: Gale", host.Show());
+			Run(host, "tap OK", "tap TutorialButton", "tap GrowTouch", "tap OK");
+			Assert.Contains("Rod tutorial cleared! Reward: 緋石 x5", host.Show());
+			Assert.Equal((int)TutorialManager.TutorialPhase.RodFinish, me.TutorialStep);
+			Assert.Contains(me.Rods, r => GameServerStandIn.GameServer.I(r, "rod_masters_id") == 121);
+			Run(host, "tap OK");
+			Assert.Contains("The element gacha is open now. The tutorial is over!", host.Show());
+			Run(host, "tap OK");
+			Assert.Equal((int)TutorialManager.TutorialPhase.End, me.TutorialStep);
 			Assert.Empty(Engine.Errors);
+
+			// The next day's start: the login bonus, then the normal home, its bar free (the gacha opens).
+			me.LastLogin = me.LastLogin.AddDays(-1);
+			Run(host, "restart", "tap Start");
+			Assert.Equal(ScreenManager.ScreenType.LoginBonus, AbstractManager<ScreenManager>.GetInstance().NowScreenType);
+			Run(host, "tap Fish2", "tap Close", "tap Gatya");
+			Assert.Contains("button NormalGacha", host.Show());
+			Assert.Equal((int)TutorialManager.TutorialPhase.End, AbstractManager<PlayerInfoManager>.GetInstance().TutorialType);
 		}
 		finally { host.Server.Stop(); }
 	}
