@@ -255,14 +255,14 @@ public class BattleJobTests
 	public void AtZeroHpTheContinueRefillsItAndGivingUpRetires()
 	{
 		StringWriter output = new StringWriter();
-		// Stages 1-1 and 1-2 cleared: stage 1-3, the last of world 1, autoplayed to its end.
-		Host host = NewUserInStage(output, "Area 2", 1, 2);
+		// The stages before it cleared: stage 6-1, the last of world 1, autoplayed to its end.
+		Host host = NewUserInStage(output, "Area 6", 1, 2, 3, 16, 17, 18);
 		try
 		{
 			Run(host, "tap Autoplay");
 			Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PhaseStageClear, 20000));
 			Run(host, "wait 300", "tap Drop_1-1");
-			Assert.Contains("text QuestName: Stage 1-3", host.Show());
+			Assert.Contains("text QuestName: Stage 6-1", host.Show());
 			QuestTests.TapShown(host, "OK");
 			QuestTests.TapShown(host, "Next");
 			QuestTests.TapShown(host, "OK");
