@@ -110,10 +110,7 @@ namespace GameServerStandIn
 				}
 				for (int i = 0; i < count; i++)
 				{
-					// The game's exchange takes a FreeCurrency item as 銭, coins (ItemDefineManager's name, ShopManager.CalculateExchangeMax's
-					// cap by CoinMax less MyMoney), and reads the header's counts back from user_status only.
-					if (I(row, "item_category_type_masters_id") == (int)ItemDefineManager.ItemCategoryType.FreeCurrency) u.Coin += I(row, "value");
-					else Grant(u, I(row, "item_category_type_masters_id"), I(row, "masters_id"), I(row, "value"));
+					Grant(u, I(row, "item_category_type_masters_id"), I(row, "masters_id"), I(row, "value"));
 					bought.Add(I(row, "id"));
 				}
 				q.Reply["item_list"] = Item(I(row, "item_category_type_masters_id"), I(row, "masters_id"), I(row, "value") * count);

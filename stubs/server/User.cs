@@ -280,7 +280,7 @@ namespace GameServerStandIn
 			switch ((ItemDefineManager.ItemCategoryType)category)
 			{
 				case ItemDefineManager.ItemCategoryType.CompensationCurrency: u.StonePaid += value; break;
-				case ItemDefineManager.ItemCategoryType.FreeCurrency: u.StoneFree += value; break;
+				case ItemDefineManager.ItemCategoryType.FreeCurrency: u.Coin += value; break;
 				case ItemDefineManager.ItemCategoryType.BondsPoint: u.BondsPoint += value; break;
 				case ItemDefineManager.ItemCategoryType.PriestessPoint: u.PriestessPoint += value; break;
 				case ItemDefineManager.ItemCategoryType.Unit: for (int i = 0; i < Math.Max(1, value); i++) AddUnit(u, mastersId); break;
