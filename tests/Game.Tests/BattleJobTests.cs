@@ -42,13 +42,18 @@ public class BattleJobTests
 		Get<TutorialManager>().SetTutorialStepForServer((int)TutorialManager.TutorialPhase.End, 0, r => done = true);
 		Assert.True(Engine.RunUntil(() => done, 600));
 		// Every enemy drops what it carries (the server's drop rate), so the result has drops to show.
-		System.Collections.Generic.Dictionary<string, object> data = (System.Collections.Generic.Dictionary<string, object>)typeof(GameServerStandIn.GameServer)
-			.GetField("Data", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host.Server);
-		((System.Collections.Generic.Dictionary<string, object>)data["version"])["drop_rate_percent"] = 100;
+		((System.Collections.Generic.Dictionary<string, object>)Data(host)["version"])["drop_rate_percent"] = 100;
 		if (cleared.Length > 0) Me(host).Cleared["1:1"] = new System.Collections.Generic.SortedDictionary<int, int[]>(cleared.ToDictionary(s => s, s => new[] { 1, 0, 0, 0 }));
 		Run(host, "restart", "tap Start", "tap Fish2", "tap Quest", "tap World1", "tap " + area, "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
 		Assert.Equal(ScreenManager.ScreenType.Stage, Get<ScreenManager>().NowScreenType);
 		return host;
+	}
+
+	// The server stand-in's data tables.
+	static System.Collections.Generic.Dictionary<string, object> Data(Host host)
+	{
+		return (System.Collections.Generic.Dictionary<string, object>)typeof(GameServerStandIn.GameServer)
+			.GetField("Data", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host.Server);
 	}
 
 	static string Cell(int li, int la) { return "Drop_" + (la + 1) + "-" + (7 - li); }
@@ -153,6 +158,16 @@ public class BattleJobTests
 			// QuestRetire: the quest is over on the server and the player is home.
 			Assert.Null(Me(host).Active);
 			Assert.Equal(ScreenManager.ScreenType.Home, Get<ScreenManager>().NowScreenType);
+
+			// Again, the enemies carrying items only: once one has dropped, the menu shows its item frame too.
+			foreach (System.Collections.Generic.Dictionary<string, object> enemy in (System.Collections.Generic.List<object>)Data(host)["enemy_unit_masters"]) enemy["drop_slot01__unit_masters_id"] = 0;
+			Run(host, "tap Quest", "tap World1", "tap Area", "tap Difficulty", "tap Rank1", "tap Stage", "tap Helper", "tap Sortie");
+			for (int i = 0; i < 30 && Get<StagePlayerManager>().GetEnemyDropCount(StagePlayerManager.EEnemyDropKind.Item) == 0; i++) PlayUntilOver(host, 1);
+			Assert.NotEqual(0, Get<StagePlayerManager>().GetEnemyDropCount(StagePlayerManager.EEnemyDropKind.Item));
+			Engine.Errors.Clear();
+			Run(host, "tap MenuButton");
+			Assert.Contains("button RetireButton", host.Show());
+			Assert.Empty(Engine.Errors);
 		}
 		finally { host.Server.Stop(); }
 	}
