@@ -47,8 +47,8 @@ namespace GameServerStandIn
 	{
 		public const int DefaultPort = 8090;
 		public const string DateFormat = "yyyy-MM-dd HH:mm:ss";
-		public const string MasterVersion = "1";
-		public const string DailyVersion = "1";
+		public const string MasterVersion = "2";
+		public const string DailyVersion = "2";
 
 		delegate void Api(Req q);
 
