@@ -279,7 +279,7 @@ namespace GameServerStandIn
 		{
 			switch ((ItemDefineManager.ItemCategoryType)category)
 			{
-				case ItemDefineManager.ItemCategoryType.CompensationCurrency: u.StonePaid += value; break;
+				case ItemDefineManager.ItemCategoryType.CompensationCurrency: u.StoneFree += value; break;
 				case ItemDefineManager.ItemCategoryType.FreeCurrency: u.Coin += value; break;
 				case ItemDefineManager.ItemCategoryType.BondsPoint: u.BondsPoint += value; break;
 				case ItemDefineManager.ItemCategoryType.PriestessPoint: u.PriestessPoint += value; break;
