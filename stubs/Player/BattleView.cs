@@ -73,6 +73,8 @@ namespace PlayerStandIn
 			StageGameController g = Game();
 			StagePlayerManager p = AbstractManager<StagePlayerManager>.GetInstance();
 			if (g == null || p == null) { wave = -1; return null; }
+			// A new battle starts the printout afresh.
+			if (g != game) { game = g; wave = playerHp = -1; chain = 0; phase = null; enemyHp.Clear(); }
 			StringBuilder b = new StringBuilder();
 			StageAttackController a = g.GetComponent<StageAttackController>();
 			List<TouchColliderInfo> touches = a == null ? null : (List<TouchColliderInfo>)typeof(StageAttackController).GetField("TouchList", Any).GetValue(a);
@@ -86,7 +88,6 @@ namespace PlayerStandIn
 					b.AppendLine();
 				}
 			}
-			if (g != game) { game = g; wave = -1; }
 			if (g.NowWave != wave && wave < 1000)
 			{
 				wave = g.NowWave;
