@@ -112,7 +112,7 @@ public class MailNewsTrialRankingTests
 		finally { host.Server.Stop(); }
 	}
 
-	// Home > Ranking: the period rankings (history), one's list, its information and reward panels, the daily tab.
+	// Home > Ranking: the period rankings (history), one's list, its information and reward panels, the daily tab's rows and detail.
 	[Fact]
 	public void RankingFromTheStart()
 	{
@@ -135,8 +135,16 @@ public class MailNewsTrialRankingTests
 			Assert.Equal(new[] { "1位の報酬", "2位～10位の報酬" }, FriendTests.Texts(FriendTests.Do(host, "tap RankRewards"), "Range"));
 			string daily = FriendTests.Do(host, "tap Close", "tap Close", "tap Daily");
 			Assert.Equal(new[] { "[Daily]" }, FriendTests.Texts(daily, "DailyOn"));
-			Assert.Empty(FriendTests.Texts(daily, "Player"));
-			Assert.Equal(new[] { "Angler Bot", "River Friend" }, FriendTests.Texts(FriendTests.Do(host, "tap EventTab"), "Player"));
+			// the daily term's own rows, its points in hundredths
+			Assert.Equal(new[] { "River Friend", "Angler Bot" }, FriendTests.Texts(daily, "Player"));
+			Assert.Equal(new[] { "72.50", "40.00" }, FriendTests.Texts(daily, "Points"));
+			// its detail has no reward tabs, only the rank rewards' rows
+			string dailyDetail = FriendTests.Do(host, "tap Detail");
+			Assert.Equal(new[] { "Daily waters" }, FriendTests.Texts(dailyDetail, "Area"));
+			Assert.Empty(FriendTests.Texts(dailyDetail, "On"));
+			Assert.Equal(new[] { "1位の報酬", "2位～10位の報酬" }, FriendTests.Texts(dailyDetail, "Range"));
+			Assert.Equal(new[] { "30", "10" }, FriendTests.Texts(dailyDetail, "Value"));
+			Assert.Equal(new[] { "Angler Bot", "River Friend" }, FriendTests.Texts(FriendTests.Do(host, "tap Close", "tap EventTab"), "Player"));
 		}
 		finally { host.Server.Stop(); }
 	}
@@ -164,10 +172,6 @@ public class MailNewsTrialRankingTests
 			Assert.Equal("Ranking waters", ranking.GetNowRankingDetailInfo().AreaName);
 			Assert.Equal(2, ranking.GetRankingRewardMasters().Length);
 			Assert.True(ranking.OpenNowEventRanking());
-
-			Run(h => ranking.GetRankingList((int)RankingManager.RankingType.Daily, (int)RankingManager.RankingDispMode.Upper, 1, false, h));
-			Assert.Empty(ranking.GetCRankingList);
-			Assert.Null(ranking.NowTermMaster);
 		}
 		finally { host.Server.Stop(); }
 	}
