@@ -22,10 +22,13 @@ public class ShopTests
 		return info.HasPaidJewel + info.HasFreeJewel;
 	}
 
-	// From the home as a user taps: the shop, the point exchange list (ShopGetExchangeList), an
-	// exchange with its confirmation that takes the points and gives the item (ShopExchangeItem: 銭,
-	// coins, in the header at once); one the points don't cover is shown filtered and its tap opens
-	// no exchange, nothing taken; the same for the bond point shop; Back from each list, no errors.
+	// From the home as a user taps: the shop, the point exchange list (ShopGetExchangeList) of a user
+	// with 6 points (the server's record); the exchange popup (HomePointTradeViewController) shows the
+	// item, its price, the remaining count and the count picked (HomeCommand50: the maximum, a held
+	// Minus down to one, Plus twice); the exchange of 3 with its confirmation takes the points and gives
+	// the items (ShopExchangeItem: 銭, coins, in the header at once); a popup closed after No takes
+	// nothing; one the points don't cover is shown filtered and its tap opens no exchange, nothing
+	// taken; the same for the bond point shop; Back from each list, no errors.
 	[Fact]
 	public void PointExchangeAndOneRefused()
 	{
@@ -34,21 +37,31 @@ public class ShopTests
 		{
 			PlayerInfoManager player = AbstractManager<PlayerInfoManager>.GetInstance();
 			int stones = ServerStones();
+			host.Server.UserOf(WWWPostBaseModel.GetUserId()).PriestessPoint = 6;
 			Assert.Contains("button PointExchange", GachaTests.Do(host, "tap Shop"));
 			string screen = GachaTests.Do(host, "tap PointExchange");
-			int points = player.MyExtraPoint;
-			Assert.True(points >= 1 && points < 30);
 			Assert.Contains("text Goods: Fire Dragonfish\ntext Price: 30\ntext Text: 残り 1\ntext Text: Not enough points", screen);
-			Assert.Contains("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone) 1"));
-			Assert.Contains("text Text: Exchange for 1 points?", GachaTests.Do(host, "tap Exchange"));
+			Assert.Contains("text Name: 銭\ntext Price: 1\ntext Remain: 5\ntext Count: 1\n", GachaTests.Do(host, "tap ShopPanel(Clone) 1"));
+			Assert.Contains("text Count: 5\n", GachaTests.Do(host, "tap Max"));
+			Assert.Contains("text Count: 1\n", GachaTests.Do(host, "hold Minus"));
+			Assert.Contains("text Count: 3\ntext NeedLabel: 必要巫女ポイント\ntext Total: 3\n", GachaTests.Do(host, "tap Plus", "tap Plus"));
+			Assert.Contains("text Text: Exchange for 3 points?", GachaTests.Do(host, "tap Exchange"));
 			int coins = player.MyMoney;
-			Assert.StartsWith("message: You got 銭 x1", GachaTests.Do(host, "tap Yes"));
+			Assert.StartsWith("message: You got 銭 x3", GachaTests.Do(host, "tap Yes"));
 			screen = GachaTests.Do(host, "tap OK");
-			Assert.Contains("text Points: " + (points - 1), screen);
-			Assert.Contains("text Money: " + (coins + 1), screen);	// the header, from the reply's user_status
-			Assert.Equal(points - 1, player.MyExtraPoint);
-			Assert.Equal(coins + 1, host.Server.UserOf(WWWPostBaseModel.GetUserId()).Coin);
+			Assert.Contains("text Points: 3", screen);
+			Assert.Contains("text Money: " + (coins + 3), screen);	// the header, from the reply's user_status
+			Assert.Contains("text Text: 残り 2", screen);
+			Assert.Equal(3, player.MyExtraPoint);
+			Assert.Equal(3, host.Server.UserOf(WWWPostBaseModel.GetUserId()).PriestessPoint);
+			Assert.Equal(coins + 3, host.Server.UserOf(WWWPostBaseModel.GetUserId()).Coin);
 			Assert.Equal(stones, ServerStones());
+			Assert.Contains("text Text: Exchange for 1 points?", GachaTests.Do(host, "tap ShopPanel(Clone) 1", "tap Exchange"));
+			Assert.Contains("button Close", GachaTests.Do(host, "tap No"));
+			screen = GachaTests.Do(host, "tap Close");
+			Assert.DoesNotContain("button Exchange", screen);
+			Assert.Contains("text Text: 残り 2", screen);
+			Assert.Equal(3, host.Server.UserOf(WWWPostBaseModel.GetUserId()).PriestessPoint);
 
 			Assert.DoesNotContain("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone) 2"));
 			Assert.Contains("button BondExchange", GachaTests.Do(host, "tap Back"));
@@ -58,7 +71,7 @@ public class ShopTests
 			Assert.True(bonds < 100);
 			Assert.DoesNotContain("button Exchange", GachaTests.Do(host, "tap ShopPanel(Clone)"));
 			Assert.Equal(bonds, player.MyFriendPoint);
-			Assert.Equal(points - 1, player.MyExtraPoint);
+			Assert.Equal(3, player.MyExtraPoint);
 			Assert.Contains("button BondExchange", GachaTests.Do(host, "tap Back"));
 			Assert.DoesNotContain(Engine.Errors, e => (e.StackTrace ?? "").Contains("ShopManager"));
 		}
