@@ -92,7 +92,8 @@ namespace PlayerStandIn
 			return false;
 		}
 
-		/// <summary>Runs frames until the screen has shown the same for a while (each frame waits for its HTTP replies).</summary>
+		/// <summary>Runs frames until the screen has shown the same for a while with no timer of the game running (it counts
+		/// down to what it shows next, as to the continue offer); each frame waits for its HTTP replies.</summary>
 		string shownMessage = "";
 
 		public void RunIdle()
@@ -111,7 +112,7 @@ namespace PlayerStandIn
 				string message = string.Join(" / ", UnityEngine.Object.FindObjectsOfType<SimpleWindowController>().SelectMany(w => new[] { w.UpText, w.MidleText }).Where(t => t != null && t.enabled && t.gameObject.activeInHierarchy).Select(t => t.text));
 				if (message.Length > 0 && message != shownMessage) Out.WriteLine("message: " + message.Replace("\n", " / "));
 				shownMessage = message;
-				same = now == last ? same + 30 : 0;
+				same = now == last && !Engine.TimerRunning ? same + 30 : 0;
 				last = now;
 				// while the screen holds still, frames take real time too, so work the game left to a thread can end
 				if (same > 0) System.Threading.Thread.Sleep(60);

@@ -105,6 +105,8 @@ namespace UnityEngine.StandIn
 		public static void Pause(bool paused) { SendToAll("OnApplicationPause", paused); }
 
 		public static void RunFrames(int frames) { for (int i = 0; i < frames; i++) Step(); }
+		/// <summary>Whether a coroutine waits for the time of a WaitForSeconds to pass.</summary>
+		public static bool TimerRunning { get { return routines.Exists(c => !c.done && c.waitTime > Time.time); } }
 		/// <summary>Steps frames until the condition holds (true) or maxFrames have run (false).</summary>
 		public static bool RunUntil(Func<bool> condition, int maxFrames)
 		{

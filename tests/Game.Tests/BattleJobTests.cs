@@ -295,7 +295,6 @@ public class BattleJobTests
 
 			// Its enemies hit harder than the team's HP.
 			LoseTheTurn(host);
-			Run(host, "wait 900");
 			string ask = host.Show();
 			log.WriteLine(output.ToString());
 			log.WriteLine(ask);
@@ -308,7 +307,7 @@ public class BattleJobTests
 
 			// Down again with no stones: the battle's stone shop, closed, the continue asked again, given up.
 			LoseTheTurn(host);
-			Run(host, "wait 900", "tap Yes");
+			Run(host, "tap Yes");
 			Assert.Contains("Not enough stones. Go to the shop?", host.Show());
 			Run(host, "tap Yes");
 			Assert.Contains("text Name: 10 stones", host.Show());
