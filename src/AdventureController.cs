@@ -473,20 +473,20 @@ public class AdventureController : MonoBehaviour
 			}
 
 			if(text.Length > charCount) {
-				// A '^' at the cursor starts a 9-character tag that is jumped over whole, so a
-				// partial tag is never shown; the jump may run past the end, which the next check
-				// then treats as done.
-				if(text[charCount] == '^') {
-					charCount += 9;
+				// The cursor moves one step at a time; a '^' at the cursor starts a 9-character tag
+				// that is jumped over whole, so a partial tag is never shown; the jump may run past
+				// the end, which the next check then treats as done.
+				for(int n = 0; n < addChar && charCount < text.Length; ++n) {
+					if(text[charCount] == '^') {
+						charCount += 9;
+					} else {
+						charCount += 1;
+					}
 				}
-				// Near the end the step drops to one character so Substring never reads past the
-				// text; e.g. length 10, cursor 8, step 3 gives step 1 and shows 9 characters.
-				if(text.Length <= charCount + addChar) {
-					addChar = 1;
-				}
+				// The shown length is capped at the text length so Substring never reads past the
+				// text.
 				mesh.text =
-					text.Substring(0, charCount + addChar);
-				charCount += addChar;
+					text.Substring(0, Mathf.Min(charCount, text.Length));
 				yield return 0;
 			} else {
 				break;
