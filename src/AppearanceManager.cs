@@ -75,7 +75,7 @@ public class AppearanceManager : AbstractManager<AppearanceManager> {
 				else if(retry == ErrorExecute.None)
 				{
 					// None ends the retry loop with r still null, and SetAppearanceStageInfoList
-					// then reads from null.
+					// then leaves the list empty.
 					break;
 				}
 				else
@@ -112,6 +112,11 @@ public class AppearanceManager : AbstractManager<AppearanceManager> {
 		else
 		{
 			AppearanceStageInfoList = new List<StageInfo>();
+		}
+
+		if(receive == null)
+		{
+			return;
 		}
 
 		//開けてるクエストエリアをセット
@@ -151,7 +156,11 @@ public class AppearanceManager : AbstractManager<AppearanceManager> {
 					//難易度はノーマル（1〜）に統一して入力
 					//stageInfoは指定の難易度（異なる難易度かもしれない）で入力
 					StageInfo stageInfo = AbstractManager<QuestManager>.GetInstance().GetEventStageInfo(QuestType, StageMasterId);
-					// stageInfo is used here before its null check below.
+					// Stages not known locally are skipped.
+					if(stageInfo == null)
+					{
+						continue;
+					}
 					AreaInfo areaInfo = AbstractManager<QuestManager>.GetInstance().GetEventAreaInfo(QuestType, stageInfo.AreaMasterID);
 					//イベントの難易度取得
 					int[] eventIds = areaInfo.GetID(QuestType);
