@@ -151,6 +151,7 @@ public class AssetsLoadManager : AbstractManager<AssetsLoadManager> {
 							yield return 0;
 						}
 					}
+					loop = false;
 					if(TypeList[i].Finish != null)
 					{
 						TypeList[i].Finish();
@@ -166,6 +167,7 @@ public class AssetsLoadManager : AbstractManager<AssetsLoadManager> {
 							yield return 0;
 						}
 					}
+					loop = false;
 					if(TypeList[i].Finish != null)
 					{
 						TypeList[i].Finish();
