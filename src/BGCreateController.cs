@@ -28,6 +28,7 @@ public class BGCreateController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		UpdateWorldFrameRate();
 		// The S key toggles between normal and accelerated scroll speed.
 		if( Input.GetKeyDown( KeyCode.S ) )
 		{
@@ -74,10 +75,11 @@ public class BGCreateController : MonoBehaviour {
 		}
 	}
 
-	void FixedUpdate() {
+	private void UpdateWorldFrameRate() {
 		// This is the ratio of the frame time to the target frame time. Example: a target of 30
-		// and deltaTime 1/60 give 0.5. A targetFrameRate of -1 makes the result negative.
-		WorldFrameRate = Time.deltaTime / (1f / Application.targetFrameRate);
+		// and deltaTime 1/60 give 0.5. When no target is set, the fixed step rate is used instead.
+		float targetRate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 1f / Time.fixedDeltaTime;
+		WorldFrameRate = Time.unscaledDeltaTime * targetRate;
 	}
 
 	public float GetWorldFrameRateScale() {
