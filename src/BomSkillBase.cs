@@ -75,7 +75,7 @@ public abstract class BomSkillBase
 
 		for( int i = 0 ; i < lineInfos.Length ; i++ )
 		{
-			lineInfos[i] = mIntegerArgs[argPos + 2];
+			lineInfos[i] = mIntegerArgs[argPos];
 			argPos++;
 		}
 	}
