@@ -885,7 +885,12 @@ public class BomSkillManager : AbstractManager<BomSkillManager> {
 							Vector3 insPos;
 							
 							BombSkillMarker bsMarker2 = new BombSkillMarker(bsmk.unitIdx, newLi, newLa, -1, bsmk.count);
-							GameObject maker2 = CreateBombMarker2Effect(attr);
+							int markerAttr = attr;
+							if (markerAttr == -1)
+							{
+								markerAttr = StagePlayerMonsterManager.GetInstance().GetPlayerMonster(bsmk.unitIdx).mainParam.attr;
+							}
+							GameObject maker2 = CreateBombMarker2Effect(markerAttr);
 
 							insPos = AbstractManager<DropFactory>.GetInstance().GetPosition(newLi, newLa);
 							insPos.z = AbstractManager<DepthManager>.GetInstance().PlayerBombSkillEffectDepth;
