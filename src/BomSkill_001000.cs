@@ -50,9 +50,18 @@ public class BomSkill_001000 : BomSkillBase
 			if( m_BombSkillAffectEnemies.ContainsKey(bombSkill.count) == false )
 			{
 				int eCnt = AbstractManager<WavEnemyManager>.GetInstance().GetEnemyCount();
-				// Random.Range with ints excludes the upper bound, so r runs from 0 to eCnt-1;
-				// dead enemies are not filtered out here.
-				int r =  Random.Range(0 , eCnt);
+				// Only enemies still alive are candidates.
+				List<int> aliveIdx = new List<int>();
+				for( int i = 0; i < eCnt; i++ )
+				{
+					if( AbstractManager<WavEnemyManager>.GetInstance().GetEnemyStatusByIdx(i).IsDead() == false )
+					{
+						aliveIdx.Add( i );
+					}
+				}
+				// Random.Range with ints excludes the upper bound; if no enemy is alive,
+				// r runs from 0 to eCnt-1 as before.
+				int r = aliveIdx.Count > 0 ? aliveIdx[Random.Range(0 , aliveIdx.Count)] : Random.Range(0 , eCnt);
 				WavEnemyManager.EnemyStatus enemy
 				= AbstractManager<WavEnemyManager>.GetInstance().GetEnemyStatusByIdx(r);
 
