@@ -88,7 +88,7 @@ public class BufferDirectionEffectManager : AbstractManager<BufferDirectionEffec
 		}
 		if (this.BufferPowerGageObjectModel != null)
 		{
-			this.BufferPowerGageObject = null;
+			this.BufferPowerGageObjectModel = null;
 		}
 		if (this.BufferPowerGageObject != null)
 		{
