@@ -17,6 +17,7 @@ public class BustupController : MonoBehaviour {
 	/// Frames per slide or fade; divided by the speed multiplier on every initialization.
 	/// </summary>
 	public int	AnimFrame = 24;
+	private int baseAnimFrame = -1;
 	private BustupStatus[] NowStatus;
 
 	// Use this for initialization
@@ -33,9 +34,10 @@ public class BustupController : MonoBehaviour {
 			FinalizeFunction();
 		}
 		bustupDict = new Dictionary<string, GameObject>();
-		// Integer division: 24 frames at a multiplier of 2 gives 12; repeated calls keep shrinking
-		// it.
-		AnimFrame /= (int)AbstractManager<NewGameManager>.GetInstance().DesignationSpeedMul();
+		// Integer division: 24 frames at a multiplier of 2 gives 12; every call divides the first
+		// value seen.
+		if(baseAnimFrame < 0) baseAnimFrame = AnimFrame;
+		AnimFrame = baseAnimFrame / Mathf.Max(1, (int)AbstractManager<NewGameManager>.GetInstance().DesignationSpeedMul());
 	}
 
 	public void AppearCharacter(int who,int pose,int pos,Handler Finish,bool isFade)
@@ -102,6 +104,10 @@ public class BustupController : MonoBehaviour {
 		else
 		{
 			go = bustupDict[unique_key];
+			Vector3 local_pos = go.transform.localPosition;
+			go.transform.parent = CharacterObjectRoot[pos].transform;
+			go.transform.localPosition = local_pos;
+			go.ChangeLayer(CharacterObjectRoot[pos].layer);
 			if(who <= 7)
 			{
 				Vector3 rot = (pos == 1) ? new Vector3(0,180,0) : Vector3.zero;
@@ -223,6 +229,8 @@ public class BustupController : MonoBehaviour {
 			else
 			{
 				go = bustupDict[unique_key];
+				go.transform.parent = CharacterObjectRoot[pos].transform;
+				go.ChangeLayer(CharacterObjectRoot[pos].layer);
 				if(who <= 7)
 				{
 					Vector3 rot = (pos == 1) ? new Vector3(0,180,0) : Vector3.zero;
@@ -249,7 +257,7 @@ public class BustupController : MonoBehaviour {
 					NowStatus[pos].SetSpritesColor(nc);
 					yield return 0;
 				}
-				OldStatus.Chara.SetActive(false);
+				if(OldStatus.Chara != go) OldStatus.Chara.SetActive(false);
 				OldStatus.Clear();
 			}
 		}
@@ -320,7 +328,7 @@ public class BustupController : MonoBehaviour {
 			old.SetSpritesColor(color);
 			yield return 0;
 		}
-		old.Chara.SetActive(false);
+		if(NowStatus[pos].Chara != old.Chara) old.Chara.SetActive(false);
 		old.Clear();
 		Finish();
 	}
