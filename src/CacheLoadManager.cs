@@ -141,6 +141,8 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 		}
 		if(CacheLoadNumberList != null)
 		{
+			CacheLoadDict.Clear();
+			NowLoadPathDict.Clear();
 			CacheLoadNumberList.Clear();
 			for(int i = 0; i < CacheLoadSameCount; i++)
 			{
@@ -148,6 +150,8 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 			}
 		}
 		CacheLoadWaitCoroutineData = null;
+		CacheDownLoadCoroutineData = null;
+		CacheDownLoadWaitCoroutineData = null;
 		DirectCacheLoadCoroutineData = null;
 		DirectCacheLoadWaitCoroutineData = null;
 	}
@@ -914,7 +918,7 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 				{
 					CacheDownLoadWaitList.Clear();
 				}
-				StopAllCoroutines();
+				DestoryEvent();
 				CacheDownLoadWaitCoroutineData = null;
 
 				//ここからタイトルへ返す処理
@@ -978,6 +982,7 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 	/// <returns></returns>
 	private IEnumerator AssetBundleLoadCoroutine(int[] type, string[] FilePath, Handler Finish, Handler ReTitle, HandlerINTINT FileDownloadCall = null)
 	{
+		yield return 0;
 		bool Update = false;
 		bool TitleBackError = false;
 
@@ -1070,7 +1075,7 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 							AbstractManager<DialogMessageManager>.GetInstance().Message_DownloadStorageOver(()=>
 							{
 								//BackToTitleは有り得ない為 即座に戻る
-								AbstractManager<ScreenManager>.GetInstance().BackToRetryTitleScreen();
+								ReTitle();
 							});
 							yield break;
 						}
