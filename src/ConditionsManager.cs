@@ -337,7 +337,9 @@ public class ConditionsManager : AbstractManager<ConditionsManager>
                                 }
                                 if (retry == ErrorExecute.Cancel)
                                 {
-                                    // Cancel leaves the loop without calling Finish or Transition.
+                                    // Cancel leaves the loop after reporting back like the other exits.
+                                    Finish(false);
+                                    Transition();
                                     break;
                                 }
                             }
