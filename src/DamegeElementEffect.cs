@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Plain data for one element hit. The Sub argument is not stored in the field.
+/// Plain data for one element hit. The Sub argument is stored in the field.
 /// </summary>
 public class DamegeElementEffect
 {
@@ -13,6 +13,7 @@ public class DamegeElementEffect
 	{
 		this.Color = color;
 		this.Power = power;
+		this.Sub = Sub;
 	}
 }
 
