@@ -117,10 +117,10 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         }
         else
         {
-            // Two coroutines start here in the same frame, so two windows are opened back to back
-            // and End can be called twice, once by each.
-            SystemMessage(SystemMessageManager.GroupType.savedata_Loss, 0, End);
-            DirectMessage_OkOnly("中断データが破損しています。", 0, End);
+            // The second window opens only after the first is dismissed, and End runs once, after
+            // the second.
+            SystemMessage(SystemMessageManager.GroupType.savedata_Loss, 0,
+                () => DirectMessage_OkOnly("中断データが破損しています。", 0, End));
         }
     }
 
