@@ -646,7 +646,7 @@ public class DownloadGetDataBaseReceived : WWWReceivedBaseModel
     //master_var,daily_var
     //master_url,daily_url
     CVersionClass m_versionClass = new CVersionClass();
-    MasterClass m_masterClass;
+    MasterClass m_masterClass = new MasterClass();
     #endregion
 
     #region Constructor
