@@ -279,6 +279,7 @@ public class EnemyController : MonoBehaviour {
     public void ClearWeakPoint(MonsterDefineManager.WeakPointPos wpp) {
         if (m_WeakPointMarks.ContainsKey(wpp)) {
             GameObject go = m_WeakPointMarks[wpp];
+            m_WeakPointMarks.Remove(wpp);
             StartCoroutine(ClearWeakPointCoroutine(go));
         }
     }
@@ -307,9 +308,9 @@ public class EnemyController : MonoBehaviour {
     }
 
     public void ClearWeakPoints() {
-        // ClearWeakPoint only starts coroutines and does not change the dictionary, so iterating
-        // the keys here is allowed. The entries are dropped afterwards in a single Clear.
-        foreach (var val in m_WeakPointMarks.Keys) {
+        // ClearWeakPoint removes each entry from the dictionary, so a copy of the keys is
+        // iterated here. The dictionary is then cleared in a single Clear.
+        foreach (var val in new List<MonsterDefineManager.WeakPointPos>(m_WeakPointMarks.Keys)) {
             ClearWeakPoint(val);
         }
 
