@@ -104,7 +104,7 @@ public class FileDownloader : MonoBehaviour
 		GameObject obj = new GameObject("FileDownloader" );
 		FileDownloader downloader = obj.AddComponent<FileDownloader>();
 		// セーブ先ディレクトリの設定.
-		string url = _url.Contains("http://") ? _url : "http://" + _url;
+		string url = (_url.Contains("http://") || _url.Contains("https://")) ? _url : "http://" + _url;
 		url = url.Contains("?ver=") ? url : url + "?ver=" + file_version;
 		downloader.m_url = url;
 		downloader.m_save_dir = _save_dir;
@@ -149,7 +149,7 @@ public class FileDownloader : MonoBehaviour
 		GameObject obj = new GameObject("FileDownloader" );
 		FileDownloader downloader = obj.AddComponent<FileDownloader>();
 		// セーブ先ディレクトリの設定.
-		string url = _url.Contains("http://") ? _url : "http://" + _url;
+		string url = (_url.Contains("http://") || _url.Contains("https://")) ? _url : "http://" + _url;
 		url = url.Contains("?ver=") ? url : url + "?ver=" + file_version;
 		downloader.m_url = url;
 		downloader.m_save_dir = _save_dir;
