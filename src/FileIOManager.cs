@@ -115,9 +115,9 @@ public class FileIOManager {
 		if( string.IsNullOrEmpty( _src ) ) {
 			return _src;
 		}
-		// UTF-8のBom識別が3Byteで以下であるか
-		if( _src.Length >= 3 && _src[ 0 ] == 0xEF && _src[ 1 ] == 0xBB && _src[ 2 ] == 0xBF ) {
-			_src = _src.Substring( 3 );
+		// デコード後のBom(U+FEFF)で始まるか
+		if( _src[ 0 ] == '\uFEFF' ) {
+			_src = _src.Substring( 1 );
 		}
 		return _src;
 	}
