@@ -192,6 +192,8 @@ public class FileManager {
 						return obj_PackageManager.Call<string>( "getCanonicalPath" );
 					}catch( IOException ){ // 真っ黒スクリーン対応
 						return string.Empty;
+					}catch( AndroidJavaException ){
+						return string.Empty;
 					}
 				}
 			}

@@ -167,6 +167,12 @@ namespace UnityEngine
 		public AndroidJavaClass(string className) : base(className) { }
 	}
 
+	// What a failed call of the bridge throws on a device.
+	public class AndroidJavaException : Exception
+	{
+		public AndroidJavaException(string message) : base(message) { }
+	}
+
 	public class YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : System.Collections.IEnumerator
