@@ -107,7 +107,7 @@ public class FishingLineController : MonoBehaviour {
 			body.angularVelocity = Vector3.zero;
 
 			if( i == GameObjCount-1 ){
-				ObjectList[i].body.useGravity = gravity;
+				ObjectList[i].body.useGravity = false;
 				ObjectList[i].body.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 			}
 
