@@ -243,7 +243,7 @@ public class GameDefineManager : AbstractManager<GameDefineManager>
 	/// <summary>
 	/// バフ演出で表示する白チームの火力数
 	/// </summary>
-	public int BufferDirectionRankValueFourth = 75000;
+	public int BufferDirectionRankValueFourth = 750000;
 
 	/// <summary>
 	/// バフ演出で表示する橙チームの火力数
