@@ -892,8 +892,8 @@ public class GatyaManager : AbstractManager<GatyaManager> {
 
 		df_AlbumMonsterStatus album_monster = AbstractManager<MonsterDefineManager>.GetInstance().GetAlbumInfo( prize.AlbumNo );
 		int graphicId = album_monster.GraphicID;
-		// The first prize with a given graphic ID is kept, and later ones are ignored, including
-		// their percentage.
+		// The first prize with a given graphic ID is kept, and later ones only add their
+		// percentage to it.
 		if ( !mGachaDetailInformations.ContainsKey( graphicId ) )
 		{
 			detail_info.AlbumID		= album_monster.AlbumNo;
@@ -932,6 +932,10 @@ public class GatyaManager : AbstractManager<GatyaManager> {
 					MaxRarity = detail_info.Rarity;
 				}
 			}
+		}
+		else
+		{
+			mGachaDetailInformations[ graphicId ].AddPercent( prize.Percentage );
 		}
 	}
 
