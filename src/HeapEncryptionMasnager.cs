@@ -119,7 +119,7 @@ public static  class HeapEncryptionMasnager {
 	/// </summary>
 	public static bool HeapMask( bool a )
 	{
-		byte[] tmpA = BitConverter.GetBytes(a);
+		byte[] tmpA = BitConverter.GetBytes(Convert.ToInt32(a));
 		//バイナリ数字変動
 		int convA = BitConverter.ToInt32(tmpA, 0);
 		//バイナリ数字XOR演算
