@@ -32,9 +32,11 @@ public class HomeBannerMoveViewController : HomeViewControllerBase
             {
                 if (GraphicReflesh)
                 {
-                    // Only one banner load runs at a time. A pending load is stopped before a new
-                    // one starts, so its callback cannot clear the handle of the newer load.
-                    if (BannerCoroutine != null) CoroutineObject.StopCoroutine(BannerCoroutine);
+                    // The handle holds the last view's load. If it is still pending, it is stopped
+                    // before the first view of a new refresh starts, so its callback cannot clear the
+                    // handle of the newer load.
+                    if (i == 0 && BannerCoroutine != null) CoroutineObject.StopCoroutine(BannerCoroutine);
+                    bool IsLast = i == ViewModels.Count - 1;
 
                     // A ViewUnitNumber of -1 means follow the manager's current index. Only in
                     // that case is the banner button tappable.
@@ -43,7 +45,7 @@ public class HomeBannerMoveViewController : HomeViewControllerBase
                     string Path = AbstractManager<HomeBannerManager>.GetInstance().HomeBannerName(Index);
                     BannerCoroutine = AbstractManager<BannerFactory>.GetInstance().CreateBanner(BannerFactory.BannerType.Home, Path, ViewModels[i].BannerSprite, () =>
                     {
-                        BannerCoroutine = null;
+                        if (IsLast) BannerCoroutine = null;
                     });
                 }
             }
