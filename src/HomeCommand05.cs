@@ -116,8 +116,8 @@ public class HomeCommand05 : HomeCommandBase
 		bool loop;
 
 		// Must run before CreateModelCoroutine, because fish colour and rare triggers read
-		// confirmEffect and Promotion. gatyaCount is still from the previous run (zero on the
-		// first) at this point, since CreateModelCoroutine sets it afterwards.
+		// confirmEffect and Promotion. gatyaCount is set from the current prizes in here, and
+		// CreateModelCoroutine sets it again afterwards.
 		LotteryGatyaEffect ();
 
 		loop = true;
@@ -523,7 +523,8 @@ public class HomeCommand05 : HomeCommandBase
 
 		//昇進抽選をしているかの判定
 		bool IsPromotion = false;
-		// gatyaCount still holds the previous run's value here.
+		// gatyaCount is taken from this run's prizes here.
+		gatyaCount = gMgr.GetRarityMosters(0).Count;
 		if(gatyaCount == 1){
 			//回数1の場合は★×4以上の魚が居たら抽選の権利がある
 			IsPromotion = (0 < star4.Count || 0 < star5.Count || 0 < star6.Count);
