@@ -49,13 +49,13 @@ public class HomeCommand07 : HomeCommandBase
 					
 					if(ans){
 						DungeonStart = false;
-						// Passes Finish to the box-full screen. The stamina check still runs after
-						// this.
+						// Passes Finish to the box-full screen. The stamina check is then skipped.
 						AbstractManager<HomeInnerScreenManager>.GetInstance().Event.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.ExtraView, 28, -1, null, false, Finish);
 					}
 				}
 
 				//体力チェック
+				if(DungeonStart)
 				{	
 					bool ans = false;
 					loop = true;
