@@ -60,6 +60,7 @@ public class HomeCommand100 : HomeCommandBase
 		if (answer == 1)
 		{
 			bool suffice = false;
+			loop = true;
 			// Finish is handed to CanPaymentStone, so when stones are short, that call takes over
 			// and this coroutine does not call Finish again.
 			AbstractManager<ConditionsManager>.GetInstance().CanPaymentStone(true, consume, delegate(bool x)
