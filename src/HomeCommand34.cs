@@ -190,16 +190,14 @@ public class HomeCommand34 : HomeCommandBase
 		}
 		else
 		{
-			// Finish runs from the success callback. On failure FinishFlg is set back to true, but
-			// the check below already ran on this frame, so it only matters if the failure
-			// callback fires synchronously.
+			// Finish runs from the success callback, or directly from the failure callback.
 			FinishFlg = false;
 			AbstractManager<GatyaManager>.GetInstance().GatyaStart(count, type, delegate
 			{
 				this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Gatya, 3, -1, null, false, Finish);
 			}, delegate
 			{
-				FinishFlg = true;
+				Finish();
 			});
 		}
 		if (FinishFlg)
