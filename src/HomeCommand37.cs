@@ -40,7 +40,7 @@ public class HomeCommand37 : HomeCommandBase
 				while (i < MonsterStatus.TeamNubers_Main.Length)
 				{
 					UnitInfo unitInfo = AbstractManager<PlayerInfoManager>.GetInstance().GetUnitInfo(MonsterStatus.TeamNubers_Main[i]);
-					if (maxCost - unitInfo.GetAllCost() < locost)
+					if (maxCost - unitInfo.GetAllCost() + MonsterStatus.MonsterStatus.baseStatus.Cost < locost)
 					{
 						locost = maxCost - unitInfo.GetAllCost();
 						locost += MonsterStatus.MonsterStatus.baseStatus.Cost;
