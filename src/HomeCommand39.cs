@@ -191,10 +191,10 @@ public class HomeCommand39 : HomeCommandBase
 				yield return 0;
 			}
 		}
-		// The listener handle is only cleared, not stopped; the listener itself keeps waiting for
-		// a tap.
+		// The listener is stopped and its handle cleared once the reveal is done.
 		if (this.CheckCoroutine != null)
 		{
+			model.StopCoroutine(this.CheckCoroutine);
 			this.CheckCoroutine = null;
 		}
 		if (showButton)
@@ -263,7 +263,7 @@ public class HomeCommand39 : HomeCommandBase
 		loop = true;
 		GameObject CardObj = null;
 		// Both the success and the failure callbacks end the wait; on failure CardObj stays null
-		// and the GetComponent call below throws.
+		// and the card sprite is not set.
 		AbstractManager<MonsterFactory>.GetInstance().CreateCard(_pms.Defines.GraphicID, delegate(GameObject x)
 		{
 			CardObj = x;
@@ -276,9 +276,12 @@ public class HomeCommand39 : HomeCommandBase
 		{
 			yield return 0;
 		}
-		tk2dSprite cardSprite = CardObj.GetComponent<tk2dSprite>();
-		effectModel.UnitSprite.SetSprite(cardSprite.Collection, cardSprite.spriteId);
-		Object.Destroy(CardObj);
+		if (CardObj != null)
+		{
+			tk2dSprite cardSprite = CardObj.GetComponent<tk2dSprite>();
+			effectModel.UnitSprite.SetSprite(cardSprite.Collection, cardSprite.spriteId);
+			Object.Destroy(CardObj);
+		}
 		CardObj = null;
 		effectModel.UnitName.text = _pms.Defines.MonsterName;
 		int attr = _pms.Defines.Attribute;
