@@ -110,9 +110,9 @@ public class FriendListComparer : IComparer<FriendHelperStatusModel>
 		MonsterStatusInfo monsterBInfo = GetMainMonsterStatusInfo(b);
 		MonsterStatusInfo subMonsterBInfo = GetSubMonsterStatusInfo(b);
 		// The sub unit adds its sub-slot HP. A main unit with MainUnitMasterID -1 gives null here
-		// and the call throws. Example: main 1000 plus sub 300 gives 1300.
-		int allHpA = subMonsterAInfo != null ? monsterAInfo.NowAllHP() + subMonsterAInfo.NowAllHPSub() : monsterAInfo.NowAllHP();
-		int allHpB = subMonsterBInfo != null ? monsterBInfo.NowAllHP() + subMonsterBInfo.NowAllHPSub() : monsterBInfo.NowAllHP();
+		// and counts as 0. Example: main 1000 plus sub 300 gives 1300.
+		int allHpA = (monsterAInfo != null ? monsterAInfo.NowAllHP() : 0) + (subMonsterAInfo != null ? subMonsterAInfo.NowAllHPSub() : 0);
+		int allHpB = (monsterBInfo != null ? monsterBInfo.NowAllHP() : 0) + (subMonsterBInfo != null ? subMonsterBInfo.NowAllHPSub() : 0);
 		
 		if(allHpA > allHpB) { return ORDER_RESULT_EARLIER_A; }
 		if (allHpA < allHpB) { return ORDER_RESULT_EARLIER_B; }
@@ -126,8 +126,8 @@ public class FriendListComparer : IComparer<FriendHelperStatusModel>
 		MonsterStatusInfo subMonsterAInfo = GetSubMonsterStatusInfo(a);
 		MonsterStatusInfo monsterBInfo = GetMainMonsterStatusInfo(b);
 		MonsterStatusInfo subMonsterBInfo = GetSubMonsterStatusInfo(b);
-		int allAttackA = subMonsterAInfo != null ? monsterAInfo.NowAllATK() + subMonsterAInfo.NowAllATKSub() : monsterAInfo.NowAllATK();
-		int allAttackB = subMonsterBInfo != null ? monsterBInfo.NowAllATK() + subMonsterBInfo.NowAllATKSub() : monsterBInfo.NowAllATK();
+		int allAttackA = (monsterAInfo != null ? monsterAInfo.NowAllATK() : 0) + (subMonsterAInfo != null ? subMonsterAInfo.NowAllATKSub() : 0);
+		int allAttackB = (monsterBInfo != null ? monsterBInfo.NowAllATK() : 0) + (subMonsterBInfo != null ? subMonsterBInfo.NowAllATKSub() : 0);
 		
 		if (allAttackA > allAttackB) { return ORDER_RESULT_EARLIER_A; }
 		if (allAttackA < allAttackB) { return ORDER_RESULT_EARLIER_B; }
@@ -141,8 +141,8 @@ public class FriendListComparer : IComparer<FriendHelperStatusModel>
 		MonsterStatusInfo subMonsterAInfo = GetSubMonsterStatusInfo(a);
 		MonsterStatusInfo monsterBInfo = GetMainMonsterStatusInfo(b);
 		MonsterStatusInfo subMonsterBInfo = GetSubMonsterStatusInfo(b);
-		int allRecoveryA = subMonsterAInfo != null ? monsterAInfo.NowAllREC() + subMonsterAInfo.NowAllRECSub() : monsterAInfo.NowAllREC();
-		int allRecoveryB = subMonsterBInfo != null ? monsterBInfo.NowAllREC() + subMonsterBInfo.NowAllRECSub() : monsterBInfo.NowAllREC();
+		int allRecoveryA = (monsterAInfo != null ? monsterAInfo.NowAllREC() : 0) + (subMonsterAInfo != null ? subMonsterAInfo.NowAllRECSub() : 0);
+		int allRecoveryB = (monsterBInfo != null ? monsterBInfo.NowAllREC() : 0) + (subMonsterBInfo != null ? subMonsterBInfo.NowAllRECSub() : 0);
 		
 		if (allRecoveryA > allRecoveryB) { return ORDER_RESULT_EARLIER_A; }
 		if (allRecoveryA < allRecoveryB) { return ORDER_RESULT_EARLIER_B; }
@@ -157,12 +157,14 @@ public class FriendListComparer : IComparer<FriendHelperStatusModel>
 	private int CompareToAttribute(FriendHelperStatusModel a, FriendHelperStatusModel b)
 	{
 		MonsterDefineManager monsterDefineManager = AbstractManager<MonsterDefineManager>.GetInstance();
-		// The lookup result is used without a null check, so the main unit's master ID must exist.
+		// A main unit with MainUnitMasterID -1 has no master data and comes after one that has, as the sub units do.
 		df_MonsterStatus monsterAMasterData = monsterDefineManager.GetMonsterStatus(a.MainUnitMasterID);
 		df_MonsterStatus monsterBMasterData = monsterDefineManager.GetMonsterStatus(b.MainUnitMasterID);
 		
-		if(monsterAMasterData.Attribute > monsterBMasterData.Attribute) { return ORDER_RESULT_EARLIER_B; }
-		if (monsterAMasterData.Attribute < monsterBMasterData.Attribute) { return ORDER_RESULT_EARLIER_A; }
+		if (monsterAMasterData != null && monsterBMasterData == null) { return ORDER_RESULT_EARLIER_A; }
+		if (monsterAMasterData == null && monsterBMasterData != null) { return ORDER_RESULT_EARLIER_B; }
+		if(monsterAMasterData != null && monsterAMasterData.Attribute > monsterBMasterData.Attribute) { return ORDER_RESULT_EARLIER_B; }
+		if (monsterAMasterData != null && monsterAMasterData.Attribute < monsterBMasterData.Attribute) { return ORDER_RESULT_EARLIER_A; }
 		
 		df_MonsterStatus subMonsterAMasterData = monsterDefineManager.GetMonsterStatus(a.SubUnitMasterID);
 		df_MonsterStatus subMonsterBMasterData = monsterDefineManager.GetMonsterStatus(b.SubUnitMasterID);
