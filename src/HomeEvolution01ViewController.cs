@@ -59,10 +59,12 @@ public class HomeEvolution01ViewController : HomeViewControllerBase {
 		list.Add(new EvolutionViewMonsterModel(model.AfterEvoluionAnchor,true,true));
 		// The after entry reads from EvolutionInfo, which is only built when EvolutionUnitMasterID
 		// is non-zero.
-		list[list.Count-1].PictureBookID = EvolutionInfo.baseStatus.EvolutionTarghtMosnterAlbumNo1;
-		list[list.Count-1].GraphicID = EvolutionInfo.MonsterGraphicID;
-		list[list.Count-1].Rare = EvolutionInfo.baseStatus.Rare;
-		list[list.Count-1].Attribute = EvolutionInfo.baseStatus.Attribute;
+		if(EvolutionInfo != null){
+			list[list.Count-1].PictureBookID = EvolutionInfo.baseStatus.EvolutionTarghtMosnterAlbumNo1;
+			list[list.Count-1].GraphicID = EvolutionInfo.MonsterGraphicID;
+			list[list.Count-1].Rare = EvolutionInfo.baseStatus.Rare;
+			list[list.Count-1].Attribute = EvolutionInfo.baseStatus.Attribute;
+		}
 
 		// TargthtIDs has exactly five slots, so MaterialModels must not have more than five
 		// entries or this indexing goes out of range.
@@ -171,10 +173,12 @@ public class HomeEvolution01ViewController : HomeViewControllerBase {
 			ViewModels[i].ViewMonsterModels[0].Rare = Info.MonsterStatus.baseStatus.Rare;
 			ViewModels[i].ViewMonsterModels[0].Attribute = Info.MonsterStatus.baseStatus.Attribute;
 
-			ViewModels[i].ViewMonsterModels[1].PictureBookID = EvolutionInfo.baseStatus.PictureBookID;
-			ViewModels[i].ViewMonsterModels[1].GraphicID = EvolutionInfo.MonsterGraphicID;
-			ViewModels[i].ViewMonsterModels[1].Rare = EvolutionInfo.baseStatus.Rare;
-			ViewModels[i].ViewMonsterModels[1].Attribute = EvolutionInfo.baseStatus.Attribute;
+			if(EvolutionInfo != null){
+				ViewModels[i].ViewMonsterModels[1].PictureBookID = EvolutionInfo.baseStatus.PictureBookID;
+				ViewModels[i].ViewMonsterModels[1].GraphicID = EvolutionInfo.MonsterGraphicID;
+				ViewModels[i].ViewMonsterModels[1].Rare = EvolutionInfo.baseStatus.Rare;
+				ViewModels[i].ViewMonsterModels[1].Attribute = EvolutionInfo.baseStatus.Attribute;
+			}
 
 			//進化素材
 			int vmi = 2;
@@ -307,12 +311,15 @@ public class HomeEvolution01ViewController : HomeViewControllerBase {
 		// Allows at most one pending update per entry. Repeated ViewUpdate calls while one is
 		// waiting are dropped, and the Finish handler clears the slot so the next refresh can run.
 		if(Model.UpdateTask == null){
+			bool finished = false;
 			Model.UpdateTask = 
 				CoroutineObject.StartCoroutine(
 					TaskWaitCoroutine(Model,new Handler(()=>{	
+						finished = true;
 						Model.UpdateTask = null;
 					}))
 				);
+			if(finished) Model.UpdateTask = null;
 		}
 	}
 	private IEnumerator TaskWaitCoroutine(EvolutionViewMonsterModel Model,Handler Finish){
@@ -460,10 +467,13 @@ public class HomeEvolution01ViewController : HomeViewControllerBase {
 
 	private void CreateObject_Thumbnail(EvolutionViewMonsterModel Model){
 		if(Model.ThumbnailCreate == null){
+			bool finished = false;
 			Model.ThumbnailCreate = CoroutineObject.StartCoroutine(
 				CreateObject_ThumbnailCoroutine(Model,new Handler(()=>{
+					finished = true;
 					Model.ThumbnailCreate = null;
 				})));
+			if(finished) Model.ThumbnailCreate = null;
 		}
 	}
 	private IEnumerator CreateObject_ThumbnailCoroutine(EvolutionViewMonsterModel Model,Handler Finish){
