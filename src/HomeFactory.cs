@@ -955,6 +955,7 @@ public class HomeFactory : AbstractManager<HomeFactory>
 		// Recorded instances are destroyed by PrefabDestroy when their type is unloaded.
 		if(obj != null)
 		{
+			if(HomeInnerScreenObjectDict == null) HomeInnerScreenObjectDict = new Dictionary<int, List<GameObject>>();
 			HomeScreenPrefabType HomeLoadType = ChangeHomeScreenType(type);
 			if(!HomeInnerScreenObjectDict.ContainsKey((int)HomeLoadType))
 			{
