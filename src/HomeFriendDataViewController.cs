@@ -64,8 +64,11 @@ public class HomeFriendDataViewController : HomeViewControllerBase
             FriendFlg = model.GetInfo().FriendFlg;
             Favo = model.Favorite;
             df_MonsterStatus mons = AbstractManager<MonsterDefineManager>.GetInstance().GetMonsterStatus(model.MainUnitMasterID);
-            MonsterGraphicID = mons.GraphicID;
-            Attribute = mons.Attribute;
+            if (mons != null)
+            {
+                MonsterGraphicID = mons.GraphicID;
+                Attribute = mons.Attribute;
+            }
             FriendNum = model.UserNumber;
         }
 
