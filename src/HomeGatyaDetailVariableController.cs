@@ -139,8 +139,11 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 				// The frame first takes the anchor's layer and then the layer of the panel's unit
 				// anchor, so it ends on the layer of the parent it finally sits under.
 				Unit.ChangeLayer(AnchorList[i].layer);
-				Unit.transform.parent = panel.UnitAnchor.transform;
-				Unit.ChangeLayer(panel.UnitAnchor.layer);
+				if(panel != null)
+				{
+					Unit.transform.parent = panel.UnitAnchor.transform;
+					Unit.ChangeLayer(panel.UnitAnchor.layer);
+				}
 
 				Unit.transform.localPosition = new Vector3(0,0,0);
 				// The frame is drawn at 1.2 times its prefab size inside the detail panel.
@@ -157,10 +160,13 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 			//サムネイル表示用にダミーオブジェクトを配置する
 			GameObject ThumbObject = new GameObject();
 			ThumbObject.AddComponent<tk2dSprite>();
-			ThumbObject.transform.parent = MonsterFrameModel.MonsterAnchor.transform;
-			ThumbObject.transform.localPosition = Vector3.zero;
-			ThumbObject.transform.localScale = Vector3.one;
-			ThumbObject.ChangeLayer(MonsterFrameModel.MonsterAnchor.layer);
+			if(MonsterFrameModel != null)
+			{
+				ThumbObject.transform.parent = MonsterFrameModel.MonsterAnchor.transform;
+				ThumbObject.transform.localPosition = Vector3.zero;
+				ThumbObject.transform.localScale = Vector3.one;
+				ThumbObject.ChangeLayer(MonsterFrameModel.MonsterAnchor.layer);
+			}
 
 			//値を記憶しておく
 			ViewObject.Add(new VariableObjectStatus());
@@ -171,12 +177,15 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 
 			// The panel button must use the same inner window camera the constructor gives to the
 			// visibility check, or taps are tested against the wrong camera.
-			panel.Button.viewCamera = AbstractManager<WindowManager>.GetInstance().GetInnerCamera();
-			panel.Button.enabled = true;
+			if(panel != null)
+			{
+				panel.Button.viewCamera = AbstractManager<WindowManager>.GetInstance().GetInnerCamera();
+				panel.Button.enabled = true;
+			}
 
 			//画面遷移情報の登録-----------
 			HomeInnerTransitionModel model = new HomeInnerTransitionModel();
-			model.Button = panel.Button;
+			model.Button = (panel != null) ? panel.Button : null;
 			// Only the hold action is set here; its arguments stay null until
 			// CreateObjectThumbnail sets them to the album ID of the row on show.
 			model.HoldSoundID = 2;
@@ -253,7 +262,7 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 			if(AnchorPositionList[i].GetActive == true)
 			{
 				int NumberID = AnchorPositionList[i].AnchorID;
-				if(NumberID != -1)
+				if(NumberID != -1 && ViewObject[NumberID].GatyaDetailPanel != null)
 				{
 					GatyaDetailVariableModel w = ViewObject[NumberID].GatyaDetailPanel;
 
@@ -306,8 +315,11 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 					PlayerUnitAttackFrameModel m = ViewObject[NumberID].MonsterFrameModel;
 
 					//唯一の画像は強制設定
-					m.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(m.UnitFrameSpriteNames[infos[i].Attribute]);
-					m.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite(m.UnitDecoSpriteNames[infos[i].Attribute]);
+					if(m != null)
+					{
+						m.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(m.UnitFrameSpriteNames[infos[i].Attribute]);
+						m.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite(m.UnitDecoSpriteNames[infos[i].Attribute]);
+					}
 				}
 			}
 		}
