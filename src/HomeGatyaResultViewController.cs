@@ -71,7 +71,7 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
         // object.
         for(int i = 0;i < PartsModels.Count;i++)
         {
-            GameObject.Destroy(PartsModels[i].Parts.gameObject);
+            if (PartsModels[i] != null) GameObject.Destroy(PartsModels[i].Parts.gameObject);
         }
 
         for(int i = 0;i < MiniGraphicObjs.Count;i++)
@@ -380,6 +380,9 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
                 if (frame) UnityEngine.Object.Destroy(frame);
             }
 
+            // Keeps PartsModels aligned with prize indices when a prize produced no parts object.
+            if (PartsModels.Count <= i) PartsModels.Add(null);
+
             // Prizes at or past GatyaResultOpenIndex are still unopened and get a full body for
             // the reveal; earlier ones only get their NEW badge back.
             if (i >= AbstractManager<GatyaManager>.GetInstance().GatyaResultOpenIndex)
@@ -411,8 +414,8 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
             }
             else
             {
-                // Indexing PartsModels by i assumes every earlier prize produced a parts object.
-                PartsModels[i].Parts.NewObject.SetActive(PartsModels[i].isNew);
+                // PartsModels is indexed by prize; an entry is null when that prize produced no parts object.
+                if (PartsModels[i] != null) PartsModels[i].Parts.NewObject.SetActive(PartsModels[i].isNew);
             }
 
             // A skipped ten-draw shows every thumbnail at once, with no reveal animation.
@@ -420,7 +423,7 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
             {
                 Anchors[i].ThumbnailAnchor.SetActive(true);
                 Anchors[i].FishModel.gameObject.SetActive(false);
-                PartsModels[i].Parts.NewObject.SetActive(PartsModels[i].isNew);
+                if (PartsModels[i] != null) PartsModels[i].Parts.NewObject.SetActive(PartsModels[i].isNew);
             }
         }
 
@@ -534,7 +537,7 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
             yield return 0;
         }
 
-        PartsModels[idx].Parts.NewObject.SetActive(PartsModels[idx].isNew);
+        if (PartsModels[idx] != null) PartsModels[idx].Parts.NewObject.SetActive(PartsModels[idx].isNew);
 
         Finish();
     }
