@@ -42,6 +42,12 @@ public class HomeGatyaSpecialMoveViewController : HomeViewControllerBase
 
         if (data != null)
         {
+            int remaining = ViewModels.Count;
+            Handler done = delegate ()
+            {
+                if (--remaining == 0) Finish();
+            };
+
             for (int i = 0; i < ViewModels.Count; i++)
             {
                 HomeGatyaMoveBaseModel model = ViewModels[i];
@@ -57,13 +63,13 @@ public class HomeGatyaSpecialMoveViewController : HomeViewControllerBase
                 }
 
                 // Tribe1 is read as one-based, so it is shifted by one. Tribe2 uses 0 for none and
-                // is used as the index without a shift.
+                // is otherwise one-based, so it is shifted by one as well.
                 model.Race[0].Sprite.SetSprite(model.Race[0].SpriteNames[data.DefineStatus.Tribe1 - 1]);
 
                 if (data.DefineStatus.Tribe2 != 0)
                 {
                     model.Race[1].gameObject.SetActive(true);
-                    model.Race[1].Sprite.SetSprite(model.Race[1].SpriteNames[data.DefineStatus.Tribe2]);
+                    model.Race[1].Sprite.SetSprite(model.Race[1].SpriteNames[data.DefineStatus.Tribe2 - 1]);
                 }
 
                 model.AttackType.Sprite.SetSprite(model.AttackType.SpriteNames[data.DefineStatus.AttackType]);
@@ -83,13 +89,13 @@ public class HomeGatyaSpecialMoveViewController : HomeViewControllerBase
 
                 if (GraphicReflesh)
                 {
-                    // Finish is passed to the coroutine, so the caller resumes only after the
-                    // figure and icons are built.
-                    CoroutineObject.StartCoroutine(CreateCoroutine(data, model, Finish));
+                    // The completion handler is passed to the coroutine, so the caller resumes only
+                    // after every figure and its icons are built.
+                    CoroutineObject.StartCoroutine(CreateCoroutine(data, model, done));
                 }
                 else
                 {
-                    Finish();
+                    done();
                 }
             }
         }
