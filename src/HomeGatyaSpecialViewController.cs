@@ -60,7 +60,7 @@ public class HomeGatyaSpecialViewController : HomeViewControllerBase
 
 
             // When a compensation draw is not allowed, the limited button is disabled and covered
-            // by its filter.
+            // by its filter; otherwise it is enabled with its effect and without the filter.
             if (!manager.CanDrawCompensation())
             {
                 ViewModels[i].LimitedGachaButton.enabled = false;
@@ -68,6 +68,14 @@ public class HomeGatyaSpecialViewController : HomeViewControllerBase
                 ViewModels[i].LimitButtonEffect.SetActive(false);
 
                 ViewModels[i].LimitButtonFilter.SetActive(true);
+            }
+            else
+            {
+                ViewModels[i].LimitedGachaButton.enabled = true;
+
+                ViewModels[i].LimitButtonEffect.SetActive(true);
+
+                ViewModels[i].LimitButtonFilter.SetActive(false);
             }
 
             for(int j = 0; j < ViewModels[i].PossessionText.Length; j++)
