@@ -413,14 +413,14 @@ public class HomeInnerController : MonoBehaviour
 					// TutorialType is 9 or 999.
 					if(AbstractManager<PlayerInfoManager>.GetInstance().TutorialType == 9 || AbstractManager<PlayerInfoManager>.GetInstance().TutorialType == 999)
 					{
-						loop = true;
+						bool newsLoop = true;
 						HomeInnerTransEvent(null, HomeFactory.HomeScreenType.ExtraView, 2, -1, null, true, delegate() {
-							loop = false;
+							newsLoop = false;
 						});
 						// The flag is cleared right after the popup is requested, so news shows
 						// once per flag set.
 						AbstractManager<PlayerInfoManager>.GetInstance().SetOpenNewsFlag(false);
-						while(loop)
+						while(newsLoop)
 							yield return 0;
 					}
 				}
@@ -494,6 +494,7 @@ public class HomeInnerController : MonoBehaviour
 			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.SelectBoxIDSetUnitMonsterNumber -= SelectBoxIDSetUnitMonsterNum;
 			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.CommonSelectUnitMonsterNumberChenge -= CommonSelectNumberChage;
 			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.HomeInnerTransEvent -= HomeInnerTransEvent;
+			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.HomeInnerTransButtonDownEvent -= HomeInnerTransButtonDownEvent;
 			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.InnerTransitionButtonEvent -= AddInnerTransitionModel;
 			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.InnerVariableTransitionButtonEvent -= AddInnerVariableTransitionModel;
 			AbstractManager<HomeInnerScreenManager>.GetInstance().Event.InnerVariableTransitionButtonInitEvent -= InitVariableTransitionModel;
