@@ -394,7 +394,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
       innerScreenStatus = this.InnnerBaseObject;
-    if (this.InnerViewController.GetViewCommand(innerScreenStatus.ViewID).GatyaResultButtonShow == null)
+    if (this.InnerViewController.GetViewCommand(innerScreenStatus.ViewID).GatyaResultShowEvent == null)
       return;
     this.InnerViewController.GetViewCommand(innerScreenStatus.ViewID).GatyaResultShowEvent(Finish);
   }
@@ -802,7 +802,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       mo = obj;
       loop2 = false;
     }));
-    while (loop1 && loop2)
+    while (loop1 || loop2)
       yield return (object) 0;
     Finish1(bo);
     Finish2(mo);
@@ -939,7 +939,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
         this.PopUpObject.Add(new InnerScreenStatus(bo, mo, type, stateID));
         NowInfo = this.PopUpObject[this.PopUpObject.Count - 1];
         anchor = AbstractManager<WindowManager>.GetInstance().GetNextExtraAnchor();
-        if (!this.InnnerBaseObject.BaseModel.BeforeBarKeep) {
+        if (!NowInfo.BaseModel.BeforeBarKeep) {
           this.UIController.SetUnderBarActive(this.PopUpObject[this.PopUpObject.Count - 1].BaseModel.TranslationUnderBar);
           this.UIController.SetStatusBarActive(this.PopUpObject[this.PopUpObject.Count - 1].BaseModel.PlayerStatusInfoBar);
         }
