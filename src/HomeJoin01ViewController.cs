@@ -333,11 +333,11 @@ public class HomeJoin01ViewController : HomeViewControllerBase
 						obj.transform.localScale = Vector3.one;
 						ala.Add( obj );
 						HomePassiveIconSubModel m = obj.GetComponent<HomePassiveIconSubModel>();
-						// SkillIDList index t maps to JoinSkillID index t-1 here, which assumes
-						// slot 0 holds the base skill. When the monster has no base passive, the
-						// two are offset by one.
-						if( t-1 >= 0 && JoinSkillID.Length > t-1 ) {
-							m.PassiveIconOver.SetActive( !JoinSkillID[t-1].Main );
+						// SkillIDList index t maps to JoinSkillID index t-s here, where s is 1
+						// when slot 0 holds the base skill and 0 when the monster has no base passive.
+						int s = ( mainMonster.MonsterStatus.baseStatus.PassiveSkillID != 0 ) ? 1 : 0;
+						if( t-s >= 0 && JoinSkillID.Length > t-s ) {
+							m.PassiveIconOver.SetActive( !JoinSkillID[t-s].Main );
 						}else{
 							m.PassiveIconOver.SetActive( false );
 						}
