@@ -128,6 +128,10 @@ public class HomeMailBodyTextViewController : HomeViewControllerBase
 
 		// A null list creates no slots but still reaches Finish.
 		CItemList[] items = AbstractManager<MailManager>.GetInstance().GetReceivedItemList();
+		for (int v = 0; v < model.PresentValueModel.Length; ++v)
+		{
+			model.PresentValueModel[v].Root.SetActive(false);
+		}
 		if (items != null)
 		{
 			for (int i = 0; i < items.Length; ++i)
@@ -145,6 +149,7 @@ public class HomeMailBodyTextViewController : HomeViewControllerBase
 
 				// Thumbnails are created one at a time; the loop waits until the create callback
 				// hands back the object.
+				loop1 = true;
 				AbstractManager<ItemDefineManager>.GetInstance().CreateItemThumbnail
 					(items[i].ItemCategoryTypeMastersId, items[i].MastersId, model.ItemAnchors[i],
 						(GameObject obj) =>
