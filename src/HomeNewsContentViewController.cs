@@ -169,6 +169,14 @@ public class HomeNewsContentViewController : HomeViewControllerBase
 		// Each pass removes one <img> pair, leaving its name in the text as a marker for the line,
 		// and drops the following <link> pair entirely. The loop ends when GetExtractionString
 		// finds no more tags.
+		// Any earlier banner coroutine is cancelled and its banners destroyed before parsing, so
+		// two sets of banners never exist at once.
+		if (CreateCoroutineData != null)
+		{
+			CoroutineObject.StopCoroutine(CreateCoroutineData);
+			CreateCoroutineData = null;
+		}
+		this.BannerDelete();
 		while (true)
 		{
 			string resultBanner = string.Empty;
@@ -181,7 +189,12 @@ public class HomeNewsContentViewController : HomeViewControllerBase
 				//バナーの取得ルート記号で制御
                 BannerFactory.BannerType type = resultBanner.EndsWith("_i")
                     ? BannerFactory.BannerType.Information : BannerFactory.BannerType.Event;
-				GetExtractionString(LinkSymbol[0], LinkSymbol[1], false, ref description, out resultLink);
+				int linkIndex = description.IndexOf(LinkSymbol[0]);
+				int nextImgIndex = description.IndexOf(ImgSymbol[0]);
+				if (linkIndex >= 0 && (nextImgIndex < 0 || linkIndex < nextImgIndex))
+				{
+					GetExtractionString(LinkSymbol[0], LinkSymbol[1], false, ref description, out resultLink);
+				}
 				_image.SetUrl(resultBanner, resultLink, type);
 				// urlリストに追加
 				AbstractManager<InformationManager>.GetInstance().AddInformationBannerURL(resultLink);
@@ -194,14 +207,8 @@ public class HomeNewsContentViewController : HomeViewControllerBase
 		}
 		if (bannerList.Count != 0)
 		{
-			// The body is cleared while banners load, and any earlier banner coroutine is
-			// cancelled, so two sets of banners never exist at once.
+			// The body is cleared while banners load.
 			SetBodyText(_model, string.Empty);
-			if (CreateCoroutineData != null)
-			{
-				this.BannerDelete();
-				CoroutineObject.StopCoroutine(CreateCoroutineData);
-			}
 			// The handle is cleared when the coroutine finishes, which lets later parses without
 			// banners set the text.
 			CreateCoroutineData = CoroutineObject.StartCoroutine(SetBannerCoroutine(_model, description, () => {
