@@ -99,18 +99,17 @@ public class HomeQuestAppearanceViewController : HomeViewControllerBase
                                                     new Handler(()=>{
                 loop = false;
             }));
-            // The scroll limit is set from the variable height at once, before the wait for that
-            // controller's objects to finish.
+            while(loop)
+            {
+                yield return 0;
+            }
+            // The scroll limit is set from the variable height once that controller's objects have
+            // finished.
             if(this.model[i].ScrollMoveFlg)
             {
                 AbstractManager<ScrollManager>.GetInstance().SetMoveMaxPosition(
                     ScrollTouchIDDict[i],
                     VariableControllers[i].GetNowVariableModelHeight());
-            }
-            
-            while(loop)
-            {
-                yield return 0;
             }
         }
 
