@@ -343,8 +343,8 @@ public class HomeQuestClear02ViewController : HomeViewControllerBase {
     }
     
     /// <summary>
-    /// Loads the creature body used as the reveal graphic. The failure callback leaves loop3 set,
-    /// so a failed load keeps this coroutine waiting, and Finish never runs.
+    /// Loads the creature body used as the reveal graphic. The failure callback also clears loop3,
+    /// so a failed load still ends the wait and Finish runs.
     /// </summary>
     private System.Collections.IEnumerator CreateMiniGraphic(int gid, UnityEngine.GameObject anchor, Handler Finish) {
         bool loop3 = true;
@@ -353,6 +353,7 @@ public class HomeQuestClear02ViewController : HomeViewControllerBase {
                     min_gra = x;
                     loop3 = false;
                 }, delegate {
+                    loop3 = false;
                 });
         for (; loop3; ) {
             yield return 0;
