@@ -14,6 +14,8 @@ public class HomeQuestWorldViewController : HomeViewControllerBase
 
 	private Coroutine CreateCoroutineData;
 
+	private List<GameObject> MapGraphics = new List<GameObject>();
+
 	private YORIHIMEInfoModel YorihimeInfo;
 
 	/// <summary>
@@ -41,6 +43,7 @@ public class HomeQuestWorldViewController : HomeViewControllerBase
 			UnityEngine.Object.Destroy(ViewObject[i]);
 		}
 		ViewObject.Clear();
+		MapGraphics.Clear();
 		ModelCreteFlg = false;
 	}
 
@@ -194,6 +197,12 @@ public class HomeQuestWorldViewController : HomeViewControllerBase
 		{
 			yield return 0;
 		}
+		for (int g = 0; g < MapGraphics.Count; g++)
+		{
+			ViewObject.Remove(MapGraphics[g]);
+			UnityEngine.Object.Destroy(MapGraphics[g]);
+		}
+		MapGraphics.Clear();
 		for (int i = 0; i < ViewModels.Count; i++)
 		{
 			HomeWorldInfoModel Info = ViewModels[i].WorldModel;
@@ -218,6 +227,7 @@ public class HomeQuestWorldViewController : HomeViewControllerBase
 				MapGraphic.transform.localScale = Vector3.one;
 				MapGraphic.ChangeLayer(Info.WorldMapAnchor.layer);
 				ViewObject.Add(MapGraphic);
+				MapGraphics.Add(MapGraphic);
 			}
 			for (int l = 0; l < Info.Chapter.Length; l++)
 			{
