@@ -39,6 +39,11 @@ public class HomeRodGrowViewController : HomeViewControllerBase
         RodBoxInfo NowRodStatus = AbstractManager<RodViewManager>.GetInstance().GetViewRodInfo();
         PlayerPassiveSkillParam Nowppsp = AbstractManager<PlayerPassiveSkillManager>.GetInstance().FindLeaderSkillData(NowRodStatus.BaseStatus.LeaderSkillID);
 		RodBoxInfo EvolRodStatus = AbstractManager<RodViewManager>.GetInstance().GetEvolRodInfo();
+        if (EvolRodStatus == null)
+        {
+            Finish();
+            yield break;
+        }
         PlayerPassiveSkillParam Selectppsp = AbstractManager<PlayerPassiveSkillManager>.GetInstance().FindLeaderSkillData(EvolRodStatus.BaseStatus.LeaderSkillID);
         bool EvolutionFlg = false;
         bool isEnoughMoney = false;
