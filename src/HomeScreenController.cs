@@ -14,6 +14,7 @@ public class HomeScreenController : MonoBehaviour
 	public GameObject HomeScreenAnchor;
 
 	private Coroutine CreateCoroutineData;
+	private bool CreateCoroutineEnd;
 	private GameObject ThumbnailObject;
 
 	private GameObject HomeUIScreen;
@@ -386,7 +387,7 @@ public class HomeScreenController : MonoBehaviour
 		if (CreateCoroutineData != null) {
 			StartCoroutine (CreateObject_ThumbNail_Wait (status, Anchors, GraphicReflesh, Finish));
 		} else {
-			CreateCoroutineData = StartCoroutine (CreateObject_ThumbNail (status, Anchors, GraphicReflesh, Finish));
+			StartCreateObject_ThumbNail (status, Anchors, GraphicReflesh, Finish);
 		}
 	}
 
@@ -395,7 +396,18 @@ public class HomeScreenController : MonoBehaviour
 		while (CreateCoroutineData != null) {
 			yield return 0;
 		}
-		CreateCoroutineData = StartCoroutine (CreateObject_ThumbNail (status, Anchors, GraphicReflesh, Finish));
+		StartCreateObject_ThumbNail (status, Anchors, GraphicReflesh, Finish);
+	}
+
+	// A build that never waits ends inside StartCoroutine; its handle is then not stored, so later
+	// requests do not wait on a build that has ended.
+	private void StartCreateObject_ThumbNail (BoxMonsterStatusInfo status, GameObject Anchors, bool GraphicReflesh, Handler Finish)
+	{
+		CreateCoroutineEnd = false;
+		Coroutine created = StartCoroutine (CreateObject_ThumbNail (status, Anchors, GraphicReflesh, Finish));
+		if (!CreateCoroutineEnd) {
+			CreateCoroutineData = created;
+		}
 	}
 
 	/// <summary>
@@ -488,6 +500,7 @@ public class HomeScreenController : MonoBehaviour
 		}
 
 		CreateCoroutineData = null;
+		CreateCoroutineEnd = true;
 
 		Finish ();
 	}
