@@ -201,7 +201,7 @@ public class HomeVariableRankingRewardController : HomeVariableControllerBase
 							// that anchor is told its swap is finished so it does not keep waiting
 							// on this object.
 							if (status.SetThumbIDs[j] != i && status.SetThumbIDs[j] != -1) AnchorPositionList[status.SetThumbIDs[j]].ChengeAnchorFinish();
-							status.SetThumbIDs[j] = j;
+							status.SetThumbIDs[j] = i;
 						}
 					}
 					else if (AnchorPositionList[i].ChengeAnchorFlg)
