@@ -93,8 +93,12 @@ public class HomeTeam2ViewController : HomeViewControllerBase
         
         int costMaxCount = AbstractManager<PlayerInfoManager>.GetInstance().MyMaxCost;
         int SelectNum = AbstractManager<PlayerInfoManager>.GetInstance().GetNowSelectTeamNumber;
-        // The unit array is fetched with the team number read on the line above; ViewUnitNumber,
-        // when set, replaces SelectNum only after this fetch.
+        if (ViewUnitNumber != -1)
+        {
+            SelectNum = ViewUnitNumber;
+        }
+        // The unit array is fetched with the team number read above; ViewUnitNumber, when set,
+        // replaces SelectNum before this fetch.
         UnitMonsterStatusInfo[] um_info = AbstractManager<PlayerInfoManager>.GetInstance().GetNowSelectUnit(SelectNum);
         for (int j = 0; j < ViewModels.Count; j++)
         {
@@ -264,7 +268,7 @@ public class HomeTeam2ViewController : HomeViewControllerBase
 
             // This returns from the whole method rather than skipping one model, so an
             // out-of-range index leaves later models untouched.
-            if (obj.Length <= SelectNum) return;
+            if (SelectNum < 0 || obj.Length <= SelectNum) return;
 
             obj[SelectNum].SetActive(Active);
         }
