@@ -89,10 +89,9 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 		// 属性
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
-			// Element, race, bomb range, attack type and rarity read Info.MonsterStatus with no
-			// null check, even though the text fields below fall back on placeholders when it is
-			// null.
-			SetElement(ViewModels[a].ElementModel, Info.MonsterStatus.baseStatus.Attribute);
+			// Element, race, bomb range, attack type and rarity are skipped when Info.MonsterStatus
+			// is null, while the text fields below fall back on placeholders.
+			if (Info.MonsterStatus != null) SetElement(ViewModels[a].ElementModel, Info.MonsterStatus.baseStatus.Attribute);
 		}
 
 		// ID
@@ -252,8 +251,8 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 		// 種族
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
-			SetRace(ViewModels[a].RaceModels[0], Info.MonsterStatus.baseStatus.Tribe1);
-			SetRace(ViewModels[a].RaceModels[1], Info.MonsterStatus.baseStatus.Tribe2);
+			if (Info.MonsterStatus != null) SetRace(ViewModels[a].RaceModels[0], Info.MonsterStatus.baseStatus.Tribe1);
+			if (Info.MonsterStatus != null) SetRace(ViewModels[a].RaceModels[1], Info.MonsterStatus.baseStatus.Tribe2);
 			// The third race slot is always given -1.
 			SetRace(ViewModels[a].RaceModels[2], -1);
 		}
@@ -332,7 +331,7 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
 			// The bomb range map is rebuilt on every update, whatever GraphicReflesh is.
-			AbstractManager<PlayerBombSkillManager>.GetInstance().ConfigureBombRangeMap(Info.MonsterStatus.baseStatus.BomSkillID, ViewModels[a].BombSkillRangeRoot, 0);
+			if (Info.MonsterStatus != null) AbstractManager<PlayerBombSkillManager>.GetInstance().ConfigureBombRangeMap(Info.MonsterStatus.baseStatus.BomSkillID, ViewModels[a].BombSkillRangeRoot, 0);
 		}
 
 		// シーン別表示状態
@@ -344,7 +343,7 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 		// ボタン
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
-			if (Info != null)
+			if (Info != null && Info.MonsterStatus != null)
 			{
 				// An evolution target ID of 0 means there is nothing to evolve into, so the button
 				// is shown as off; otherwise the effect depends on CheckEvolution.
@@ -376,7 +375,7 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 		// 演出生成中
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
-			if (Info != null)
+			if (Info != null && Info.MonsterStatus != null)
 			{
 				// The element effect is started without waiting; the loops below wait only on the
 				// stand image, the thumbnail and the passive icons.
@@ -387,13 +386,13 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 		// 攻撃属性
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
-			SetAttackAttribute(ViewModels[a].AttackAttribute, Info.MonsterStatus.baseStatus.AttackType);
+			if (Info.MonsterStatus != null) SetAttackAttribute(ViewModels[a].AttackAttribute, Info.MonsterStatus.baseStatus.AttackType);
 		}
 
 		// レア度エフェクト
 		for (int a = 0; a < ViewModels.Count; a++)
 		{
-			SetRare(ViewModels[a].RareModel, Info.MonsterStatus.baseStatus.Rare);
+			if (Info.MonsterStatus != null) SetRare(ViewModels[a].RareModel, Info.MonsterStatus.baseStatus.Rare);
 		}
 
 		// 立ち絵の物全てが揃うまで待機
@@ -404,6 +403,7 @@ public class HomeUnit1ViewController : HomeViewControllerBase
 			bool loop = true;
 			SetCreateObject_Stand(ViewModels[a].UnitAnchor, Info.MonsterStatus, GraphicReflesh, () => { loop = false; });
 			while (loop) yield return 0;
+			if (Info.MonsterStatus == null) continue;
 
 			loop = true;
 			SetCreateObject_MonsterThumbNail(Info.MonsterStatus.MonsterGraphicID, Info.MonsterStatus.baseStatus.Attribute, ViewModels[a].UnitIconAnchor, GraphicReflesh, () => { loop = false; });
