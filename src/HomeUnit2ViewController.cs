@@ -18,6 +18,8 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 
 	private Coroutine CreateCoroutineData = null;
 
+	private Handler CreateFinishData = null;
+
 	private Dictionary<int , List<HomePassiveIconSubModel>> PassiveIconSubList = new Dictionary<int, List<HomePassiveIconSubModel>>();
 	
 	/// <summary>
@@ -519,7 +521,14 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 		if(CreateCoroutineData != null)
 		{
 			CoroutineObject.StopCoroutine(CreateCoroutineData);
+			Handler p_finish = CreateFinishData;
+			CreateFinishData = null;
+			if(p_finish != null)
+			{
+				p_finish();
+			}
 		}
+		CreateFinishData = Finish;
 		CreateCoroutineData = CoroutineObject.StartCoroutine(CreateObject(b_info,Anchor,GraphicReflesh,Finish));
 	}
 	
@@ -578,6 +587,7 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 		// The slot is cleared before Finish so that a call made from Finish can start a new
 		// creation without stopping this one.
 		CreateCoroutineData = null;
+		CreateFinishData = null;
 		Finish();
 	}
 	
@@ -585,10 +595,16 @@ public class HomeUnit2ViewController : HomeViewControllerBase
 	public void SetCreateEffect(int Attribute , GameObject Anchor , bool GraphicReflesh)
 	{
 		// This shares CreateCoroutineData with the figure load, so calling it while a figure is
-		// loading stops that load, and the stopped figure's Finish never runs.
+		// loading stops that load, and the stopped figure's Finish is run at once.
 		if(CreateCoroutineData != null)
 		{
 			CoroutineObject.StopCoroutine(CreateCoroutineData);
+			Handler p_finish = CreateFinishData;
+			CreateFinishData = null;
+			if(p_finish != null)
+			{
+				p_finish();
+			}
 		}
 		
 		// The callback clears the slot once the effect has been created so a later call does not
