@@ -19,6 +19,11 @@ public class HomeUnit4ViewController : HomeViewControllerBase {
 	private Coroutine CreateCoroutineData;
 
 	/// <summary>
+	/// 生成中のコルーチンが終了時に呼び出すハンドラです
+	/// </summary>
+	private Handler CreateCoroutineFinish;
+
+	/// <summary>
 	/// コンストラクタです、インスタンスで生成したときに必ず呼び出されます
 	/// </summary>
 	public HomeUnit4ViewController( PlayerInfoManager.UIStatusParameter type, MonoBehaviour CoroutineObj ) : base( type, CoroutineObj ) {
@@ -303,9 +308,13 @@ public class HomeUnit4ViewController : HomeViewControllerBase {
 			// Only one creation coroutine is tracked. Starting a new one stops whichever stand or
 			// effect coroutine is still stored in CreateCoroutineData.
 			CoroutineObject.StopCoroutine( CreateCoroutineData );
+			Handler Pending = CreateCoroutineFinish;
+			CreateCoroutineFinish = null;
+			if( Pending != null ) Pending();
 		}
 
 		//生成コルーチンを実行しリストに追加
+		CreateCoroutineFinish = Finish;
 		CreateCoroutineData = CoroutineObject.StartCoroutine( CreateObject( b_info, Anchor, GraphicReflesh, Finish ) );
 	}
 
@@ -361,6 +370,7 @@ public class HomeUnit4ViewController : HomeViewControllerBase {
 		}
 		//オブジェクト生成コルーチンのリストを初期化
 		CreateCoroutineData = null;
+		CreateCoroutineFinish = null;
 
 		Finish();
 	}
@@ -372,6 +382,9 @@ public class HomeUnit4ViewController : HomeViewControllerBase {
 		//もし生成コルーチンが稼働中であればキャンセル
 		if( CreateCoroutineData != null ) {
 			CoroutineObject.StopCoroutine( CreateCoroutineData );
+			Handler Pending = CreateCoroutineFinish;
+			CreateCoroutineFinish = null;
+			if( Pending != null ) Pending();
 		}
 
 		//生成コルーチンを実行しリストに追加
