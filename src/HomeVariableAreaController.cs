@@ -408,7 +408,10 @@ public class HomeVariableAreaController : HomeVariableControllerBase
 					} 
 					else
 					{
-						active.PeriodRoot.SetActive(true);
+						if(active.PeriodRoot != null)
+						{
+							active.PeriodRoot.SetActive(true);
+						}
 						for(int J = 0 ; J < active.PeriodText.Length;J++)
 						{
 							// A non-zero first part is shown as days, otherwise the second part as
