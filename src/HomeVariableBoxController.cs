@@ -12,8 +12,8 @@ public class HomeVariableBoxController : HomeVariableUnitSubIconsControllerBase
   {
     ViewObject.Clear();
 
-    // These locals are declared outside the loop, so a slot whose parts or frame fail to load
-    // reuses the object and models from the previous slot.
+    // These locals are declared outside the loop, so a slot whose parts fail to load
+    // reuses the object and model from the previous slot.
     GameObject RarityObj = null;
     GameObject Obj = null;
     GameObject ViewObj = null;
@@ -28,9 +28,11 @@ public class HomeVariableBoxController : HomeVariableUnitSubIconsControllerBase
     for (int i = 0; i < AnchorList.Count; i++)
     {
       Loop = true;
+      Obj = null;
+      MonsterFrameModel = null;
 
       // Each slot waits on two asynchronous loads; the failure callback also clears Loop, so a
-      // frame that fails to load leaves Obj as it was instead of stalling the coroutine.
+      // frame that fails to load leaves Obj null instead of stalling the coroutine.
       AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true, (b) =>
       {
         Obj = b;
