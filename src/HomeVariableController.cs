@@ -652,8 +652,9 @@ public class HomeVariableEventAreaController : HomeVariableControllerBase
 			));
 
 			bool monsterLoop = true;
-			// The failure callback also ends the wait. monsterObj is declared outside the loop,
-			// though, so after a failure it keeps the previous iteration's frame.
+			monsterObj = null;
+			MonsterFrameModel = null;
+			// The failure callback also ends the wait, leaving monsterObj null for this slot.
 			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true, 
 				new HandlerObject ((GameObject _obj) => 
 					{
@@ -716,39 +717,43 @@ public class HomeVariableEventAreaController : HomeVariableControllerBase
 			ViewObject [ViewObject.Count - 1].ThumbObject = ThumbObject;
 
 			//クエストパネルのボタンをoffに
-			panel.PanelButton.viewCamera = AbstractManager<ScreenManager>.GetInstance().NowScreenCamera;
-			// The panel button stays disabled until CreateObjectThumbnail has set its transition
-			// for a real area.
-			panel.PanelButton.enabled = false;
+			if (panel != null) {
+				panel.PanelButton.viewCamera = AbstractManager<ScreenManager>.GetInstance().NowScreenCamera;
+				// The panel button stays disabled until CreateObjectThumbnail has set its transition
+				// for a real area.
+				panel.PanelButton.enabled = false;
 
-			HomeInnerTransitionModel model = new HomeInnerTransitionModel ();
-			model.Button = panel.PanelButton;
-			model.DownStateID = 0;
-			model.DownType = HomeFactory.HomeScreenType.none;
-			model.DownButtonSpecialCommandID = -1;
-			model.DownButtonSpecialArguments = null;
-			model.HoldStateID = 0;
-			model.HoldType = HomeFactory.HomeScreenType.none;
-			model.HoldButtonSpecialCommandID = -1;
-			model.HoldButtonSpecialArguments = null;
+				HomeInnerTransitionModel model = new HomeInnerTransitionModel ();
+				model.Button = panel.PanelButton;
+				model.DownStateID = 0;
+				model.DownType = HomeFactory.HomeScreenType.none;
+				model.DownButtonSpecialCommandID = -1;
+				model.DownButtonSpecialArguments = null;
+				model.HoldStateID = 0;
+				model.HoldType = HomeFactory.HomeScreenType.none;
+				model.HoldButtonSpecialCommandID = -1;
+				model.HoldButtonSpecialArguments = null;
 
-			ViewObject[ViewObject.Count - 1].TransModel.Add (model);
+				ViewObject[ViewObject.Count - 1].TransModel.Add (model);
+			}
                         
-			tk2dButton f_button = MonsterFrameModel.GetComponent<tk2dButton>();
-			f_button.viewCamera = AbstractManager<ScreenManager>.GetInstance().NowScreenCamera;
+			if (MonsterFrameModel != null) {
+				tk2dButton f_button = MonsterFrameModel.GetComponent<tk2dButton>();
+				f_button.viewCamera = AbstractManager<ScreenManager>.GetInstance().NowScreenCamera;
 
-			HomeInnerTransitionModel f_model = new HomeInnerTransitionModel ();
-			f_model.Button = f_button;
-			f_model.DownStateID = 0;
-			f_model.DownType = HomeFactory.HomeScreenType.none;
-			f_model.DownButtonSpecialCommandID = -1;
-			f_model.DownButtonSpecialArguments = null;
-			f_model.HoldStateID = 0;
-			f_model.HoldType = HomeFactory.HomeScreenType.none;
-			f_model.HoldButtonSpecialCommandID = -1;
-			f_model.HoldButtonSpecialArguments = null;
+				HomeInnerTransitionModel f_model = new HomeInnerTransitionModel ();
+				f_model.Button = f_button;
+				f_model.DownStateID = 0;
+				f_model.DownType = HomeFactory.HomeScreenType.none;
+				f_model.DownButtonSpecialCommandID = -1;
+				f_model.DownButtonSpecialArguments = null;
+				f_model.HoldStateID = 0;
+				f_model.HoldType = HomeFactory.HomeScreenType.none;
+				f_model.HoldButtonSpecialCommandID = -1;
+				f_model.HoldButtonSpecialArguments = null;
 
-			ViewObject[ViewObject.Count - 1].TransModel.Add (f_model);
+				ViewObject[ViewObject.Count - 1].TransModel.Add (f_model);
+			}
 
 		}
 
@@ -763,6 +768,7 @@ public class HomeVariableEventAreaController : HomeVariableControllerBase
 			if(AnchorPositionList [i].GetActive) {
 
 				int id = AnchorPositionList[i].AnchorID;
+				if (id == -1 || ViewObject[id].WorldStagePanelInfo == null) continue;
 				VariableObjectStatus ViewObjectInfo = ViewObject[id];
 
 				// GraphicId -1 means no thumbnail. In that case the buttons stay disabled and the
@@ -810,7 +816,8 @@ public class HomeVariableEventAreaController : HomeVariableControllerBase
 					}
 
 					ViewObjectInfo.WorldStagePanelInfo.PanelButton.enabled = true;
-					ViewObjectInfo.MonsterFrameModel.GetComponent<tk2dButton>().enabled = true;
+					if (ViewObjectInfo.MonsterFrameModel != null)
+						ViewObjectInfo.MonsterFrameModel.GetComponent<tk2dButton>().enabled = true;
 
 					foreach(HomeInnerTransitionModel m in ViewObjectInfo.TransModel)
 					{
@@ -843,7 +850,7 @@ public class HomeVariableEventAreaController : HomeVariableControllerBase
 			{
 				int id = AnchorPositionList[i].AnchorID;
 
-				if(id != -1) 
+				if(id != -1 && ViewObject [id].WorldStagePanelInfo != null) 
 				{
 					HomeWorldStagePanelInfoModel viewObject = ViewObject [id].WorldStagePanelInfo;
 
@@ -959,10 +966,12 @@ public class HomeVariableEventAreaController : HomeVariableControllerBase
 
 					PlayerUnitAttackFrameModel model = ViewObject [id].MonsterFrameModel;
 					// Attibute indexes both sprite name arrays, so it must be within their length.
-					model.UnitFrameSprite.GetComponent<tk2dSprite> ().SetSprite (
-						model.UnitFrameSpriteNames [EventAreaInfos [i].Attibute]);
-					model.UnitDecoSprite.GetComponent<tk2dSprite> ().SetSprite (
-						model.UnitDecoSpriteNames [EventAreaInfos [i].Attibute]);
+					if (model != null) {
+						model.UnitFrameSprite.GetComponent<tk2dSprite> ().SetSprite (
+							model.UnitFrameSpriteNames [EventAreaInfos [i].Attibute]);
+						model.UnitDecoSprite.GetComponent<tk2dSprite> ().SetSprite (
+							model.UnitDecoSpriteNames [EventAreaInfos [i].Attibute]);
+					}
 				}
 			}
 		}
