@@ -101,6 +101,8 @@ public class HomeVariableFriendListController : HomeVariableControllerBase
 						} ) );
 
 			MakeMonsterThumbnail = true;
+			MonsterThumbnail = null;
+			MonsterFrameModel = null;
 			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame( true, new HandlerObject( ( GameObject obADS ) =>
 			{
 				MonsterThumbnail = obADS;
@@ -114,8 +116,7 @@ public class HomeVariableFriendListController : HomeVariableControllerBase
 			) );
 
 			// Both factory requests must answer before the panel can be wired. The thumbnail
-			// factory's failure callback also ends the wait, leaving MonsterThumbnail as it was
-			// before.
+			// factory's failure callback also ends the wait, leaving MonsterThumbnail null.
 			while( MakePartsPanelLoop || MakeMonsterThumbnail )
 			{
 				yield return 0;
@@ -154,13 +155,17 @@ public class HomeVariableFriendListController : HomeVariableControllerBase
 			}
 
 			//モンスターサムネ初期化
-			GameObject ThumbObject = new GameObject();
-			ThumbObject.AddComponent<tk2dSprite>();
-			// The sprite holder is parented to the thumbnail frame; its sprite is swapped later by
-			// the anchor load and dummy-image steps.
-			ThumbObject.transform.parent = MonsterThumbnail.transform;
-			ThumbObject.transform.localPosition = Vector3.zero;
-			ThumbObject.transform.localScale = Vector3.one;
+			GameObject ThumbObject = null;
+			if( MonsterThumbnail != null )
+			{
+				ThumbObject = new GameObject();
+				ThumbObject.AddComponent<tk2dSprite>();
+				// The sprite holder is parented to the thumbnail frame; its sprite is swapped later by
+				// the anchor load and dummy-image steps.
+				ThumbObject.transform.parent = MonsterThumbnail.transform;
+				ThumbObject.transform.localPosition = Vector3.zero;
+				ThumbObject.transform.localScale = Vector3.one;
+			}
 
 			ViewObject.Add( new VariableObjectStatus() );
 			ViewObject[ViewObject.Count - 1].VariableObject = MonsterThumbnail;
@@ -278,7 +283,7 @@ public class HomeVariableFriendListController : HomeVariableControllerBase
 
 					// Frame and decoration are recoloured only when a load started or the sprite
 					// was reattached, not on every refresh.
-					if( FrameRefleshFlg )
+					if( FrameRefleshFlg && ViewObject[anchorID].MonsterFrameModel != null )
                     {
 						//属性取得
 						int attribute = AbstractManager<MonsterDefineManager>.GetInstance().GetMonsterStatus( Status[a].MainUnitMasterID ).Attribute;
