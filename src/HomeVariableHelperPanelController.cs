@@ -107,6 +107,8 @@ public class HomeVariableHelperPanelController : HomeVariableControllerBase
 							MakePartsPanelLoop = false;
 						} ) );
 
+			MonsterThumbnail = null;
+			MonsterFrameModel = null;
 			MakeMonsterThumbnail = true;
 			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame( true, new HandlerObject( ( GameObject obADS ) =>
 			{
@@ -168,7 +170,10 @@ public class HomeVariableHelperPanelController : HomeVariableControllerBase
             ThumbObject.AddComponent<tk2dSprite>();
             // Position and scale of the sprite holder are left as created, unlike in the friend
             // list.
-            ThumbObject.transform.parent = MonsterThumbnail.transform;
+            if ( MonsterThumbnail != null )
+            {
+                ThumbObject.transform.parent = MonsterThumbnail.transform;
+            }
 
             if ( UnitSaleParts != null ) 
             {
@@ -330,8 +335,11 @@ public class HomeVariableHelperPanelController : HomeVariableControllerBase
 
 						//フレーム属性、デコぬり替え
 						PlayerUnitAttackFrameModel MonsterFrameModel = ViewObject[ anchorID ].MonsterFrameModel;
-						MonsterFrameModel.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite( MonsterFrameModel.UnitFrameSpriteNames[ attribute ] );
-						MonsterFrameModel.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite( MonsterFrameModel.UnitDecoSpriteNames[ attribute ] );
+						if( MonsterFrameModel != null )
+						{
+							MonsterFrameModel.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite( MonsterFrameModel.UnitFrameSpriteNames[ attribute ] );
+							MonsterFrameModel.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite( MonsterFrameModel.UnitDecoSpriteNames[ attribute ] );
+						}
 
 						//表示終了する
 						AnchorPositionList[ a ].ViewReflashFinish();
