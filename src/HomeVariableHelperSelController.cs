@@ -196,6 +196,10 @@ public class HomeVariableHelperSelController : HomeVariableUnitSubIconsControlle
 				continue;
 			}
 			int ActiveID = AnchorPositionList[i].AnchorID;
+			if (ActiveID == -1)
+			{
+				continue;
+			}
 			int GraphicID = MonsterStatusList[i].MonsterGraphicID;
 			VariableObjectStatus vObject = ViewObject[ActiveID];
 			if (GraphicID != -1)
