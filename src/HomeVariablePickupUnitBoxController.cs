@@ -51,6 +51,8 @@ public class HomeVariablePickupUnitBoxController : HomeVariableControllerBase
 			// indices after a -1.
 			if (ID[i] != -1)
 			{
+				loop1 = true;
+				loop2 = true;
 				AbstractManager<MonsterFactory>.GetInstance().CreateThumbnail(ID[i], null, delegate(GameObject x)
 				{
 					thumbnailObj = x;
