@@ -213,6 +213,10 @@ public class HomeVariablePictureBook01Controller : HomeVariableControllerBase
 					homeInnerTransitionModel.HoldButtonSpecialArguments = new int[1] { AlbumID[i] };
 				}
 			}
+			else
+			{
+				variableObjectStatus.VariableObject.GetComponent<tk2dButton>().enabled = false;
+			}
 		}
 	}
 
