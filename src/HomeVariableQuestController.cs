@@ -133,6 +133,8 @@ public class HomeVariableQuestController : HomeVariableControllerBase
 
 			//ユニットをビュー用に変更
 			loopUnit = true;
+			UnitView = null;
+			MonsterFrameModel = null;
 			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true,
 			 ret =>
 			 {
@@ -183,9 +185,12 @@ public class HomeVariableQuestController : HomeVariableControllerBase
 
 			GameObject ThumbObject = new GameObject();
 			ThumbObject.AddComponent<tk2dSprite>();
-			// If the monster frame has never loaded, MonsterFrameModel is null and this throws.
-			// After a failed load it still refers to the previous anchor's frame.
-			ThumbObject.transform.parent = MonsterFrameModel.MonsterAnchor.transform;
+			// If the monster frame failed to load, MonsterFrameModel is null and the thumbnail
+			// stays unparented.
+			if (MonsterFrameModel != null)
+			{
+				ThumbObject.transform.parent = MonsterFrameModel.MonsterAnchor.transform;
+			}
 
 			ViewObject.Add(new VariableObjectStatus());
 			// VariableObject is the unit frame here, not the panel root.
@@ -366,8 +371,11 @@ public class HomeVariableQuestController : HomeVariableControllerBase
 
 
 					PlayerUnitAttackFrameModel TempFrameModel = ViewObject[ActiveAnchor].MonsterFrameModel;
-					TempFrameModel.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(TempFrameModel.UnitFrameSpriteNames[Attribute[a]]);
-					TempFrameModel.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite(TempFrameModel.UnitDecoSpriteNames[Attribute[a]]);
+					if (TempFrameModel != null)
+					{
+						TempFrameModel.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(TempFrameModel.UnitFrameSpriteNames[Attribute[a]]);
+						TempFrameModel.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite(TempFrameModel.UnitDecoSpriteNames[Attribute[a]]);
+					}
 
 
 
