@@ -98,8 +98,8 @@ public class HomeVariableRankingController : HomeVariableControllerBase
 			//ユニットボックスパーツ作成
 
 			loop1 = true;
-			// The unit box part is requested but not awaited. The loop below waits only for the
-			// panel and the frame.
+			// The unit box part is requested here. The loop below waits for it, the panel and
+			// the frame.
 			AbstractManager<HomeFactory>.GetInstance().CreatePartsObjectModel(HomePartsPfefabsModel.PartsName.UnitSaleParts ,
 			ret =>
 			{
@@ -132,9 +132,8 @@ public class HomeVariableRankingController : HomeVariableControllerBase
 
 
 
-			// loop1 is not checked, so UnitBoxPartsObj can still be null, or left over from the
-			// previous anchor, when placement runs.
-			while (loop2 || loopUnit )
+			// All three loads finish before placement runs.
+			while (loop1 || loop2 || loopUnit )
 			{
 				yield return 0;
 			}
