@@ -121,13 +121,15 @@ public class HomeVariableRod3Controller : HomeVariableControllerBase
 			// Both flags are re-armed for each anchor, so the wait below covers only this anchor's
 			// two loads.
 			loop3						= true;
+			FrameObj					= null;
+			MonsterFrameModel			= null;
 
 			HomeFactory	homeFactory	= AbstractManager<HomeFactory>.GetInstance();
 			homeFactory.CreatePartsObjectModel(HomePartsPfefabsModel.PartsName.RodPanelSubParts, delegate(GameObject b) { SubPanelObj = b; loop2 = false; });
 
 			RodFactory	rodFactory	= AbstractManager<RodFactory>.GetInstance();
 			// The second delegate also clears loop3, so a failed frame load still ends the wait,
-			// with FrameObj left as it was.
+			// with FrameObj left null.
 			rodFactory.CreateFrame(delegate(GameObject b) { FrameObj = b; loop3 = false; }, delegate() { loop3 = false; });
 
 			// ロード終了状態まで実行
@@ -163,7 +165,10 @@ public class HomeVariableRod3Controller : HomeVariableControllerBase
 			ThumbObject.AddComponent<tk2dSprite>();
 			// The thumbnail sprite sits under the frame's ThumbAnchor, which puts it in the
 			// frame's space at the panel's position.
-			ThumbObject.transform.parent				= MonsterFrameModel.ThumbAnchor.transform;
+			if (MonsterFrameModel != null)
+			{
+				ThumbObject.transform.parent			= MonsterFrameModel.ThumbAnchor.transform;
+			}
 			this.ViewObject.Add(new VariableObjectStatus());
 			this.ViewObject[this.ViewObject.Count-1].VariableObject		= FrameObj;
 			this.ViewObject[this.ViewObject.Count-1].RodFrameInfo	= MonsterFrameModel;
@@ -340,10 +345,13 @@ public class HomeVariableRod3Controller : HomeVariableControllerBase
 						_panel.RankUpObject.SetActive(false);
 					}
 					// フレームの情報を設定
-					SetElement(ViewObject[Anchor].RodFrameInfo.FrameElement, Status[i].BaseStatus.RodAttribute);
+					if (ViewObject[Anchor].RodFrameInfo != null)
+					{
+						SetElement(ViewObject[Anchor].RodFrameInfo.FrameElement, Status[i].BaseStatus.RodAttribute);
 
-					// 装備中オブジェクトを有効にするか判定
-					ViewObject[Anchor].RodFrameInfo.EquipObject.SetActive((Status[i].BaseStatus.RodMasterID == _UseID));
+						// 装備中オブジェクトを有効にするか判定
+						ViewObject[Anchor].RodFrameInfo.EquipObject.SetActive((Status[i].BaseStatus.RodMasterID == _UseID));
+					}
 				}
 			}
 		}
