@@ -124,6 +124,8 @@ public class HomeVariableRodController : HomeVariableControllerBase
 			// All three flags are re-armed for each anchor, so the wait below covers only this
 			// anchor's base panel, sub panel and frame.
 			loop3						= true;
+			FrameObj					= null;
+			MonsterFrameModel			= null;
 
 			HomeFactory	homeFactory	= AbstractManager<HomeFactory>.GetInstance();
 			homeFactory.CreatePartsObjectModel(HomePartsPfefabsModel.PartsName.RodPanelBaseParts, delegate(GameObject b) { PanelBaseObj = b; loop1 = false; });
@@ -131,7 +133,7 @@ public class HomeVariableRodController : HomeVariableControllerBase
 
 			RodFactory	rodFactory	= AbstractManager<RodFactory>.GetInstance();
 			// The second delegate also clears loop3, so a failed frame load still ends the wait,
-			// with FrameObj left as it was.
+			// with FrameObj left null.
 			rodFactory.CreateFrame(delegate(GameObject b) { FrameObj = b; loop3 = false; }, delegate() { loop3 = false; });
 
 			// ロード終了状態まで実行
@@ -172,7 +174,10 @@ public class HomeVariableRodController : HomeVariableControllerBase
 			// サムネイル配置用アンカー
 			GameObject	ThumbObject						= new GameObject();
 			ThumbObject.AddComponent<tk2dSprite>();
-			ThumbObject.transform.parent				= MonsterFrameModel.ThumbAnchor.transform;
+			if (MonsterFrameModel != null)
+			{
+				ThumbObject.transform.parent			= MonsterFrameModel.ThumbAnchor.transform;
+			}
 			this.ViewObject.Add(new VariableObjectStatus());
 			this.ViewObject[this.ViewObject.Count-1].VariableObject		= FrameObj;
 			this.ViewObject[this.ViewObject.Count-1].RodFrameInfo	= MonsterFrameModel;
@@ -295,17 +300,23 @@ public class HomeVariableRodController : HomeVariableControllerBase
 						// creation.
 						_status.RodPanelBaseInfo.gameObject.SetActive(true);
 						_status.RodPanelSubInfo.gameObject.SetActive(false);
-						_status.VariableObject.transform.parent			= _status.RodPanelBaseInfo.RodThumbAnchor.transform;
-						_status.VariableObject.transform.localPosition	= Vector3.zero;
-						_status.VariableObject.transform.localScale		= Vector3.one;
+						if (_status.VariableObject != null)
+						{
+							_status.VariableObject.transform.parent			= _status.RodPanelBaseInfo.RodThumbAnchor.transform;
+							_status.VariableObject.transform.localPosition	= Vector3.zero;
+							_status.VariableObject.transform.localScale		= Vector3.one;
+						}
 					}
 					else
 					{
 						_status.RodPanelBaseInfo.gameObject.SetActive(false);
 						_status.RodPanelSubInfo.gameObject.SetActive(true);
-						_status.VariableObject.transform.parent			= _status.RodPanelSubInfo.RodThumbAnchor.transform;
-						_status.VariableObject.transform.localPosition	= Vector3.zero;
-						_status.VariableObject.transform.localScale		= Vector3.one;
+						if (_status.VariableObject != null)
+						{
+							_status.VariableObject.transform.parent			= _status.RodPanelSubInfo.RodThumbAnchor.transform;
+							_status.VariableObject.transform.localPosition	= Vector3.zero;
+							_status.VariableObject.transform.localScale		= Vector3.one;
+						}
 					}
 
 					// タッチイベントに引数追加
@@ -458,10 +469,13 @@ public class HomeVariableRodController : HomeVariableControllerBase
 						_panel.RankUpObject.SetActive(Active);
 					}
 					// フレームの情報を設定
-					SetElement(ViewObject[Anchor].RodFrameInfo.FrameElement, Status[i].BaseStatus.RodAttribute);
+					if (ViewObject[Anchor].RodFrameInfo != null)
+					{
+						SetElement(ViewObject[Anchor].RodFrameInfo.FrameElement, Status[i].BaseStatus.RodAttribute);
 
-					// 装備中オブジェクトを有効にするか判定
-					ViewObject[Anchor].RodFrameInfo.EquipObject.SetActive((Status[i].BaseStatus.RodMasterID == _UseID));
+						// 装備中オブジェクトを有効にするか判定
+						ViewObject[Anchor].RodFrameInfo.EquipObject.SetActive((Status[i].BaseStatus.RodMasterID == _UseID));
+					}
 				}
 			}
 		}
