@@ -215,7 +215,10 @@ public class HomeVariableShopController : HomeVariableControllerBase
 			ThumbObject.AddComponent<tk2dSprite>();
 			// The thumbnail sprite hangs on the unit frame's MonsterAnchor, so it needs a unit
 			// frame.
-			ThumbObject.transform.parent = A_FrameModel.MonsterAnchor.transform;
+			if (A_FrameModel != null)
+			{
+				ThumbObject.transform.parent = A_FrameModel.MonsterAnchor.transform;
+			}
 			ViewObj.transform.parent = AnchorList[i].transform;
 			ViewObj.transform.localScale = Vector3.one;
 			ViewObj.transform.localPosition = Vector3.zero;
@@ -263,6 +266,10 @@ public class HomeVariableShopController : HomeVariableControllerBase
 			if (AnchorPositionList[i].GetActive)
 			{
 				int anchorID = AnchorPositionList[i].AnchorID;
+				if (anchorID == -1)
+				{
+					continue;
+				}
 				VariableObjectStatus thumbStatus = ViewObject[anchorID];
 
 				if (ItemInfoArray[i].GraphicID != (int)ItemGraphicIdMasterID.ID.NONE)
