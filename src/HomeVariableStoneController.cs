@@ -113,6 +113,10 @@ public class HomeVariableStoneController : HomeVariableControllerBase
 			ViewObject.Add(new VariableObjectStatus());
 			ViewObject[ViewObject.Count - 1].VariableObject = plate;
 			ViewObject[ViewObject.Count - 1].StonePlateModel = model;
+			if (model == null)
+			{
+				continue;
+			}
 
 			model.Button.viewCamera = AbstractManager<WindowManager>.GetInstance().GetInnerCamera();
 			
@@ -147,6 +151,10 @@ public class HomeVariableStoneController : HomeVariableControllerBase
 				if (anchorID != -1)
 				{
 					HomeStonePlateModel modelData = ViewObject[anchorID].StonePlateModel;
+					if (modelData == null)
+					{
+						continue;
+					}
 					HomeInnerTransitionModel tModel = ViewObject[anchorID].TransModel[0];
 					
 					// Text is written only for positions inside pList; the sprite and argument
