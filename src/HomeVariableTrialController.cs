@@ -174,7 +174,7 @@ public class HomeVariableTrialController : HomeVariableControllerBase {
 	{
 		for(int i=0;i<AnchorPositionList.Count;i++){
 			int p = AnchorPositionList[i].AnchorID;
-			if(AnchorPositionList[i].GetActive){
+			if(AnchorPositionList[i].GetActive && p != -1){
 				VariableObjectStatus View = ViewObject[p];
 				View.TransModel[0].DownButtonSpecialArguments = new int[]{i};
 				View.TransModel[0].Button.enabled = true;
