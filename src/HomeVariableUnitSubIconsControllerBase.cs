@@ -220,7 +220,10 @@ public class HomeVariableUnitSubIconsControllerBase : HomeVariableControllerBase
 		
 		// The evolution badge is not reset when its flag is set, which avoids hiding it and then
 		// showing it again on every refresh.
-		if(!EvolutionEnableList[Items.MonsterListIndex])Model.Evolutionable.SetActive(false);
+		if((Items.DisplayFlag & DispEvolution) != DispEvolution){
+			EvolutionEnableList[Items.MonsterListIndex] = false;
+			Model.Evolutionable.SetActive(false);
+		}
 		
 		if(Items.MonsterStatus == null)return;
 		if((Items.DisplayFlag & DispTeam) == DispTeam)Model.Team.SetActive(true);
@@ -307,6 +310,8 @@ public class HomeVariableUnitSubIconsControllerBase : HomeVariableControllerBase
 		
 		
 		PlayerUnitAttackFrameModel Frame = ViewObject[Items.AnchorID].MonsterFrameModel;
+		// A slot whose frame failed to load has no frame to recolour.
+		if (Frame == null) return;
 		// The frame and decoration sprites are picked by attribute, which is used as an index into
 		// the name arrays.
 		Frame.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(Frame.UnitFrameSpriteNames[Items.MonsterStatus.baseStatus.Attribute]);
