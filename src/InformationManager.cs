@@ -252,7 +252,7 @@ public class InformationManager : AbstractManager<InformationManager>
 
     public List<NewsModelInfo> GetNewsModelInfoList(ViewInfoTab select_tab)
     {
-        if (NewsDictionary.ContainsKey(select_tab))
+        if (NewsDictionary != null && NewsDictionary.ContainsKey(select_tab))
         {
             return NewsDictionary[select_tab];
         }
@@ -262,7 +262,7 @@ public class InformationManager : AbstractManager<InformationManager>
 
     public bool GetLatestNewsFlag(ViewInfoTab tab)
     {
-        if (NewsDictionary.ContainsKey(tab))
+        if (NewsDictionary != null && NewsDictionary.ContainsKey(tab))
         {
             NewsModelInfo[] newsModel = NewsDictionary[tab].ToArray();
             for (int i = 0; i < newsModel.Length;i++ )
