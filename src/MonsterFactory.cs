@@ -150,7 +150,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 
 		bool loop = false;
 		// When CheckFileName returns no files, no load is started and loop stays false, so the
-		// coroutine completes on the same frame.
+		// coroutine completes on the next frame.
 		if(outFileName.Length > 0) {
 			loop = true;
 			AbstractManager<CacheLoadManager>.GetInstance().AssetBundleLoad(outType, outFileName,
@@ -162,6 +162,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 			yield return 0;
 		}
 
+		yield return 0;
 		// Clear this before calling Finish. WaitMonsterThumbnailAssetLoad polls this field, so
 		// leaving it set would keep every waiter spinning.
 		ThumbnailLoadCoroutine = null;
@@ -258,7 +259,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 		// sure the shared thumbnail bundle is present, and fetch it if CheckFileName reports it
 		// missing.
 		if(type != AssetType.Thumbnail) StartCoroutine(GetMonsterDataCoroutine(MonsterGraphicID, type, SetObj, Finish));
-		else if(ThumbnailLoadCoroutine == null) {
+		else {
 			string FileName = AbstractManager<DirectoryManager>.GetInstance().MonsterThumbnailDirectoryPath 
 				+ AbstractManager<CacheLoadManager>.GetInstance().GetFileName((int)type, ThumbnailPrefabName) + ".unity3d";
 			if(!AbstractManager<CacheLoadManager>.GetInstance().CheckFileName(new DownloadAssetCollection(
@@ -604,7 +605,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 		// request while the first is still loading waits until the ID appears in ThumbnailCache.
 		// The thumbnail path always caches something, at least the placeholder, so that wait ends.
 		if(!LoadThumbnailID.Contains(MonsterGraphicID) || ThumbnailCache.ContainsKey(MonsterGraphicID)) {
-			// IDs are never removed from this list, so it records every ID requested since Awake.
+			// IDs stay in this list until ThumbNailDestroy clears it.
 			if(!LoadThumbnailID.Contains(MonsterGraphicID)) LoadThumbnailID.Add(MonsterGraphicID);
 			StartCoroutine(CreateThumbnailCoroutine(MonsterGraphicID, SetObj, Finish));
 		}
@@ -723,6 +724,7 @@ public class MonsterFactory : AbstractManager<MonsterFactory> {
 			}
 			ThumbnailCache.Clear();
 		}
+		if(LoadThumbnailID != null) LoadThumbnailID.Clear();
 	}
 	/// <summary>
 	/// カード生成
