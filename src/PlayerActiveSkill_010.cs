@@ -59,8 +59,23 @@ public class PlayerActiveSkill_010 : PlayerActiveSkillBase
 		//回復できる状態異常種類
 		StagePlayerMonsterManager.HealthStatusKind healthKind = StagePlayerMonsterManager.GetInstance().ConvertStoneTypeToPlayerHealthStatus( (DropFactory.StoneType)stone_type );
 
-		// Only the caster is cured here, even for paralysis, although the enable check looked at
-		// every monster.
+		// Paralysis is cured across the whole party, matching the enable check. Other ailments
+		// are cured only on the caster.
+		if( healthKind == StagePlayerMonsterManager.HealthStatusKind.Paralyze ){
+			//麻痺のみ全体
+			Handler fin = Finish;
+			for( int i = 0; i < StagePlayerMonsterManager.GetInstance().GetPlayerMonstersCount(); i++ ){
+				StagePlayerMonsterManager.MonsterStatus pStat = StagePlayerMonsterManager.GetInstance().GetPlayerMonster(i);
+				if( pStat.HealthStatusCheck( healthKind ) ){
+					ret |= pStat.HealthStatusRecover( healthKind, asd.effName, fin );
+					fin = delegate {};
+				}
+			}
+			if( ret ){
+				return ret;
+			}
+		}
+
 		StagePlayerMonsterManager.MonsterStatus mStat = StagePlayerMonsterManager.GetInstance().GetPlayerMonster(unitIdx);
 
 		ret = mStat.HealthStatusRecover( healthKind, asd.effName, Finish );
