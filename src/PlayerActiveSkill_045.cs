@@ -51,15 +51,18 @@ public class PlayerActiveSkill_045 : PlayerActiveSkillBase
 
         List<int> targetList1 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr1);
         List<int> targetList2 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr2);
+        // Finish runs once, after every swap that runs has ended.
+        int rest = (targetList1.Count > 0 ? 1 : 0) + (targetList2.Count > 0 ? 1 : 0);
+        Handler fin = delegate { if (--rest == 0) Finish(); };
         if (targetList1.Count > 0)
         {
             // Each swap runs only when its source has tiles. The result is true if either swap
             // ran.
-            bResult |= SkillExecutorManager.GetInstance().ChangeDropAttr_ExecSkill(targetList1, e_attr3, asd.effName, Finish);
+            bResult |= SkillExecutorManager.GetInstance().ChangeDropAttr_ExecSkill(targetList1, e_attr3, asd.effName, fin);
         }
         if (targetList2.Count > 0)
         {
-            bResult |= SkillExecutorManager.GetInstance().ChangeDropAttr_ExecSkill(targetList2, e_attr4, asd.effName, Finish);
+            bResult |= SkillExecutorManager.GetInstance().ChangeDropAttr_ExecSkill(targetList2, e_attr4, asd.effName, fin);
         }
         return bResult;
     }
