@@ -907,7 +907,9 @@ public class PlayerController : MonoBehaviour {
 		// This assumes the heroine model has loaded. A stop request before the load completes
 		// would dereference YorihimeInfo while it is null.
 		YorihimeInfo.YorihimeAnima.speed = 0.0f;
-		YorihimeInfo.RodAnima.speed = 0.0f;
+		if( YorihimeInfo.RodAnima != null ) {
+			YorihimeInfo.RodAnima.speed = 0.0f;
+		}
 		if(m_FeverEnableBar != null)
 		{
 			ParticleSystem	part = m_FeverEnableBar.GetComponent<ParticleSystem>();
@@ -938,7 +940,9 @@ public class PlayerController : MonoBehaviour {
 	private void AnimationStopClear()
 	{
 		YorihimeInfo.YorihimeAnima.speed = 1.0f;
-		YorihimeInfo.RodAnima.speed = 1.0f;
+		if( YorihimeInfo.RodAnima != null ) {
+			YorihimeInfo.RodAnima.speed = 1.0f;
+		}
 		if(m_FeverEnableBar != null)
 		{
 			ParticleSystem	part = m_FeverEnableBar.GetComponent<ParticleSystem>();
