@@ -83,8 +83,8 @@ public class PlayerEXPTable : MonoBehaviour {
 	 * @return Rank(引数)まで上げるのに必要な経験値
 	 */
 	public int GetAllEXP(int Rank){
-		// Also returns 0 at the top rank, even though that rank has a NeedExp.
-		if(MaxRank <= Rank){
+		// Returns 0 beyond the top rank; the top rank itself returns its NeedExp.
+		if(MaxRank < Rank){
 			return 0;
 		}
 		if(Table.ContainsKey(Rank)){
