@@ -1492,6 +1492,8 @@ public class PlayerInfoManager : AbstractManager<PlayerInfoManager>
             {
                 UnitMonsterInfo[] units = MyTeam[i].MyBoxInfo;
 
+                bool failed = false;
+
                 // Each pass rebuilds the post and resends it; only a successful reply, a "None"
                 // result from the error dialog, or an unchanged team leaves this loop.
                 while (true)
@@ -1565,6 +1567,7 @@ public class PlayerInfoManager : AbstractManager<PlayerInfoManager>
                             }
                             else if (retry == ErrorExecute.None)
                             {
+                                failed = true;
                                 break;
                             }
                             else
@@ -1583,17 +1586,20 @@ public class PlayerInfoManager : AbstractManager<PlayerInfoManager>
                     }
                 }
 
-                // Marking units as fixed runs even when the error dialog returned None, so a
-                // failed upload is still treated as saved locally.
+                // Marking units as fixed is skipped when the error dialog returned None, so a
+                // failed upload is sent again by a later call.
                 for (int j = 0; j < units.Length; ++j)
                 {
-                    if (units[j].ChangeUnit())
+                    if (!failed && units[j].ChangeUnit())
                     {
                         units[j].Fixed();
                     }
                 }
 
-                MyTeam[i].RodFixed();
+                if (!failed)
+                {
+                    MyTeam[i].RodFixed();
+                }
             }
 
             AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
