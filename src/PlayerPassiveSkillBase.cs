@@ -133,7 +133,7 @@ public abstract class PlayerPassiveSkillBase {
 		// A negative count here throws when the array is created.
 		int[] Conditions = new int[mIntegerArgs[i]]; i++;							//可変個数分の件数
 		for( int k = 0 ; k < Conditions.Length ; k ++ ){
-			Conditions[k] = mIntegerArgs[i+2];
+			Conditions[k] = mIntegerArgs[i];
 			i++;																	//残りの可変個数分の件数
 		}
 	}
