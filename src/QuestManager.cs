@@ -1201,10 +1201,10 @@ public class QuestManager : AbstractManager<QuestManager>
                     }
                 }
                 
-                if (Value != null)
+                if (Value != null && Value.MergeUserQuestProgresses != null)
                 {
-                    // This loop assumes MergeUserQuestProgresses is non-null whenever a main quest
-                    // result arrives. Lines 1059 to 1079 check for null, but this loop does not.
+                    // This loop runs only when a main quest result carries a progress list, matching
+                    // the null check made when progress is applied above.
                     for (int i = 0; i < Value.MergeUserQuestProgresses.Length; i++)
                     {
                         var progress = Value.MergeUserQuestProgresses[i];
