@@ -69,9 +69,8 @@ public class QuestProgressClearList
         m_ranking_type = p.RankingType;
         m_xxx_ranking_quest_term_masters_id = p.XxxRankingQuestTermMastersId;
         m_aggregate_type = p.AggregateType;
-        // This reads the property of the object being built, not of p, so at this point it copies
-        // the field's default of 0.
-        m_lastest_clear__daily_ranking_quest_stage_masters_id = LastestClearDailyRankingQuestStageMastersId;
+        // This copies the last cleared ranking stage from p.
+        m_lastest_clear__daily_ranking_quest_stage_masters_id = p.LastestClearXxxRankingQuestStageMastersId;
         stage_information_ssv = p.StageInformationSsv;
     }
 
