@@ -284,6 +284,9 @@ public class RankingManager : AbstractManager<RankingManager>
         RankingGetListPost post = new RankingGetListPost();
         RankingGetListReceived received = null;
         int error = 0;
+        if (type == 0) type = mNowRankingType;
+        if (disp == 0) disp = mNowDispMode;
+        if (term == 0) term = mNoeSelectTerm;
         mNowDispMode = disp;
         mNowRankingType = type;
         mNoeSelectTerm = term;
@@ -499,11 +502,11 @@ public class RankingManager : AbstractManager<RankingManager>
                     history.MyPoint = received.MergeRankingBannerInfo[i].MyAquirePoint;
 
                     // The key is type*10+term, so daily term 2 becomes 12 and event term 3 becomes
-                    // 23; a term of 10 or more would collide with another type. Add throws if the
-                    // key is already present, for example when history is fetched twice without
+                    // 23; a term of 10 or more would collide with another type. An entry already
+                    // present is replaced, for example when history is fetched twice without
                     // Initialize.
                     int key = history.Type * 10 + history.Term;
-                    mRankingHistoryDict.Add(key, history);
+                    mRankingHistoryDict[key] = history;
                 }
             }
         }
