@@ -56,14 +56,14 @@ public class RodBoxManager : AbstractManager<RodBoxManager>{
             // If a user rod number repeats, the first entry is kept and later ones are ignored.
             if (!PossessionRodDict.ContainsKey(RodInfo[i].UserRodsNumber))
             {
-                // A master id missing from AllRodDict still adds the rod, but with a null
-                // RodStatus. The sort then fails when it reads BaseStatus.
+                // A master id missing from AllRodDict is not added to the owned rods, but its
+                // number still counts toward MaxCount.
                 RodBoxInfo status = null;
                 if (AllRodDict.ContainsKey(RodInfo[i].RodMastersId))
                 {
                     status = AllRodDict[RodInfo[i].RodMastersId];
+                    PossessionRodDict.Add(RodInfo[i].UserRodsNumber, new RodBoxStatus(RodInfo[i].UserRodsNumber, status));
                 }
-                PossessionRodDict.Add(RodInfo[i].UserRodsNumber, new RodBoxStatus(RodInfo[i].UserRodsNumber, status));
                 if(MaxCount < RodInfo[i].UserRodsNumber)
                 {
                     MaxCount = RodInfo[i].UserRodsNumber;
@@ -243,7 +243,7 @@ public class RodBoxManager : AbstractManager<RodBoxManager>{
                                     BeforeID = Num_Dict[0][0].RodMasterID;
                                 }
 
-                                // The stage 0 rod links forward to one rod per extend number
+                                // The stage 0 rod links forward to one rod per present extend number
                                 // 1..MaxNum. It prefers that number's stage 1 rod and otherwise
                                 // uses the first rod listed. With numbers 0..2, a base rod gets
                                 // two next ids.
@@ -251,6 +251,10 @@ public class RodBoxManager : AbstractManager<RodBoxManager>{
                                 {
                                     for(int j = 1; j <= MaxNum; j++)
                                     {
+                                        if (!Num_Dict.ContainsKey(j))
+                                        {
+                                            continue;
+                                        }
                                         int Work = Num_Dict[j][0].RodMasterID;
                                         for(int x = 0; x < Num_Dict[j].Count; x++)
                                         {
