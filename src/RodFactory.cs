@@ -345,7 +345,10 @@ public class RodFactory : AbstractManager<RodFactory>
                 obj = Resources.Load(RodModelPath + RodModelName + DummyID) as GameObject;
             }
 
-            RodGraphicObjectDict.Add(GraphicID, obj);
+            if (!RodGraphicObjectDict.ContainsKey(GraphicID))
+            {
+                RodGraphicObjectDict.Add(GraphicID, obj);
+            }
         }
 
         RodInfoModel MonsterCardModel = RodGraphicObjectDict[GraphicID].GetComponent<RodInfoModel>();
