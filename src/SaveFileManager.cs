@@ -586,11 +586,14 @@ public class SaveFileManager : AbstractManager<SaveFileManager>
 
 	public void LoadOptionSettingsSaveFile()
 	{
+		SaveiFileOptionModel saveFileData = null;
 		if (FileManager.Exists(SaveFileOptionName))
 		{
-			SaveiFileOptionModel saveFileData = null;
-			// No null check here, so a file that reads as null throws on the next line.
+			// A file that reads as null falls through to the defaults below.
 			SerializeHelper.n_Load(out saveFileData, SaveFileOptionName);
+		}
+		if (saveFileData != null)
+		{
 			SoundManager.GetInstance().SetSoundEnable(saveFileData.SoundEnabled);
 			PlayerInfoManager.GetInstance().OnPushNotice = Convert.ToBoolean(saveFileData.PushNotice);
 			NewGameManager.GetInstance().EffectEnabled = Convert.ToBoolean(saveFileData.EffectEnabled);
@@ -599,7 +602,7 @@ public class SaveFileManager : AbstractManager<SaveFileManager>
 		}
 		else
 		{
-			// Defaults when no option file exists: sound, push notices and effects on, and the
+			// Defaults when no option file exists or it reads as null: sound, push notices and effects on, and the
 			// reduced frame-rate mode off.
 			SoundManager.GetInstance().SetSoundEnable(1);
 			PlayerInfoManager.GetInstance().OnPushNotice = true;
