@@ -129,7 +129,7 @@ public class ScrollTouchStatus
 		}
 
 		// スクロール位置がすでに最大値を超えていたら、スクロール位置を最大高さまで下げて更新する
-		if (MoveRoot.transform.position.y > MaxPosition.y)
+		if (GetMoveRootPosition().y > MaxPosition.y)
 		{
 			SetMoveRootPosition(MaxPosition);
 		}
