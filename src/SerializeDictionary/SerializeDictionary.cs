@@ -84,11 +84,11 @@ namespace SerializeDictionary
 		}
 		
 		/// <summary>
-		/// If the table was never built, list becomes empty.
+		/// If the table was never built, it is first built from list.
 		/// </summary>
 		public void Apply()
 		{
-			list = ConvertDictionaryToList( table );
+			list = ConvertDictionaryToList( GetTable() );
 		}
 		
 		private static Dictionary<TKey, TValue> ConvertListToDictionary( List<TPair> list )
