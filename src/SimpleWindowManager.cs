@@ -18,6 +18,10 @@ public class SimpleWindowManager : AbstractManager<SimpleWindowManager>
     /// handlers.
     /// </summary>
     private int ReturnValue;
+    /// <summary>
+    /// Counts button-window opens so that only the latest waiting coroutine reports a press.
+    /// </summary>
+    private int openCount;
 
     public enum ButtonType
     {
@@ -186,8 +190,9 @@ public class SimpleWindowManager : AbstractManager<SimpleWindowManager>
         simpleWindowController.DoubleButtonRoot.SetActive(type == ButtonType.Yes_No);
         simpleWindowController.DoubleButtonRoot_NoYes.SetActive(type == ButtonType.No_Yes);
 
-        // Each call starts a new waiting coroutine. Two opens without a press leave two waiters,
-        // and both fire on the next press.
+        // Each call starts a new waiting coroutine. An earlier waiter ends without firing once a
+        // newer window is opened.
+        openCount++;
         StartCoroutine(SimpleWindowOpenCoroutine(Finish));
     }
 
@@ -219,11 +224,15 @@ public class SimpleWindowManager : AbstractManager<SimpleWindowManager>
     /// </summary>
     private IEnumerator SimpleWindowOpenCoroutine(HandlerINT Finish)
     {
-        while (ReturnValue == -1)
+        int id = openCount;
+        while (ReturnValue == -1 && id == openCount)
         {
             yield return 0;
         }
-        Finish(ReturnValue);
+        if (id == openCount)
+        {
+            Finish(ReturnValue);
+        }
     }
 
     /// <summary>
