@@ -637,6 +637,7 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 		// スキルの実行
 
 		if( bSimulation ) {
+			Finish();
 		}
 		else {
 			StartCoroutine(_ChangeDropAttr_ExecSkillCoroutine(changeDropsList, -1, effName, Finish));
@@ -1462,13 +1463,16 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 			// スキルの実行
 
 			if( bSimulation ) {
-				// The count is always sent as 1, whatever the count argument says. Finish is
-				// reached only when the enemy is alive.
+				// The count is always sent as 1, whatever the count argument says. For a dead
+				// enemy Finish is called straight away.
 				EnemyUnitAttacksPlayer_SimulationSkill(enemy, atkPow, attr, 1, Finish);
 			}
 			else {
 				StartCoroutine(EnemyUnitAttacksPlayer_ExecSkillCoroutine(enemy, atkPow, attr, 1, effName, Finish));
 			}
+		}
+		else {
+			Finish();
 		}
 
 		return bRet;
