@@ -565,11 +565,13 @@ public class SoundManager : AbstractManager<SoundManager>
         {
             // While muted, only the stored level changes, and it takes effect on unmute.
             playInfo.vol = volume;
+            playInfo.volSet = true;
         }
         else
         {
             SdLibAPI.SdSoundSystem_SoundCtrl_SetVolume(soundID, volume, 0);
             playInfo.vol = volume;
+            playInfo.volSet = true;
         }
     }
     /// <summary>
