@@ -743,6 +743,7 @@ public partial class StageAttackController : MonoBehaviour
 						// 最後まで選択したら、思考状態に変更
 						autoTouchInfo = null;	// 思考中は必ずnullにして保持させない
 						autoTouchList.Clear();	autoTouchList = null;
+						bThinking = true;
 						bNotTouched = true;
 					}
 				} else {
