@@ -206,11 +206,11 @@ public class StageAttackController_Autoplay {
 		MonsterSize enemySize = MonsterSize.Normal;
 		int tryCountL = 0, tryCount = 0;
 		bool retryFlag = true;
-		while (retryFlag) {
+		while (retryFlag && checkEnemyList.Count > 0) {
 			if (targetEnemy == null) {
 				targetEnemy = SelectOneEnemy(checkEnemyList);
-				// SelectOneEnemy indexes element 0, so it needs at least one live enemy. With zero
-				// enemies it throws.
+				// SelectOneEnemy indexes element 0, so it needs at least one live enemy; the loop
+				// runs only while the list holds one.
 				enemySize = targetEnemy.GetMapSize();
 
 				switch (enemySize) {
@@ -278,6 +278,7 @@ public class StageAttackController_Autoplay {
 			}
 
 			touchInfo = new AutiplayTouchInfo(touchType, touchId);
+			touchList.Clear();
 			touchList.Add(touchInfo);
 
 			StageEnemyStatus eStatus = targetEnemy.sStatus;
