@@ -1751,6 +1751,7 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
         else
         {
             PlayerDamegeEnd = false;
+            PlayerDamageDisp = damage;
             StartCoroutine(PlayerDamegeCountCoroutine(PlayerDamagePosition, damage));
         }
     }
@@ -1772,8 +1773,13 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
             yield return 0;
         }
         // One more frame is waited after the end flag before the counter is hidden and the total
-        // is reset.
+        // is reset, unless a new display has started during that frame.
         yield return 0;
+
+        if (!PlayerDamegeEnd)
+        {
+            yield break;
+        }
 
         PlayerDamageCount.SetActive(false);
         PlayerDamageDisp = 0;
