@@ -219,7 +219,7 @@ public class StageDropSimulationManager : AbstractManager<StageDropSimulationMan
 		DropFactory.StoneType tType = DropFactory.StoneType.Normal;
 
 		if (0 <= li && li < DropMapSimulator.GetLength(0) && 0 <= la && la < DropMapSimulator.GetLength(1))  //y,x좌표
-			tType = DropFactory.StoneType.Normal; //드랍 리턴
+			tType = DropMapSimulator[li, la].StoneType; //드랍 리턴
 
 		return tType;
 	}
