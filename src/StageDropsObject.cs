@@ -61,6 +61,9 @@ public class StageDropsObject
 	//出現アニメーション強制終了用フラグ
 	private bool CoroutineAnimationEnd = false;
 
+	//出現・破壊アニメーション再生中フラグ
+	private bool ScaleAnimationPlaying = false;
+
 	//三個消えたときの消滅用フラグ
 	private bool DropAnimationEnd = false;
 
@@ -577,8 +580,8 @@ public class StageDropsObject
             }
             else
             {
-                // A later move aims at the next cell's position, one lane index higher.
-                NextPos = AbstractManager<DropFactory>.GetInstance().GetPosition(StartLine, StartLane + 1);
+                // A later move aims at the next cell's position, one lane index along the drop direction.
+                NextPos = AbstractManager<DropFactory>.GetInstance().GetPosition(StartLine, AbstractManager<NewGameManager>.GetInstance().DOWNANGLERIGHT ? StartLane - 1 : StartLane + 1);
             }
         }
         else
@@ -625,7 +628,7 @@ public class StageDropsObject
 						D_pos = AbstractManager<DropFactory>.GetInstance().GetPosition(StartLine, StartLane);
 						if (StartLane != Lane)
 						{
-							NextPos = AbstractManager<DropFactory>.GetInstance().GetPosition(StartLine, StartLane + 1);
+							NextPos = AbstractManager<DropFactory>.GetInstance().GetPosition(StartLine, StartLane - 1);
 						}
                         //早送り対応
                         SetDropPosition(D_pos);
@@ -695,16 +698,18 @@ public class StageDropsObject
 	////ドロップ開始
 	public void StartBornAnimation(int count, Handler Finish)
     {
-        if (PlayingAnimation)
+        if (ScaleAnimationPlaying)
         {
             CoroutineAnimationEnd = true;
         }
 
         PlayingAnimation = true;
+        ScaleAnimationPlaying = true;
 
         Model.StartCoroutine(AppearCoroutine(count, 
 			() =>
 			{
+				ScaleAnimationPlaying = false;
 				Finish();
 				PlayingAnimation = false;
 			}
@@ -770,15 +775,17 @@ public class StageDropsObject
     //ドロップ破壊
     public void StartDeleteAnimation(int count, Handler Finish)
     {
-        if (PlayingAnimation)
+        if (ScaleAnimationPlaying)
         {
             CoroutineAnimationEnd = true;
         }
 
         PlayingAnimation = true;
+        ScaleAnimationPlaying = true;
         Model.StartCoroutine(BreakCoroutine(count, 
 			() =>
 			{
+				ScaleAnimationPlaying = false;
 				Finish();
 				PlayingAnimation = false;
 			}
