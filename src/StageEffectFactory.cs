@@ -403,8 +403,8 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			case EffectName.BombSkill_ExplosionDark:		copyObj = this.BombEffectModel.Effect_BombDark[0];					break;
 		}
 
-		// The loop flag is cleared only when a prefab was found; with a null prefab the wait below
-		// never ends and Finish is never called.
+		// The loop flag is cleared whether or not a prefab was found; with a null prefab Finish
+		// receives null.
 		if (copyObj != null)
 		{
 			obj = Instantiate(copyObj) as GameObject;
@@ -412,9 +412,8 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 			{
 				SoundManager.GetInstance().StartupSoundTriggers(obj);
 			}
-
-			loop = false;
 		}
+		loop = false;
 
 		while (loop)
 		{
@@ -582,8 +581,10 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 		{
 			// Null IDs and names already cached are skipped; this also prevents a duplicate-key
 			// exception from Add when IDs holds the same name twice.
-			if ((IDs[i] != null) && (this.SkillEffectObjectDict.ContainsKey(IDs[i]) == false))
+			if ((IDs[i] != null) && (this.SkillEffectObjectDict.ContainsKey(IDs[i]) == false)
+				&& (this.SkillEffectNowLoadingList.Contains(IDs[i]) == false))
 			{
+				this.SkillEffectNowLoadingList.Add(IDs[i]);
 				string url = FileManager.GetCachePath() + FileList[i].FilePathName;
 				string objName = IDs[i];
 				GameObject Obj = null;
@@ -611,6 +612,7 @@ public class StageEffectFactory : AbstractManager<StageEffectFactory>
 				}
 
 				SkillEffectObjectDict.Add(IDs[i], Obj);
+				this.SkillEffectNowLoadingList.Remove(IDs[i]);
 			}
 		}
 
