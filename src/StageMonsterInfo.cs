@@ -86,6 +86,7 @@ public class StageMonsterInfo
     /// </summary>
     private Coroutine ColorCoroutine;
     private Coroutine FlushCoroutine;
+    private Handler FlushFinish;
     private Material m1;
     private Material m2;
     /// <summary>
@@ -296,12 +297,14 @@ public class StageMonsterInfo
         }
         if (FlushCoroutine!=null)
         {
-            controller.StopCoroutine(FlushCoroutine);
+            StopFlush();
         }
+        FlushFinish = Finish;
         FlushCoroutine = controller.StartCoroutine(MonsterColorChengeCoroutine(12, 12, delegate()
         {
         }, delegate()
         {
+            FlushFinish = null;
             Finish();
         }));
     }
@@ -317,13 +320,15 @@ public class StageMonsterInfo
         }
         if (FlushCoroutine != null)
         {
-            controller.StopCoroutine(FlushCoroutine);
+            StopFlush();
         }
         // A peak of 1 frame flashes at once, then fades over 15 frames.
+        FlushFinish = Finish;
         FlushCoroutine = controller.StartCoroutine(MonsterColorChengeCoroutine(1, 15, delegate()
         {
         }, delegate()
         {
+            FlushFinish = null;
             Finish();
         }));
     }
@@ -340,20 +345,35 @@ public class StageMonsterInfo
         }
         if (FlushCoroutine != null)
         {
-            controller.StopCoroutine(FlushCoroutine);
+            StopFlush();
         }
         // The jump starts with the flash, not after it.
         controller.StartMonsterJumpMotion();
+        FlushFinish = Finish;
         FlushCoroutine = controller.StartCoroutine(MonsterColorChengeCoroutine(1, 15, delegate()
         {
         }, delegate()
         {
+            FlushFinish = null;
             Finish();
         }));
     }
     public void JumpAnimation()
     {
         controller.StartMonsterJumpMotion();
+    }
+    /// <summary>
+    /// 光らせ中のアニメーションを止め、待っている終了処理を呼ぶ
+    /// </summary>
+    private void StopFlush()
+    {
+        controller.StopCoroutine(FlushCoroutine);
+        Handler prev = FlushFinish;
+        FlushFinish = null;
+        if (prev != null)
+        {
+            prev();
+        }
     }
     /// <summary>
     /// ボタンを押したときイベント
