@@ -22,8 +22,7 @@ public class TextureAnimation : MonoBehaviour
 				string name = x.name;
 				// Renderer.materials returns instanced copies whose names end in " (Instance)", so
 				// the suffix is appended to match them.
-				if (name.Contains(m_FaceData.MaterialName) && name.Contains(" (Instance)")) m_FaceData.MaterialName += " (Instance)";
-				return m_FaceData.MaterialName == name;
+				return (m_FaceData.MaterialName == name) || (m_FaceData.MaterialName + " (Instance)" == name);
 			});
 		}
 	}
