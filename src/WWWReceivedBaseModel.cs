@@ -314,7 +314,7 @@ public abstract class WWWReceivedBaseModel : IWWWModel
 	
 	public static DateTime GetDateTime(IDictionary pair, string key)
 	{
-		if (pair.Contains(key))
+		if (pair.Contains(key) && pair[key] != null)
 		{
 			DateTime dt;
 			string str = pair[key].ToString();
