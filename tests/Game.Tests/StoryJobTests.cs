@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using PlayerStandIn;
 using UnityEngine.StandIn;
 using Xunit;
@@ -101,6 +102,15 @@ public class StoryJobTests
 			host.Do("tap AdventureTouch");
 			Assert.True(over);
 			Assert.DoesNotContain("AdventureText", host.Show());
+
+			// A line whose 9-character '^' tag ends it is revealed to its end and finishes.
+			AdventureController ctrl = (AdventureController)UnityEngine.Object.FindObjectOfType(typeof(AdventureController));
+			bool lineDone = false;
+			adv.StartAdventureCoroutine((System.Collections.IEnumerator)typeof(AdventureController)
+				.GetMethod("ShowNormalTextCoroutine", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(ctrl, new object[] { "大物だ^cffcc00f", 0, false, (Handler)(() => lineDone = true) }));
+			host.RunIdle();
+			Assert.True(lineDone, string.Join("\n", Engine.Errors));
 			Assert.Empty(Engine.Errors);
 		}
 		finally
