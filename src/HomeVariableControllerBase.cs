@@ -915,7 +915,7 @@ public class HomeVariableControllerBase {
                     ObjectStatus = ViewObject[Info.AnchorID];
 
                     //オブジェクトのアンカーが存在する場合は以下の処理を行う
-                    if (ObjectStatus.MonsterFrameModel.MonsterAnchor != null)
+                    if (ObjectStatus.MonsterFrameModel != null && ObjectStatus.MonsterFrameModel.MonsterAnchor != null)
                     {
                         //オブジェクトのサムネイルが存在する場合と、新規登録する場合で処理を分ける
 
