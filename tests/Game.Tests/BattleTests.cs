@@ -198,5 +198,13 @@ public class BattleTests
 		}
 		Assert.Equal(water0, board.FindStone(1, 3));
 		Assert.Equal(water1, board.FindStone(1, 4));
+
+		// A stone broken while it still slides to its new cell goes with its break animation.
+		board.StoneObjDelete(water1);
+		StageDropsObject sliding = board.GetDropStatus(water0);
+		Assert.True(Engine.RunUntil(() => sliding.AnimationCheck(), 200));
+		board.DeleteStone(water0);
+		Assert.True(Engine.RunUntil(() => !board.DropAnimationCheck(), 2000));
+		Assert.Null(sliding.Drop);
 	}
 }
