@@ -45,13 +45,19 @@ public class HomeGatyaRareViewController : HomeViewControllerBase
 			int drawSpendValue = AbstractManager<GatyaManager>.GetInstance().GetDrawSpendValue(true);
 			this.ViewModels[i].usedCoin[1].SetCoinText(drawSpendValue.ToString());
 			this.ViewModels[i].usedCoin[2].SetCoinText(drawGachaMaster.CompensationSpendValue.ToString());
-			// The limited button is only ever disabled here and never turned back on in this
-			// method.
+			// The limited button is disabled and covered by its filter while a compensation draw
+			// is not allowed, and turned back on when it is.
 			if (!this.manager.CanDrawCompensation())
 			{
 				this.ViewModels[i].LimitedGachaButton.enabled = false;
 				this.ViewModels[i].LimitButtonEffect.SetActive(false);
 				this.ViewModels[i].LimitButtonFilter.SetActive(true);
+			}
+			else
+			{
+				this.ViewModels[i].LimitedGachaButton.enabled = true;
+				this.ViewModels[i].LimitButtonEffect.SetActive(true);
+				this.ViewModels[i].LimitButtonFilter.SetActive(false);
 			}
 			for (int j = 0; j < this.ViewModels[i].PossessionText.Length; j++)
 			{
