@@ -396,6 +396,8 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
                         loop3 = false;
                     }, delegate ()
                     {
+                        min_gra = null;
+                        loop3 = false;
                     });
                     while (loop3) { yield return 0; }
 
