@@ -106,8 +106,10 @@ public class HomeGatyaDetailVariableController : HomeVariableControllerBase
 
 			//ユニットフレーム作成--------------
 			CreateUnitEnd = true;
+			Unit = null;
+			MonsterFrameModel = null;
 			// The second handler lowers the flag without a frame, so a failed creation still ends
-			// the wait and Unit keeps the previous row's value or null.
+			// the wait and Unit stays null for this row.
 			AbstractManager<MonsterFactory>.GetInstance().CreatePlayerFrame(true,new HandlerObject(delegate(GameObject b)
 			{
 				Unit = b;
