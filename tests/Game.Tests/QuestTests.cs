@@ -71,7 +71,9 @@ public class QuestTests
 			int stamina = Get<PlayerInfoManager>().MyStamina;
 			Run(host, "tap Quest", "tap World1");
 			Assert.Contains("text WorldName: Seaside", host.Show());
-			Run(host, "tap Area", "tap Difficulty", "tap Rank1");
+			Run(host, "tap Area", "tap Difficulty");
+			Assert.Contains("button Home", host.Show());	// the difficulty popup keeps the bars of the screen under it
+			Run(host, "tap Rank1");
 			string stages = host.Show();
 			Assert.Contains("text AreaName: Shallows", stages);
 			Assert.Contains("text StageName: Stage 1-1", stages);
