@@ -80,6 +80,8 @@ public class StartTests
 
 			// The start run again: a new server from the players' state, the same data folder.
 			host.Server.Stop();
+			// An option file that cannot be read (left empty) gives the default options.
+			File.WriteAllText(Path.Combine(FileManager.GetSandboxRootPath(), "c2.dat"), "");
 			host = new Host(Engine.DataRoot, 0, Server(Engine.DataRoot)) { Out = output };
 			host.Boot();
 			Run(host, "tap Start");
