@@ -343,7 +343,7 @@ public class APIManager : AbstractManager<APIManager> {
 			bar.DeComplieTextClose();
 			Finish();
 		} else {
-			if ( error_code == 20004 ) {
+			if ( error_code == ClientCodeDefine.DOWNLOAD_STORAGE_OVER ) {
 				AbstractManager<DialogMessageManager>.GetInstance().Message_DownloadStorageOver(
 					//Okボタン
 					delegate () {

@@ -271,7 +271,7 @@ public class HomeCommand10 : HomeCommandBase
 					}
 					AbstractManager<QuestManager>.GetInstance().SetNowDugeonType(QuestManager.WorldType.Event);
 					loop = true;
-					this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, 5, -1, null, true, delegate
+					this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, (int)HomeFactory.HomeDispID.Quest0105, -1, null, true, delegate
 					{
 						loop = false;
 					});
@@ -282,7 +282,7 @@ public class HomeCommand10 : HomeCommandBase
 					if (AbstractManager<QuestManager>.GetInstance().OpenNowEventAreaCheck())
 					{
 						loop = true;
-						this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, 6, -1, null, false, delegate
+						this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, (int)HomeFactory.HomeDispID.Quest0106, -1, null, false, delegate
 						{
 							loop = false;
 						});

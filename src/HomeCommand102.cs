@@ -170,7 +170,7 @@ public class HomeCommand102 : HomeCommandBase
 			else
 			{
 				loop = true;
-				this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, 5, -1, null, false, new Handler(() =>
+				this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, (int)HomeFactory.HomeDispID.Quest0105, -1, null, false, new Handler(() =>
 				{
 					loop = false;
 					return;
@@ -180,7 +180,7 @@ public class HomeCommand102 : HomeCommandBase
 					yield return 0;
 				}
 				loop = true;
-				this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, 6, -1, null, false, new Handler(() =>
+				this.commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Quest, (int)HomeFactory.HomeDispID.Quest0106, -1, null, false, new Handler(() =>
 				{
 					loop = false;
 					return;

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Fades out, rebuilds the team screen, runs team command 0x16 behind the fade, then fades in.
+/// Fades out, rebuilds the team screen, runs the team's BUTTON_SALE_MODE_CHANGE behind the fade, then fades in.
 /// </summary>
 public class HomeCommand111 : HomeCommandBase
 {
@@ -57,7 +57,7 @@ public class HomeCommand111 : HomeCommandBase
 		}
 		// wait is not set true again here, so this loop falls through without waiting for the
 		// command's callback.
-		AbstractManager<HomeInnerScreenManager>.GetInstance().CommandExec(HomeFactory.HomeScreenType.Team, 1, 0x16, null, null, new Handler(() =>
+		AbstractManager<HomeInnerScreenManager>.GetInstance().CommandExec(HomeFactory.HomeScreenType.Team, 1, (int)HomeCommandFactory.HomeCommandType.BUTTON_SALE_MODE_CHANGE, null, null, new Handler(() =>
 		{
 			wait = false;
 			return;

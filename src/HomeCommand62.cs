@@ -139,7 +139,7 @@ public class HomeCommand62 : HomeCommandBase
 					yield return 0;
 				}
 				
-				// The popup must be fully closed before command 89 runs, otherwise the two screens
+				// The popup must be fully closed before ReadyItemBuy runs, otherwise the two screens
 				// overlap.
 				loop = true;
 				AbstractManager<HomeInnerScreenManager>.GetInstance().PopUpWindowClose(delegate(){
@@ -150,8 +150,8 @@ public class HomeCommand62 : HomeCommandBase
 					yield return 0;
 				}
 				
-				// Finish is passed through, so command 89 becomes responsible for calling it.
-				AbstractManager<HomeInnerScreenManager>.GetInstance().CommandExec(HomeFactory.HomeScreenType.none,0,89,new int[]{0},null,Finish);
+				// Finish is passed through, so ReadyItemBuy becomes responsible for calling it.
+				AbstractManager<HomeInnerScreenManager>.GetInstance().CommandExec(HomeFactory.HomeScreenType.none,0,(int)HomeFactory.HomeCommandID.ReadyItemBuy,new int[]{0},null,Finish);
 			}
 			else
 			{

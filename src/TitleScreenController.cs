@@ -756,8 +756,8 @@ public class TitleScreenController : MonoBehaviour
 	// Token: 0x060026CF RID: 9935 RVA: 0x001A85A4 File Offset: 0x001A67A4
 	private void DownloadBustupCheck()
 	{
-		// Lists cached bustup files and records each as a downloaded asset with type 9, keyed by
-		// its cache-relative path.
+		// Lists cached bustup files and records each as a downloaded AdventureBustup asset, keyed
+		// by its cache-relative path.
 		string text = FileManager.GetCachePath() + AbstractManager<DirectoryManager>.GetInstance().AdvBustupDirectoryPath;
 		List<DownloadAssetCollection> list = new List<DownloadAssetCollection>();
 		try
@@ -766,7 +766,7 @@ public class TitleScreenController : MonoBehaviour
 			foreach (string text2 in files)
 			{
 				string text3 = text2.Replace(FileManager.GetCachePath(), string.Empty);
-				list.Add(new DownloadAssetCollection(9, text3));
+				list.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.AdventureBustup, text3));
 			}
 			// The saved list is replaced only when more files were found than it holds, so a
 			// shorter scan never shrinks it.
