@@ -24,10 +24,10 @@ public class BomSkill_000600 : BomSkillBase
 		// The passive skill range bonus is added on top of argument 0.
 		bInfo.range = bInfo.range + skillAff.nBombRangeUp;
 
-		int	pow = (int)mUnitMainParam.bombpow;
+		int	pow = mUnitMainParam.bombpow;
 		// Example: bombpow 1000 with argument 150 gives 1.5, and sBombMul 2 gives 3000; any
 		// fraction is truncated.
-		pow = (int)((float)pow * bInfo.bombMul * sBombMul);
+		pow = (int)(pow * bInfo.bombMul * sBombMul);
 		
 		BomSkillManager.GetInstance().BombDamageToEnemy( bombSkill, bInfo.bCheckDirs, bInfo.range, pow, bInfo.attr, execType, Finish );
 	}

@@ -32,8 +32,8 @@ public class BomSkill_000800 : BomSkillBase
 		// applied.
 		int posCount = mIntegerArgs[0];
 		BombInfo				bInfo = GetBombInfo();
-		int	pow = (int)mUnitMainParam.bombpow;
-		pow = (int)((float)pow * bInfo.bombMul * sBombMul);
+		int	pow = mUnitMainParam.bombpow;
+		pow = (int)(pow * bInfo.bombMul * sBombMul);
 
 		BomSkillManager.GetInstance().StartCoroutine(RandomBombDamagesToEnemyCoroutine( bombSkill, posCount, pow, bInfo.attr, execType, Finish ));
 	}

@@ -601,7 +601,7 @@ public partial class BoxManager : AbstractManager<BoxManager>
 				where 	new Func<bool>( () => {
 							bool ret = false;
 							foreach (BoxFilterAttribute f in attributeFilter) {
-								ret |= a.MonsterStatus.baseStatus.Attribute == (int)filter_args [f];
+								ret |= a.MonsterStatus.baseStatus.Attribute == filter_args [f];
 							}
 							return ret;
 						}) ()
@@ -615,7 +615,7 @@ public partial class BoxManager : AbstractManager<BoxManager>
 				where 	new Func<bool>( () => {
 							bool ret = false;
 							foreach( BoxFilterAttribute f in styleFilter ){
-								ret |= a.MonsterStatus.baseStatus.AttackType == (int)filter_args[f];
+								ret |= a.MonsterStatus.baseStatus.AttackType == filter_args[f];
 							}
 							return ret;
 						}) ()
@@ -630,8 +630,8 @@ public partial class BoxManager : AbstractManager<BoxManager>
 				where 	new Func<bool>( () => {
 							bool ret = false;
 							foreach( BoxFilterAttribute f in typeFilter ){
-								ret |= a.MonsterStatus.baseStatus.Tribe1 == (int)filter_args[f];
-								ret |= a.MonsterStatus.baseStatus.Tribe2 == (int)filter_args[f];
+								ret |= a.MonsterStatus.baseStatus.Tribe1 == filter_args[f];
+								ret |= a.MonsterStatus.baseStatus.Tribe2 == filter_args[f];
 							}
 							return ret;
 						}) ()

@@ -101,7 +101,7 @@ public class CameraManager : AbstractManager<CameraManager>
         {
             if (CameraList[i].Type == type)
             {
-                return ((Component)CameraList[i].p_Camera).gameObject.layer;
+                return CameraList[i].p_Camera.gameObject.layer;
             }
         }
 
@@ -130,11 +130,11 @@ public class CameraManager : AbstractManager<CameraManager>
             {
                 if (CameraList[i].Shake)
                 {
-                    Vector3 nowrot = ((Component)CameraList[i].p_Camera).transform.localRotation.eulerAngles;
+                    Vector3 nowrot = CameraList[i].p_Camera.transform.localRotation.eulerAngles;
                     // Only z is taken from the dummy, so x and y of each camera keep whatever they
                     // are when the frame runs.
                     nowrot.z = dummy.transform.localRotation.eulerAngles.z;
-                    ((Component)CameraList[i].p_Camera).transform.localRotation = Quaternion.Euler(nowrot);
+                    CameraList[i].p_Camera.transform.localRotation = Quaternion.Euler(nowrot);
                 }
             }
 
@@ -145,7 +145,7 @@ public class CameraManager : AbstractManager<CameraManager>
         // with Shake off.
         for (int i = 0; i < CameraList.Count; i++)
         {
-            ((Component)CameraList[i].p_Camera).transform.localRotation = Quaternion.Euler(CameraList[i].InitRot);
+            CameraList[i].p_Camera.transform.localRotation = Quaternion.Euler(CameraList[i].InitRot);
         }
         // ShakeEvent fires every shaking frame and once more after the reset, so listeners see the
         // restored pose.
@@ -175,6 +175,6 @@ public class CameraStatus
         this.Shake = shake;
         // The resting rotation is captured at registration; a camera rotated later is snapped back
         // to this value after a shake.
-        this.InitRot = ((Component)this.p_Camera).transform.localRotation.eulerAngles;
+        this.InitRot = this.p_Camera.transform.localRotation.eulerAngles;
     }
 }

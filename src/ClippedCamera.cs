@@ -20,8 +20,8 @@ public class ClippedCamera : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		camera = gameObject.GetComponent<Camera>();
-		float rateX = (float)Screen.width / (float)NewGameManager.GetInstance().ScreenMaxWidth;
-		float rateY = (float)Screen.height / (float)NewGameManager.GetInstance().ScreenMaxHeight;
+		float rateX = Screen.width / (float)NewGameManager.GetInstance().ScreenMaxWidth;
+		float rateY = Screen.height / (float)NewGameManager.GetInstance().ScreenMaxHeight;
 		// These ratios compare the screen shape with the target shape; the one above 1 is clamped,
 		// leaving bars on the other axis.
 		float rateRateX = rateY / rateX;

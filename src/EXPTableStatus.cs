@@ -28,10 +28,10 @@ public class EXPTableStatus{
 			for(int i = 1; i < 100; i++){
 				// Step cost is (i-1)^2+1, and the running total also counts level 1: for levels 1,
 				// 2 and 3 the steps are 1, 2 and 5, giving totals of 1, 3 and 8.
-				nowEXP = (int)Mathf.Pow((float)(i - 1), 2) + 1;
+				nowEXP = (int)Mathf.Pow(i - 1, 2) + 1;
 
 				allEXP += nowEXP;
-				LevelDict.Add(i, new EXPTableInfo(i, (int)Mathf.Pow((float)i, 2), nowEXP, allEXP));
+				LevelDict.Add(i, new EXPTableInfo(i, (int)Mathf.Pow(i, 2), nowEXP, allEXP));
 			}
 			break;
 		default:
@@ -97,7 +97,7 @@ public class EXPTableStatus{
 	 */
 	public int GetAllEXP(int Level){
 		// The cast is a no-op because AllNowEXP is already an int.
-		return (int)LevelDict[Level].AllNowEXP;
+		return LevelDict[Level].AllNowEXP;
 	}
 }
 

@@ -983,15 +983,15 @@ public class EnemyActiveSkillData {
 		kind_id = easmd.KindId;
         // Master rows always carry exactly 9 args.
         args = new int[9];
-        args[0] = (int)easmd.Args01;
-        args[1] = (int)easmd.Args02;
-        args[2] = (int)easmd.Args03;
-        args[3] = (int)easmd.Args04;
-        args[4] = (int)easmd.Args05;
-        args[5] = (int)easmd.Args06;
-        args[6] = (int)easmd.Args07;
-        args[7] = (int)easmd.Args08;
-        args[8] = (int)easmd.Args09;
+        args[0] = easmd.Args01;
+        args[1] = easmd.Args02;
+        args[2] = easmd.Args03;
+        args[3] = easmd.Args04;
+        args[4] = easmd.Args05;
+        args[5] = easmd.Args06;
+        args[6] = easmd.Args07;
+        args[7] = easmd.Args08;
+        args[8] = easmd.Args09;
         effName = easmd.EffName;
 	}
 	
@@ -1138,7 +1138,7 @@ public class PlayerActiveSkill_001 : PlayerActiveSkillBase {
 		StagePlayerMonsterManager.MonsterStatus mStatus = AbstractManager<StagePlayerMonsterManager>.GetInstance().GetPlayerUnit(unitIdx);
 		// args[0] is a percentage of the unit's attack, so 1000 atk with args[0] = 150 gives 1500
 		// before the player attack-power skills are applied.
-		float rAtk = (float)mStatus.mainParam.atk * (float)asd.args[0] / 100.0f;
+		float rAtk = mStatus.mainParam.atk * (float)asd.args[0] / 100.0f;
         rAtk = AbstractManager<StagePlayerManager>.GetInstance().AffectPlayerAttackPowerSkills(rAtk, unitIdx, targetEnemyIdx, false);
 		nAtk = (int)Math.Round(rAtk);
 		// args[1] is a 1-based attribute and is converted to a 0-based index.

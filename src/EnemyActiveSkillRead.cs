@@ -54,7 +54,7 @@ public class EnemyActiveSkill_001 : EnemyActiveSkillBase
         WavEnemyManager.EnemyStatus enemy = AbstractManager<WavEnemyManager>.GetInstance().GetEnemyStatus(enemyId);
 
         // args[0] is a percent of the enemy's atk, e.g. atk 500 at 150 gives 750.0.
-        float raw_attack = (float)enemy.atk * (float)args[0] / 100.0f;
+        float raw_attack = enemy.atk * (float)args[0] / 100.0f;
         SkillAffectResult.SkillResult skill_mul = AbstractManager<EnemyActiveSkillManager>.GetInstance().GetEnemyActiveSkillMul(enemyId, () => { return; });
         // A boost from an active skill, such as EnemyActiveSkill_012, scales the attack, e.g. 750
         // × 1.2 = 900.
@@ -271,7 +271,7 @@ public class EnemyActiveSkill_004 : EnemyActiveSkillBase
 
         WavEnemyManager.EnemyStatus enemy = AbstractManager<WavEnemyManager>.GetInstance().GetEnemyStatus(enemyId);
 
-        float raw_attack = (float)enemy.atk * (float)args[2] / 100.0f;
+        float raw_attack = enemy.atk * (float)args[2] / 100.0f;
         SkillAffectResult.SkillResult skill_mul = AbstractManager<EnemyActiveSkillManager>.GetInstance().GetEnemyActiveSkillMul(enemyId, () => { return; });
         if (skill_mul.atkMul != 1.0f)
         {
@@ -436,7 +436,7 @@ public class EnemyActiveSkill_006 : EnemyActiveSkillBase
 
         WavEnemyManager.EnemyStatus enemy = AbstractManager<WavEnemyManager>.GetInstance().GetEnemyStatus(enemyId);
 
-        float raw_attack = (float)enemy.atk * (float)args[3] / 100.0f;
+        float raw_attack = enemy.atk * (float)args[3] / 100.0f;
         SkillAffectResult.SkillResult skill_mul = AbstractManager<EnemyActiveSkillManager>.GetInstance().GetEnemyActiveSkillMul(enemyId, () => { return; });
         if (skill_mul.atkMul != 1.0f)
         {
@@ -758,7 +758,7 @@ public class EnemyActiveSkill_011 : EnemyActiveSkillBase
 
         // Damage is a percent of the player's current HP, e.g. HP 3000 at 50 gives 1500, in the
         // enemy's own attribute.
-        float raw_attack = (float)AbstractManager<StagePlayerManager>.GetInstance().GetHP() * (float)args[0] / 100.0f;
+        float raw_attack = AbstractManager<StagePlayerManager>.GetInstance().GetHP() * (float)args[0] / 100.0f;
 
         int attack = (int)raw_attack;
         // enemy.attr is used as is; other skills take a 1-based attribute from args and shift it.

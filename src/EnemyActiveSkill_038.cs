@@ -56,7 +56,7 @@ public class EnemyActiveSkill_038 : EnemyActiveSkillBase {
 		else{
 			int nPickedUpCount = (pickedUpStones.Count);
 			// args[1] / 100 per absorbed stone; args[1] = 300 with 5 stones gives 15.
-			float calcHealRate = ((float)args[1]/100f) * nPickedUpCount;
+			float calcHealRate = (args[1]/100f) * nPickedUpCount;
 			// Caps the heal rate at 100.
 			if( calcHealRate > 100f ){
 				calcHealRate = 100f;

@@ -72,7 +72,7 @@ public class EnemyAttackController : MonoBehaviour {
 			crntTime++;
 			// Position after n frames is start plus direction times speed times n; speed 0.1 over
 			// 10 frames covers 1 unit.
-			Vector3 pos = m_sPos + m_dir * m_speed * (float)crntTime;
+			Vector3 pos = m_sPos + m_dir * m_speed * crntTime;
 			transform.localPosition = pos;
 
 			// Ends on the frame crntTime reaches time, so a time of 0 or less still moves one

@@ -280,7 +280,7 @@ public class EnemyUnitMasters : IMasters
 	{
 		// An explicit cast to IList throws InvalidCastException when the value found is not null
 		// but is not a list. It does not yield null in that case.
-		IList rList = (IList)WWWReceivedBaseModel.GetList(dict, "enemy_unit_masters");
+		IList rList = WWWReceivedBaseModel.GetList(dict, "enemy_unit_masters");
 		if (rList == null)
 			return null;
 		int rCnt = rList.Count;
@@ -425,7 +425,7 @@ public class EnemyUnitMasters : IMasters
 	{
 		// As with the list cast above, a value found that is not null but is not an IDictionary
 		// makes this cast throw rather than return null.
-		IDictionary rDict = (IDictionary)WWWReceivedBaseModel.GetDictionary(dict, "enemy_unit_masters");
+		IDictionary rDict = WWWReceivedBaseModel.GetDictionary(dict, "enemy_unit_masters");
 		if (rDict == null)
 			return null;
 

@@ -68,7 +68,7 @@ public class HomeCommand21 : HomeCommandBase
         {
             // Fill ratio is the share of the rank already earned; with AllEXP 500 and 300 still
             // needed it is 0.4.
-            commandEvent.ResultNextExpEffectEvent(GetExp, NextEXP - PlusExp, (float)(AllEXP - (NextEXP - PlusExp)) / (float)AllEXP, Rank + addRank - 1);
+            commandEvent.ResultNextExpEffectEvent(GetExp, NextEXP - PlusExp, (AllEXP - (NextEXP - PlusExp)) / (float)AllEXP, Rank + addRank - 1);
         }
 
         bool loop = true;
@@ -82,7 +82,7 @@ public class HomeCommand21 : HomeCommandBase
             // time the remainder reaches zero.
             for (int i = 0; i <= GetExp; i++)
             {
-                commandEvent.ResultNextExpEffectEvent(GetExp - i, NextEXP - PlusExp, (float)(AllEXP - (NextEXP - PlusExp)) / (float)AllEXP, Rank + addRank - 1);
+                commandEvent.ResultNextExpEffectEvent(GetExp - i, NextEXP - PlusExp, (AllEXP - (NextEXP - PlusExp)) / (float)AllEXP, Rank + addRank - 1);
                 if (NextEXP - PlusExp <= 0)
                 {
                     NextEXP = AbstractManager<PlayerInfoManager>.GetInstance().GetNextPlayerEXP(Rank + addRank);
@@ -123,7 +123,7 @@ public class HomeCommand21 : HomeCommandBase
         {
             // 最大値
             AllEXP = AbstractManager<PlayerInfoManager>.GetInstance().GetNextPlayerEXP(Rank);
-            commandEvent.ResultNextExpEffectEvent(0, ResultNextExp, (float)(AllEXP - ResultNextExp) / (float)AllEXP, Rank);
+            commandEvent.ResultNextExpEffectEvent(0, ResultNextExp, (AllEXP - ResultNextExp) / (float)AllEXP, Rank);
         }
 
         // データ反映 

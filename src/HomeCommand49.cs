@@ -145,7 +145,7 @@ public class HomeCommand49 : HomeCommandBase
 
 							ErrorExecute retry = ErrorExecute.None;
 
-							AbstractManager<DialogMessageManager>.GetInstance().ErrorCheck((int)(error), x =>
+							AbstractManager<DialogMessageManager>.GetInstance().ErrorCheck(error, x =>
 							{
 								retry = x;
 								e_loop = false;

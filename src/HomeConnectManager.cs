@@ -234,8 +234,8 @@ public class HomeConnectManager : AbstractManager<HomeConnectManager>
 						loop = true;
 
 						// State 2 loads WPP thumbnails and state 5 loads ACEEC thumbnails.
-						ShopManager.ShopType trans_type = (ShopManager.ShopType)((NextStateID == 2) ?
-									ShopManager.ShopType.Bonds : ShopManager.ShopType.Priestess);
+						ShopManager.ShopType trans_type = (NextStateID == 2) ?
+									ShopManager.ShopType.Bonds : ShopManager.ShopType.Priestess;
 
 						AbstractManager<ShopManager>.GetInstance().LoadThumbnail(trans_type, () =>
 						{

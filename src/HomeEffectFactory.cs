@@ -53,7 +53,7 @@ public class HomeEffectFactory : AbstractManager<HomeEffectFactory>
 		
 		// If the loaded object has no HomeEffectPrefabsModel, EffectPrefabs stays null and later
 		// Create calls fail.
-		EffectPrefabs = Model as HomeEffectPrefabsModel;
+		EffectPrefabs = Model;
 		
 		Finish();
 		

@@ -310,8 +310,8 @@ public class HomeGrow1ViewController : HomeViewControllerBase {
                         PlayerUnitAttackFrameModel elementModel = addobj2.GetComponent<PlayerUnitAttackFrameModel>();
                         // Attribute is used as an index into the sprite name arrays, so those
                         // arrays need an entry for each attribute value.
-                        elementModel.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite(elementModel.UnitDecoSpriteNames[(int)Attribute]);
-                        elementModel.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(elementModel.UnitFrameSpriteNames[(int)Attribute]);
+                        elementModel.UnitDecoSprite.GetComponent<tk2dSprite>().SetSprite(elementModel.UnitDecoSpriteNames[Attribute]);
+                        elementModel.UnitFrameSprite.GetComponent<tk2dSprite>().SetSprite(elementModel.UnitFrameSpriteNames[Attribute]);
                         // With a frame present, the thumbnail moves under the frame's
                         // MonsterAnchor and its local transform is reset there.
                         addobj1.transform.parent = elementModel.MonsterAnchor.transform;

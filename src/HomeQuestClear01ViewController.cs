@@ -347,7 +347,7 @@ public class HomeQuestClear01ViewController : HomeViewControllerBase {
 
         if (status.MonsterStatus != null && GraphicReflesh)
         {
-            int ID = (int)status.MonsterStatus.baseStatus.GraphicID;
+            int ID = status.MonsterStatus.baseStatus.GraphicID;
             int attribute = status.MonsterStatus.baseStatus.Attribute;
 
 

@@ -161,7 +161,7 @@ public class NewGameManager : AbstractManager<NewGameManager>
 		// Scales the screen down so its height is at most ScreenMaxHeight, keeping the aspect
 		// ratio. For example, 1920x1080 portrait (height 1920) gives ratio 0.640625, which becomes
 		// 692x1230.
-		float ratiohw = (float)ScreenMaxHeight / (float)Screen.height;
+		float ratiohw = ScreenMaxHeight / (float)Screen.height;
 
 		// Clamped so screens shorter than ScreenMaxHeight are never scaled up.
 		if (ratiohw > 1.0f) {

@@ -60,7 +60,7 @@ public class NgWordMasters : IMasters
             return null;
         }
 
-        int list_count = (dict_list as ICollection).Count;
+        int list_count = dict_list.Count;
         NgWordMasters[] model_array = new NgWordMasters[list_count];
 
         for(int i = 0; i < list_count; ++i)

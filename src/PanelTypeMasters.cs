@@ -41,7 +41,7 @@ public class PanelTypeMasters : IMasters
             return null;
         }
 
-        int list_count = (dict_list as ICollection).Count;
+        int list_count = dict_list.Count;
         PanelTypeMasters[] model_array = new PanelTypeMasters[list_count];
 
         for(int i = 0; i < list_count; ++i)

@@ -102,7 +102,7 @@ public class PassiveSkillMasters : IMasters
             return null;
         }
 
-        int list_count = (dict_list as ICollection).Count;
+        int list_count = dict_list.Count;
         PassiveSkillMasters[] model_array = new PassiveSkillMasters[list_count];
 
         for(int i = 0; i < list_count; ++i)

@@ -54,7 +54,7 @@ public class PeriodRankingQuestAreaMasters : IMasters
             return null;
         }
 
-        int list_count = (dict_list as ICollection).Count;
+        int list_count = dict_list.Count;
         PeriodRankingQuestAreaMasters[] model_array = new PeriodRankingQuestAreaMasters[list_count];
 
         for(int i = 0; i < list_count; ++i)

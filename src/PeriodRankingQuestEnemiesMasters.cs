@@ -200,7 +200,7 @@ public class PeriodRankingQuestEnemiesMasters : IMasters
             return null;
         }
 
-        int list_count = (dict_list as ICollection).Count;
+        int list_count = dict_list.Count;
         PeriodRankingQuestEnemiesMasters[] model_array = new PeriodRankingQuestEnemiesMasters[list_count];
 
         for(int i = 0; i < list_count; ++i)

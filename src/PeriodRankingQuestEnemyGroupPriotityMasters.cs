@@ -72,7 +72,7 @@ public class PeriodRankingQuestEnemyGroupPriotityMasters : IMasters
             return null;
         }
 
-        int list_count = (dict_list as ICollection).Count;
+        int list_count = dict_list.Count;
         PeriodRankingQuestEnemyGroupPriotityMasters[] model_array = new PeriodRankingQuestEnemyGroupPriotityMasters[list_count];
 
         for(int i = 0; i < list_count; ++i)

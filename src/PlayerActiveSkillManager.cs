@@ -313,14 +313,14 @@ public class PlayerActiveSkillManager : AbstractManager<PlayerActiveSkillManager
 				// selects an offset from the range start; for example args[1] = 3 picks AtPlus_Top
 				// + 2. A value of zero or past the range gives an out-of-range icon kind.
 				int at = args[1] - 1;		// args[1] = atTable
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.AtPlus_Top + at);
+				icon = StageHealthStatusIconFactory.IconKind.AtPlus_Top + at;
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
 			case 17:	// 攻撃強化 増ターン	//ＣＡＴＫアップ増ターン
 			{
 				int at = args[1] - 1;		// args[1] = atTable
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.CatkUpT_Top + at);
+				icon = StageHealthStatusIconFactory.IconKind.CatkUpT_Top + at;
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
@@ -329,14 +329,14 @@ public class PlayerActiveSkillManager : AbstractManager<PlayerActiveSkillManager
 				int heal = args[1];
 				// Same one-based offset scheme, here counted from CatkUpH_Top; args[1] = 1 selects
 				// CatkUpH_Top itself.
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.CatkUpH_Top + (heal - 1));
+				icon = StageHealthStatusIconFactory.IconKind.CatkUpH_Top + (heal - 1);
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
 			case 19:	// 攻撃強化 増弱体	//ＣＡＴＫアップ増弱体
 			{
 				int hAbn = args[1];
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.CatkUpAbnormal + (hAbn - 1));
+				icon = StageHealthStatusIconFactory.IconKind.CatkUpAbnormal + (hAbn - 1);
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
@@ -359,7 +359,7 @@ public class PlayerActiveSkillManager : AbstractManager<PlayerActiveSkillManager
 			case 29:	// 根性叩き込み	//根性叩き込みOD
 			{
 				int od = args[1] - 1;
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.RedUp_Top + od);
+				icon = StageHealthStatusIconFactory.IconKind.RedUp_Top + od;
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
@@ -378,7 +378,7 @@ public class PlayerActiveSkillManager : AbstractManager<PlayerActiveSkillManager
 			case 40:	// 攻撃強化２ターン&弱体強化＋５００%（真・OD推奨）	//スーパー攻撃状態
 				{
 					int atTable = args[1] - 1;
-					icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.CatkUpT_Top + atTable);
+					icon = StageHealthStatusIconFactory.IconKind.CatkUpT_Top + atTable;
 					info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				}
 				break;
@@ -409,21 +409,21 @@ public class PlayerActiveSkillManager : AbstractManager<PlayerActiveSkillManager
 			case 51:	// 回復幅拡大期間を増加	//回帰拡大増ターン
 			{
 				int at = args[1] - 1;		// args[1] = atTable
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.AtPlusT_Top + at);
+				icon = StageHealthStatusIconFactory.IconKind.AtPlusT_Top + at;
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
 			case 52:	// 回復幅拡大期間を増加上昇	//回帰拡大増回復
 			{
 				int heal = args[1];
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.AtPlusH_Top + (heal - 1));
+				icon = StageHealthStatusIconFactory.IconKind.AtPlusH_Top + (heal - 1);
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}
 			case 53:	// 回復幅拡大時に庇護状態	//回復幅拡大庇護状態
 			{
 				int hAbn = args[1];
-				icon = (StageHealthStatusIconFactory.IconKind)(StageHealthStatusIconFactory.IconKind.AtPlusAbnormal + (hAbn - 1));
+				icon = StageHealthStatusIconFactory.IconKind.AtPlusAbnormal + (hAbn - 1);
 				info.playerIcons.Add(AbstractManager<StagePlayerManager>.GetInstance().RegistStatusIcon(icon, nTurnCount));
 				break;
 			}

@@ -32,7 +32,7 @@ public class PlayerActiveSkill_027 : PlayerActiveSkillBase
         StagePlayerMonsterManager.MonsterStatus	pUnit = AbstractManager<StagePlayerMonsterManager>.GetInstance().GetPlayerUnit( unitIdx );
         // Damage is a percent of the unit's attack: attack 1200 with args[0] = 150 gives 1800
         // before attack-boost skills are applied.
-        float	dmgF = (float)pUnit.mainParam.atk * (float)asd.args[0] / 100.0f;
+        float	dmgF = pUnit.mainParam.atk * (float)asd.args[0] / 100.0f;
         dmgF = AbstractManager<StagePlayerManager>.GetInstance().AffectPlayerAttackPowerSkills( dmgF, unitIdx, atkType, false );
         // Rounded to the nearest integer after the boosts, so 1799.5 becomes 1800.
         dmg = (int)System.Math.Round( dmgF );//dmg

@@ -20,7 +20,7 @@ public class PlayerActiveSkill_036 : PlayerActiveSkillBase
         bool bResult = true;
 
         // args are 1-based, so args[0] = 3 gives attribute 2.
-        int e_attr = (int)args[0] - 1;
+        int e_attr = args[0] - 1;
         List<int> targetList = SkillExecutorManager.GetInstance().ChangeDrop_PickupExceptDrops(e_attr);
 
         if (targetList.Count == 0)

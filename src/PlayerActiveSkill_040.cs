@@ -38,7 +38,7 @@ public class PlayerActiveSkill_040 : PlayerActiveSkillBase
         if (string.IsNullOrEmpty(effName))
         {
             int param2_no = 1;
-            int e_attr = (int)asd.args[param2_no] - 1;
+            int e_attr = asd.args[param2_no] - 1;
             // Used only when no effect name is given. An attribute outside 0 to 4 keeps the empty
             // name.
             switch (e_attr)
@@ -73,7 +73,7 @@ public class PlayerActiveSkill_040 : PlayerActiveSkillBase
             yield return 0;
         }
 
-        int kind_id = (int)asd.kind_id;
+        int kind_id = asd.kind_id;
         int nTurnCount = asd.args[0];
         // The registered turn count comes from args[0]; CountTiming.A selects when it counts down.
         PlayerActiveSkillManager.GetInstance().RegisterActiveSkill(unitIdx, kind_id, asd.args, nTurnCount, PlayerActiveSkillManager.CountTiming.A);
@@ -89,7 +89,7 @@ public class PlayerActiveSkill_040 : PlayerActiveSkillBase
         skillResult.bEffective = true;
         // Uses the stored param copy, so the 1-based args[1] is turned into a 0-based attribute
         // here too.
-        skillResult.pAtkAttr = (int)pasi.param[param1_no] - 1;
+        skillResult.pAtkAttr = pasi.param[param1_no] - 1;
         return skillResult;
     }
 }

@@ -37,7 +37,7 @@ public class PlayerActiveSkill_041 : PlayerActiveSkillBase
         int param0_no = 0; // 攻撃属性
 
         // args[0] is 1-based, so 1 gives attribute 0.
-        e_defAttr = (int)asd.args[param0_no] - 1; // 選択攻撃属性
+        e_defAttr = asd.args[param0_no] - 1; // 選択攻撃属性
 
         int param1_no = 1; // 攻撃回数
         int nAtkCount = asd.args[param1_no];

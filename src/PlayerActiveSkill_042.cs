@@ -52,7 +52,7 @@ public class PlayerActiveSkill_042 : PlayerActiveSkillBase
             yield return 0;
         }
 
-        int kind_id = (int)asd.kind_id;
+        int kind_id = asd.kind_id;
         int nTurnCount = asd.args[0];
         // Counted on timing B, not A like the attack-attribute boost.
         PlayerActiveSkillManager.GetInstance().RegisterActiveSkill(unitIdx, kind_id, asd.args, nTurnCount, PlayerActiveSkillManager.CountTiming.B);
@@ -67,7 +67,7 @@ public class PlayerActiveSkill_042 : PlayerActiveSkillBase
         int param2_no = 2;
 
         skillResult.bEffective = true;
-        int attr = (int)pasi.param[param1_no] - 1;
+        int attr = pasi.param[param1_no] - 1;
         // A percentage: param[2] = 150 gives a multiplier of 1.5.
         float bairitsu = pasi.param[param2_no] / 100.0f;
 

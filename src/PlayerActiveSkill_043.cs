@@ -27,7 +27,7 @@ public class PlayerActiveSkill_043 : PlayerActiveSkillBase
         bool bResult = false;
 
         int param1_no = 0; // 変化後の属性
-        int attr = (int)args[param1_no] - 1;
+        int attr = args[param1_no] - 1;
         // Five attributes. The target is marked as already picked so it is never used as the
         // source.
         bool[] aBPickedAttr = new bool[5];
@@ -60,10 +60,10 @@ public class PlayerActiveSkill_043 : PlayerActiveSkillBase
                 continue;
             }
             // 属性変化可能か確認
-            List<int> targetList = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr);
+            List<int> targetList = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops(e_attr);
             if (targetList.Count > 0)
             {
-                m_fromAttr = (int)e_attr;
+                m_fromAttr = e_attr;
                 bResult = true;
                 break;
             }
@@ -84,7 +84,7 @@ public class PlayerActiveSkill_043 : PlayerActiveSkillBase
         AttrDefine.StoneAttr fromAttr = (AttrDefine.StoneAttr)m_fromAttr;
         // 変化後の属性
         int param0_no = 0;
-        int toAttr = (int)asd.args[param0_no] - 1;
+        int toAttr = asd.args[param0_no] - 1;
 
         // The pickup is done again because the board may have changed since the check.
         List<int> targetList = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)fromAttr);

@@ -51,7 +51,7 @@ public class PlayerActiveSkill_044 : PlayerActiveSkillBase
             yield return 0;
         }
 
-        int kind_id = (int)asd.kind_id;
+        int kind_id = asd.kind_id;
         int nTurnCount = asd.args[0];
         PlayerActiveSkillManager.GetInstance().RegisterActiveSkill(unitIdx, kind_id, asd.args, nTurnCount, PlayerActiveSkillManager.CountTiming.A);
 

@@ -72,7 +72,7 @@ public class PlayerActiveSkill_046 : PlayerActiveSkillBase
         int kind_id = 50;
         PlayerActiveSkillManager.GetInstance().RegisterActiveSkill(unitIdx, kind_id, asd.args, nTurnCount, PlayerActiveSkillManager.CountTiming.B);
         // 本スキルを登録
-        kind_id = (int)asd.kind_id;
+        kind_id = asd.kind_id;
         PlayerActiveSkillManager.GetInstance().RegisterActiveSkill(unitIdx, kind_id, asd.args, nTurnCount, PlayerActiveSkillManager.CountTiming.B);
 
         Finish();

@@ -37,7 +37,7 @@ public class PlayerActiveSkill_047 : PlayerActiveSkillBase
         EnemyActiveSkillManager.GetInstance().RemoveActiveSkillsByKind(-1, 8);
 
         // The status lasts args[0] turns and holds 1 - args[2]/100, so args[2] = 20 gives 0.8.
-        int statusTurn = (int)asd.args[0];
+        int statusTurn = asd.args[0];
         float statusVal = 1.0f - asd.args[2] / 100.0f; // 減算含む
         string effName = asd.effName;
 

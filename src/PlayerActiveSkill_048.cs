@@ -36,7 +36,7 @@ public class PlayerActiveSkill_048 : PlayerActiveSkillBase
         EnemyActiveSkillManager.GetInstance().RemoveActiveSkillsByKind(-1, 7);
         EnemyActiveSkillManager.GetInstance().RemoveActiveSkillsByKind(-1, 8);
 
-        int statusTurn = (int)asd.args[0];
+        int statusTurn = asd.args[0];
         // args[2] = 25 gives a defence value of 0.75.
         float statusVal = 1.0f - asd.args[2] / 100.0f; // 減算含む
         string effName = asd.effName;
@@ -76,7 +76,7 @@ public class PlayerActiveSkill_048 : PlayerActiveSkillBase
             yield return 0;
         }
 
-        int kind_id = (int)asd.kind_id;
+        int kind_id = asd.kind_id;
         int nTurnCount = asd.args[0];
         PlayerActiveSkillManager.GetInstance().RegisterActiveSkill(unitIdx, kind_id, asd.args, nTurnCount, PlayerActiveSkillManager.CountTiming.A);
 

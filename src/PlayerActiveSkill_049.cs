@@ -26,7 +26,7 @@ public class PlayerActiveSkill_049 : PlayerActiveSkillBase
         bool bResult = true;
 
         // -1 is passed in place of a single source attribute.
-        List<int> targetList = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)(-1));
+        List<int> targetList = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops(-1);
         if (targetList.Count > 0)
         {
             bResult = SkillExecutorManager.GetInstance().DestroyDropAttr_ExecSkill(targetList, asd.effName, Finish);

@@ -35,7 +35,7 @@ public class PlayerActiveSkill_051 : PlayerActiveSkillBase
 
         string effName = asd.effName;
         int param2_no = 1;
-        int attr = (int)asd.args[param2_no] - 1; // 選択属性
+        int attr = asd.args[param2_no] - 1; // 選択属性
         // The attribute is worked out before the effect-name check because the unit filter below
         // needs it even when a name is given.
         if (string.IsNullOrEmpty(effName))
@@ -86,7 +86,7 @@ public class PlayerActiveSkill_051 : PlayerActiveSkillBase
             yield return 0;
         }
 
-        int kind_id = (int)asd.kind_id;
+        int kind_id = asd.kind_id;
         int nTurnCount = asd.args[0];
         // GetSkillMul gives recMul to the whole registration. The unit filter above only decides
         // where the effect plays.

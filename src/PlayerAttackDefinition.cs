@@ -170,7 +170,7 @@ public static class PlayerAttackDefinition {
 	public static float ComboMag( int comboCount ) {
 		float mul = 1;
 		// There is no lower clamp, so combo 0 gives about 0.966.
-		mul = 1.0f + 0.03448276f * ( (float)(comboCount-1 ));
+		mul = 1.0f + 0.03448276f * ( comboCount-1 );
 		if( mul > 2.0f ){
 			mul = 2.0f;
 		}

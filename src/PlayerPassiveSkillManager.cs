@@ -25,7 +25,7 @@ public class PlayerPassiveSkill_002035 : PlayerPassiveSkillBase
 		SkillAffectResult.SkillResult skillResult = new SkillAffectResult.SkillResult();
 		int num = 0;
 		skillResult.bEffective = true;
-		skillResult.recRatio = (float)ppsi.param[num] / 100f;
+		skillResult.recRatio = ppsi.param[num] / 100f;
 		return skillResult;
 	}
 }
@@ -52,7 +52,7 @@ public class PlayerPassiveSkill_002036 : PlayerPassiveSkillBase
 		skillResult.bEffective = true;
 		// param[0] is a percentage bonus; for example, 50 gives bombMul 1.5, which multiplies with
 		// other skills.
-		skillResult.bombMul = 1f + (float)ppsi.param[num] / 100f;
+		skillResult.bombMul = 1f + ppsi.param[num] / 100f;
 		return skillResult;
 	}
 }
@@ -119,8 +119,8 @@ public class PlayerPassiveSkill_002038 : PlayerPassiveSkillBase
 		return new SkillAffectResult.SkillResult
 		{
 			bEffective = true,
-			mhpMul = 1f + (float)ppsi.param[1] / 100f,
-			atkMul = 1f + (float)ppsi.param[2] / 100f
+			mhpMul = 1f + ppsi.param[1] / 100f,
+			atkMul = 1f + ppsi.param[2] / 100f
 		};
 	}
 }
@@ -157,8 +157,8 @@ public class PlayerPassiveSkill_002039 : PlayerPassiveSkillBase
 		return new SkillAffectResult.SkillResult
 		{
 			bEffective = true,
-			atkMul = 1f + (float)ppsi.param[1] / 100f,
-			recMul = 1f + (float)ppsi.param[2] / 100f
+			atkMul = 1f + ppsi.param[1] / 100f,
+			recMul = 1f + ppsi.param[2] / 100f
 		};
 	}
 }
@@ -194,8 +194,8 @@ public class PlayerPassiveSkill_002040 : PlayerPassiveSkillBase
 		return new SkillAffectResult.SkillResult
 		{
 			bEffective = true,
-			mhpMul = 1f + (float)ppsi.param[1] / 100f,
-			recMul = 1f + (float)ppsi.param[2] / 100f
+			mhpMul = 1f + ppsi.param[1] / 100f,
+			recMul = 1f + ppsi.param[2] / 100f
 		};
 	}
 }
@@ -231,8 +231,8 @@ public class PlayerPassiveSkill_002041 : PlayerPassiveSkillBase
 		return new SkillAffectResult.SkillResult
 		{
 			bEffective = true,
-			mhpMul = 1f + (float)ppsi.param[1] / 100f,
-			atkMul = 1f + (float)ppsi.param[2] / 100f
+			mhpMul = 1f + ppsi.param[1] / 100f,
+			atkMul = 1f + ppsi.param[2] / 100f
 		};
 	}
 }
@@ -268,8 +268,8 @@ public class PlayerPassiveSkill_002042 : PlayerPassiveSkillBase
 		return new SkillAffectResult.SkillResult
 		{
 			bEffective = true,
-			atkMul = 1f + (float)ppsi.param[1] / 100f,
-			recMul = 1f + (float)ppsi.param[2] / 100f
+			atkMul = 1f + ppsi.param[1] / 100f,
+			recMul = 1f + ppsi.param[2] / 100f
 		};
 	}
 }
@@ -305,8 +305,8 @@ public class PlayerPassiveSkill_002043 : PlayerPassiveSkillBase
 		return new SkillAffectResult.SkillResult
 		{
 			bEffective = true,
-			mhpMul = 1f + (float)ppsi.param[1] / 100f,
-			recMul = 1f + (float)ppsi.param[2] / 100f
+			mhpMul = 1f + ppsi.param[1] / 100f,
+			recMul = 1f + ppsi.param[2] / 100f
 		};
 	}
 }

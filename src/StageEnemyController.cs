@@ -410,8 +410,8 @@ public class StageEnemyController : MonoBehaviour {
 
         // Dividing and multiplying by the target frame rate leaves the frame counts unchanged when
         // the rate is non-zero.
-        BornFrame1 = (BornFrame1 / ((float)Application.targetFrameRate)) * ((float)Application.targetFrameRate);
-        BornFrame2 = (BornFrame2 / ((float)Application.targetFrameRate)) * ((float)Application.targetFrameRate);
+        BornFrame1 = (BornFrame1 / Application.targetFrameRate) * Application.targetFrameRate;
+        BornFrame2 = (BornFrame2 / Application.targetFrameRate) * Application.targetFrameRate;
 
         Vector3 Speed = Length / BornFrame1;
         NowPos = NowPos - NowPosLength;

@@ -109,9 +109,9 @@ public class StageEnemyStatus
 			this.EffectIDList.Add(i);
 		}
 		this.EffectCoroutineDict = new Dictionary<int, Coroutine>();
-		this.EnemyGraphic.scale = new Vector3((float)MonsterSizeDefine.EnemySizeRatio[(int)e_status.Size], (float)MonsterSizeDefine.EnemySizeRatio[(int)e_status.Size], 1f);
-		this.FramePositionWidth = AbstractManager<DropFactory>.GetInstance().GetStoneWidth() * (float)MonsterSizeDefine.FramePositionWidthRatio[(int)e_status.Size];
-		this.FramePositionHeight = AbstractManager<DropFactory>.GetInstance().GetStoneHeight() * (float)MonsterSizeDefine.FramePositionHeightRatio[(int)e_status.Size];
+		this.EnemyGraphic.scale = new Vector3(MonsterSizeDefine.EnemySizeRatio[(int)e_status.Size], MonsterSizeDefine.EnemySizeRatio[(int)e_status.Size], 1f);
+		this.FramePositionWidth = AbstractManager<DropFactory>.GetInstance().GetStoneWidth() * MonsterSizeDefine.FramePositionWidthRatio[(int)e_status.Size];
+		this.FramePositionHeight = AbstractManager<DropFactory>.GetInstance().GetStoneHeight() * MonsterSizeDefine.FramePositionHeightRatio[(int)e_status.Size];
 		this.Status = status;
 		this.Info = e_status;
 	}
@@ -205,7 +205,7 @@ public class StageEnemyStatus
 	/// </summary>
 	public Vector2 GetPosition(int point)
 	{
-		Vector2 result = new Vector2((float)this.NowLane, (float)this.NowLine);
+		Vector2 result = new Vector2(this.NowLane, this.NowLine);
 		int num = AbstractManager<DropFactory>.GetInstance().CheckHEXLineLevel(this.NowLine);
 		if (AbstractManager<NewGameManager>.GetInstance().HEX)
 		{

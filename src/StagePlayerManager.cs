@@ -494,7 +494,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
 
                 //main
                 {
-                    int ms = (int)0;
+                    int ms = 0;
                     spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
@@ -503,7 +503,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 //sub
                 if ( unit.subParam != null )
                 {
-                    int ms = (int)1;
+                    int ms = 1;
                     spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
@@ -536,7 +536,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 SkillAffectResult.SkillResult spMul;
                 //main
                 {
-                    int ms = (int)0;
+                    int ms = 0;
                     spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
@@ -548,7 +548,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 //sub
                 if (unit.subParam != null)
                 {
-                    int ms = (int)1;
+                    int ms = 1;
                     spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
@@ -588,7 +588,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 // result is (70 - 100) * (30 - 20) / 30 + 100 = 90. When dispTime reaches 0, the
                 // branch above snaps dispHP to the exact value, so float drift never stays on
                 // screen.
-                dispHP = ((float)(pstat.NowHP - oldHP) * (float)(DispFrameTime - dispTime) / (float)DispFrameTime) + oldHP;
+                dispHP = ((float)(pstat.NowHP - oldHP) * (DispFrameTime - dispTime) / DispFrameTime) + oldHP;
             }
         }
         else if (dispHP == -1f) {
@@ -1032,7 +1032,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
     {
         // The fever bar fraction goes from 1 at the start to 0 at m_TSUIGEKIFrameMax. It goes
         // below 0 while the end of fever waits for attack animations to finish.
-        plyrcon.SetFeverGPP((float)(m_TSUIGEKIFrameMax - m_TSUIGEKIFrameCount) / (float)m_TSUIGEKIFrameMax);
+        plyrcon.SetFeverGPP((m_TSUIGEKIFrameMax - m_TSUIGEKIFrameCount) / (float)m_TSUIGEKIFrameMax);
     }
 
     public bool IsGppMax(){

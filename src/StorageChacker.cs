@@ -35,7 +35,7 @@ public static class StorageChacker
 		int blockSize = statfs.Call<int>("getBlockSize");
 		// Widened to long before multiplying so large volumes don't overflow int. Example: 500000
 		// blocks × 4096 bytes = 2048000000 bytes, which divides down to 1953 MB.
-		long availableBytes = (long)blocks * (long)blockSize;
+		long availableBytes = blocks * (long)blockSize;
 
 		return availableBytes / MEGA_BYTES;
 	}

@@ -617,7 +617,7 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
                         // The bar eases linearly from oldHP to NowHP over 60 frames. For example,
                         // with oldHP 100, NowHP 40 and dispTime 45, the shown value is 100 + (40 -
                         // 100) * 15 / 60 = 85.
-                        dispHP = ((sStatus.NowHP - oldHP) * (DispFrameTime - dispTime) / (float)DispFrameTime) + oldHP;
+                        dispHP = ((sStatus.NowHP - oldHP) * (DispFrameTime - dispTime) / DispFrameTime) + oldHP;
                     }
                     //バー反映
                 }
@@ -3225,7 +3225,7 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
             // Movement eases out along a quarter sine. For example, a distance of 1.0 at 0.125 per
             // frame gives 8 frames, and at frame 4 the enemy is sin(pi/4), about 71 percent of the
             // way.
-            float ratio = (float)enemy.moveCount / (float)enemy.moveFrame;
+            float ratio = enemy.moveCount / (float)enemy.moveFrame;
             float th = ratio * Mathf.PI / 2.0f;
             float md = Mathf.Sin(th);
             Vector3 pos = ((enemy.npos - enemy.cpos) * md) + enemy.cpos;
@@ -3337,7 +3337,7 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
     public bool DamageToPlayer(EnemyStatus enemy, int dmg, int eAttr, bool bEnableMinus = false, bool bPlayerCounterattackFlag = true)
     {
         bool bStartPlayerCounterattackFinishWait = false;
-        float dmg_f = (float)dmg;
+        float dmg_f = dmg;
         int dmg_i;
         int pUnit = -1;
 
@@ -3726,7 +3726,7 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
                     {
                         // Retaliation scaled from the damage taken. For example, 200 damage with a
                         // multiplier of 0.5 deals 100.
-                        float atk_f = ((float)dmg) * easr.epAtkMulAtDamage;
+                        float atk_f = dmg * easr.epAtkMulAtDamage;
                         nCnt += 1;
                         StartCoroutine(_AfterPlayerAttackSkillCoroutine(enemy, atk_f, () => { nCnt--; }));
                     }
@@ -3734,7 +3734,7 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
                     {
                         // Retaliation scaled from the enemy's own attack, with the active attack
                         // multiplier applied as well.
-                        float atk_f = ((float)enemy.atk) * easr.epAtkAtDamage;
+                        float atk_f = enemy.atk * easr.epAtkAtDamage;
                         if (easr.atkMul != 1.0f)
                         {
                             atk_f *= easr.atkMul;

@@ -104,7 +104,7 @@ public class WindowController : MonoBehaviour
 	/// </summary>
 	public float NowCameraViewPortY(){
 		Camera cam = AbstractManager<ScreenManager>.GetInstance().NowScreenCamera;
-		float ScreenHeight = (float)AbstractManager<NewGameManager>.GetInstance().ScreenMaxHeight;
+		float ScreenHeight = AbstractManager<NewGameManager>.GetInstance().ScreenMaxHeight;
 		
 		float LeftDown = Status[this.lastChangeNum].InnerCameraBottomRight.y / ScreenHeight;
 		float RightUp = Status[this.lastChangeNum].InnerCameraTopLeft.y / ScreenHeight;

@@ -62,7 +62,7 @@ public class tk2dClippedCamera:MonoBehaviour {
         // The offsets cancel here, so the anchor moves the rectangle without resizing it.
         w = ((bottomRight.x - offsetX) - (topLeft.x - offsetX)) / NewGameManager.GetInstance().ScreenMaxWidth;
         h = ((bottomRight.y - offsetY) - (topLeft.y - offsetY)) / NewGameManager.GetInstance().ScreenMaxHeight;
-        var bSize = 1f / ((float)Screen.height / (float)NewGameManager.GetInstance().ScreenMaxHeight);
+        var bSize = 1f / (Screen.height / (float)NewGameManager.GetInstance().ScreenMaxHeight);
         // This works out to ScreenMaxHeight.
         var orSize = Screen.height * bSize;
         newRect.x = x * NewGameManager.GetInstance().ScreenMaxWidth;

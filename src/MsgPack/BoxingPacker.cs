@@ -144,7 +144,7 @@ namespace MsgPack
 		public System.Object Unpack(Stream strm)
 		{
 			var reader = new MsgPackReader(strm);
-			return this.Unpack(reader) as System.Object;
+			return this.Unpack(reader);
 		}
 
 		public System.Object Unpack(byte[] buf, int offset, int size) {
