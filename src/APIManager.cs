@@ -471,23 +471,19 @@ public class APIManager : AbstractManager<APIManager> {
 	private string MakeLocalFileMasterFilePath() {
 		// The master, daily and version files all live in the same cache directory. They differ
 		// only in file name.
-		var local_file_path = string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), FILE_MASTER_FILE_NAME );
-		return local_file_path;
+		return string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), FILE_MASTER_FILE_NAME );
 	}
 	//デイリーマスターのファイルパスを作成する
 	private string MakeLocalDailyFileMasterFilePath() {
-		var local_file_path = string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), FILE_MASTER_DAILY_NAME );
-		return local_file_path;
+		return string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), FILE_MASTER_DAILY_NAME );
 	}
 	//バージョンファイルパスを作成
 	private string MakeVersionFilePath() {
-		var local_file_path = string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), FILE_MASTER_VERSION_NAME );
-		return local_file_path;
+		return string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), FILE_MASTER_VERSION_NAME );
 	}
 	//マスターパスを作成
 	private string MakeLocalMasterPath( string fileName ) {
-		var local_file_path = string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), fileName );
-		return local_file_path;
+		return string.Format( "{0}/{1}", FileDownloader.GetSavePath( FILE_MASTER_SAVE_DIRECTORY_TYPE, FILE_MASTER_DIRECTORY_NAME ), fileName );
 	}
 	/// <summary>
 	/// クエストスタート

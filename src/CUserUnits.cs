@@ -124,8 +124,7 @@ public class CUserUnits : CUserUnitsCommon
 		{
 			return null;
 		}
-		CUserUnits userUnitInstance = Parse(dictionary);
-		return userUnitInstance;
+		return Parse(dictionary);
 	}
 
 	/// <summary>

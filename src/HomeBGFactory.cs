@@ -59,7 +59,6 @@ public class HomeBGFactory : AbstractManager<HomeBGFactory>
 	/// </summary>
 	public GameObject CreateBGScreen_Object(string name)
 	{
-		GameObject result = null;
-		return result;
+		return null;
 	}
 }

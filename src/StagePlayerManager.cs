@@ -494,8 +494,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
 
                 //main
                 {
-                    int ms = 0;
-                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
+                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, 0, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
                     mHPf += unit.mainParam.mhp * spMul.mhpMul;
@@ -503,8 +502,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 //sub
                 if ( unit.subParam != null )
                 {
-                    int ms = 1;
-                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
+                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, 1, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
                     mHPf += unit.subParam.mhp * spMul.mhpMul;
@@ -536,8 +534,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 SkillAffectResult.SkillResult spMul;
                 //main
                 {
-                    int ms = 0;
-                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
+                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, 0, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
                     if (spMul.startSkillTurn != 0)
@@ -548,8 +545,7 @@ public class StagePlayerManager : AbstractManager<StagePlayerManager> {
                 //sub
                 if (unit.subParam != null)
                 {
-                    int ms = 1;
-                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, ms, () => {
+                    spMul = AbstractManager<PlayerPassiveSkillManager>.GetInstance().GetPlayerPassiveSkillMul(i, 1, () => {
                         /* 初期化時なので呼ばれない */;
                     }, PlayerPassiveSkillManager.PlayerPassiveSkillInfo.PassiveSkillCategory.All);
                     if (spMul.startSkillTurn != 0)

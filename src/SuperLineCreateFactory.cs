@@ -23,12 +23,10 @@ public class SuperLineCreateFactory:AbstractManager<SuperLineCreateFactory>
 	/// </summary>
 	GameObject CreateLine(Vector3 start, Vector3 end)
 	{
-		GameObject tempUnit = null;
-		return tempUnit;
+		return null;
 	}
 	GameObject CreateLineLast(Vector3 start, Vector3 end)
 	{
-		GameObject tempUnit = null;
-		return tempUnit;
+		return null;
 	}
 }
