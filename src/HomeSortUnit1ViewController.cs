@@ -77,12 +77,12 @@ public class HomeSortUnit1ViewController : HomeViewControllerBase {
 			MonsterSortRootInfoModel[] infos=HomeSortList[j].Infos;	
 			for(int h=0;h<infos.Length;h++){
 				//オンボタンの表示,ウィンドウの表示パレント
-				bool boo=infos[h].SortType==type;
-				infos[h].RootObject.SetActive(boo);
+				bool selected=infos[h].SortType==type;
+				infos[h].RootObject.SetActive(selected);
 
 				//ボタンのオンオフ
-				infos[h].ButtonOff.SetActive(!boo);
-				infos[h].ButtonOn.SetActive(boo);
+				infos[h].ButtonOff.SetActive(!selected);
+				infos[h].ButtonOn.SetActive(selected);
 
 				//ソートボタンの画像の切り替え
 				MonsterSortTypeButtonModel[] buttons=infos[h].Buttons;
@@ -90,25 +90,25 @@ public class HomeSortUnit1ViewController : HomeViewControllerBase {
 				// attribute lights; filter and ability panels below allow several at once.
 				if(infos[h].SortType==BoxManager.BoxSortType.Sort){
 					for(int i=0;i<buttons.Length;i++){
-						bool boo2=(int)OnBoxSort==buttons[i].ID;
-						buttons[i].ButtonOn.SetActive(boo2);
-						buttons[i].ButtonOff.SetActive(!boo2);
+						bool isOn=(int)OnBoxSort==buttons[i].ID;
+						buttons[i].ButtonOn.SetActive(isOn);
+						buttons[i].ButtonOff.SetActive(!isOn);
 					}
 				}else if(infos[h].SortType==BoxManager.BoxSortType.Filter){
 
 					//フィルターソートの場合、複数可能なオンオフ方法
 					for(int i=0;i<buttons.Length;i++){
-						bool boo2=onfilter.Contains(buttons[i].ID);
-						buttons[i].ButtonOn.SetActive(boo2);
-						buttons[i].ButtonOff.SetActive(!boo2);
+						bool isOn=onfilter.Contains(buttons[i].ID);
+						buttons[i].ButtonOn.SetActive(isOn);
+						buttons[i].ButtonOff.SetActive(!isOn);
 					}
 				}else if(infos[h].SortType==BoxManager.BoxSortType.AbilityFilter){
 
 					//アビリティフィルターの場合、複数可能なオンオフ方法
 					for(int i=0;i<buttons.Length;i++){
-						bool boo2=onAbilityfilter.Contains(buttons[i].ID);
-						buttons[i].ButtonOn.SetActive(boo2);
-						buttons[i].ButtonOff.SetActive(!boo2);
+						bool isOn=onAbilityfilter.Contains(buttons[i].ID);
+						buttons[i].ButtonOn.SetActive(isOn);
+						buttons[i].ButtonOff.SetActive(!isOn);
 					}
 				}
 			}

@@ -43,9 +43,9 @@ public class MasterDataManager : AbstractManager<MasterDataManager> {
 		get
 		{
 			// True when at least one set can be read from the saved copy instead of downloaded.
-			bool tmp1 = !databaseupdate && databaseexist;
-			bool tmp2 = !databasedailyupdate && databasedailyexist;
-			return (tmp1 || tmp2);
+			bool mainLocal = !databaseupdate && databaseexist;
+			bool dailyLocal = !databasedailyupdate && databasedailyexist;
+			return (mainLocal || dailyLocal);
 		}
 	}
 	

@@ -21,8 +21,8 @@ public class PlayerActiveSkill_021 : PlayerActiveSkillBase
         bool bRet = false;
         // args[0] is a stone type, converted to an ailment kind; paralysis is checked across the
         // whole party, any other ailment only on the casting unit.
-        int	suUrvStId = args[0];
-        StagePlayerMonsterManager.HealthStatusKind	hsKind = AbstractManager<StagePlayerMonsterManager>.GetInstance().ConvertStoneTypeToPlayerHealthStatus( (DropFactory.StoneType)suUrvStId	);
+        int	ailmentStoneId = args[0];
+        StagePlayerMonsterManager.HealthStatusKind	hsKind = AbstractManager<StagePlayerMonsterManager>.GetInstance().ConvertStoneTypeToPlayerHealthStatus( (DropFactory.StoneType)ailmentStoneId	);
         //	param1 : 状態異常ドロップID
 
         if ( hsKind == StagePlayerMonsterManager.HealthStatusKind.Paralyze )

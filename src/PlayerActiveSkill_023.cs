@@ -78,8 +78,8 @@ public partial class PlayerActiveSkill_023
 
         // param[1] is a stone type converted to an ailment kind; the result is a single bit in the
         // rejection mask, so only one ailment is blocked.
-        int	suUrvStId = pasi.param[ 1 ];
-        StagePlayerMonsterManager.HealthStatusKind	hsKind = AbstractManager<StagePlayerMonsterManager>.GetInstance().ConvertStoneTypeToPlayerHealthStatus( (DropFactory.StoneType)suUrvStId	);
+        int	ailmentStoneId = pasi.param[ 1 ];
+        StagePlayerMonsterManager.HealthStatusKind	hsKind = AbstractManager<StagePlayerMonsterManager>.GetInstance().ConvertStoneTypeToPlayerHealthStatus( (DropFactory.StoneType)ailmentStoneId	);
 
         result.bEffective = true;
         // The ailment kind's ordinal is the bit position, e.g. kind 2 sets bit 4.

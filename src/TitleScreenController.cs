@@ -758,15 +758,15 @@ public class TitleScreenController : MonoBehaviour
 	{
 		// Lists cached bustup files and records each as a downloaded AdventureBustup asset, keyed
 		// by its cache-relative path.
-		string text = FileManager.GetCachePath() + AbstractManager<DirectoryManager>.GetInstance().AdvBustupDirectoryPath;
+		string bustupDir = FileManager.GetCachePath() + AbstractManager<DirectoryManager>.GetInstance().AdvBustupDirectoryPath;
 		List<DownloadAssetCollection> list = new List<DownloadAssetCollection>();
 		try
 		{
-			string[] files = System.IO.Directory.GetFiles(text);
-			foreach (string text2 in files)
+			string[] files = System.IO.Directory.GetFiles(bustupDir);
+			foreach (string file in files)
 			{
-				string text3 = text2.Replace(FileManager.GetCachePath(), string.Empty);
-				list.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.AdventureBustup, text3));
+				string relativePath = file.Replace(FileManager.GetCachePath(), string.Empty);
+				list.Add(new DownloadAssetCollection((int)DirectoryManager.Directories.AdventureBustup, relativePath));
 			}
 			// The saved list is replaced only when more files were found than it holds, so a
 			// shorter scan never shrinks it.

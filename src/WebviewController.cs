@@ -33,10 +33,10 @@ public class WebviewController : MonoBehaviour
 		// The top margin is the distance from the top of the screen to the Top marker, scaled from
 		// camera pixels to native pixels; with a 1280-pixel camera, Top at y 1080 and a 1920
 		// native height, 200 becomes 300.
-		Vector3 vector = this.MainCamera.WorldToScreenPoint(this.Top.transform.position);
-		float num = (float)(this.MainCamera.pixelHeight - vector.y);
-		num *= (float)WebviewManager.NativeScreenHeight / this.MainCamera.pixelHeight;
-		int top = (int)num;
+		Vector3 topOnScreen = this.MainCamera.WorldToScreenPoint(this.Top.transform.position);
+		float topMargin = (float)(this.MainCamera.pixelHeight - topOnScreen.y);
+		topMargin *= (float)WebviewManager.NativeScreenHeight / this.MainCamera.pixelHeight;
+		int top = (int)topMargin;
 		// The bottom margin equals the top margin, so the page sits centred vertically.
 		int bottom = top;
 		this.viewObject.SetMargins(0, top, 0, bottom);
