@@ -3,21 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Token: 0x02000694 RID: 1684
 public class TitleScreenController : MonoBehaviour
 {
-	// Token: 0x0200092A RID: 2346
 	public enum TitleType
 	{
-		// Token: 0x0400487F RID: 18559
 		TitleMain
 	}
 
-	// Token: 0x17000446 RID: 1094
-	// (get) Token: 0x060026AF RID: 9903 RVA: 0x00192E69 File Offset: 0x00191069
 	public TitleScreenController.TitleType NowType { get; private set; }
 
-	// Token: 0x060026B0 RID: 9904 RVA: 0x00192E73 File Offset: 0x00191073
 	public void SetUpdateFlg(bool b)
 	{
 		// Overload of the parameterless SetUpdateFlg below; this one can also clear the flag,
@@ -25,8 +19,6 @@ public class TitleScreenController : MonoBehaviour
 		this.UpdateFlg = b;
 	}
 
-	// Token: 0x17000447 RID: 1095
-	// (get) Token: 0x060026B1 RID: 9905 RVA: 0x00192E7C File Offset: 0x0019107C
 	public int BGMSoundID
 	{
 		get
@@ -37,11 +29,8 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x17000448 RID: 1096
-	// (get) Token: 0x060026B2 RID: 9906 RVA: 0x00192E84 File Offset: 0x00191084
 	public Camera ViewCamera { get; private set; }
 
-	// Token: 0x060026B5 RID: 9909 RVA: 0x001A7EA0 File Offset: 0x001A60A0
 	public void TitleScreenCreate(Handler Finish)
 	{
 		// Reset before the UI model loads so a repeated create never shows an old BGM handle or
@@ -55,7 +44,6 @@ public class TitleScreenController : MonoBehaviour
 		base.StartCoroutine(this.TitleScreenCreateCoroutine(Finish));
 	}
 
-	// Token: 0x060026B6 RID: 9910 RVA: 0x001A7F0E File Offset: 0x001A610E
 	private IEnumerator TitleScreenCreateCoroutine(Handler Finish)
 	{
 		bool loop = true;
@@ -148,18 +136,15 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026B7 RID: 9911 RVA: 0x001A7F33 File Offset: 0x001A6133
 	public void SetUpdateFlg()
 	{
 		this.UpdateFlg = true;
 	}
 
-	// Token: 0x060026B8 RID: 9912 RVA: 0x00192237 File Offset: 0x00190437
 	public void TitleStart()
 	{
 	}
 
-	// Token: 0x060026B9 RID: 9913 RVA: 0x001A7FC6 File Offset: 0x001A61C6
 	private void Awake()
 	{
 		// Cleared on every load so a UUID left from an earlier session or an unfinished transfer
@@ -167,7 +152,6 @@ public class TitleScreenController : MonoBehaviour
 		AbstractManager<NewGameManager>.GetInstance().UUID = null;
 	}
 
-	// Token: 0x060026BA RID: 9914 RVA: 0x001A7FD4 File Offset: 0x001A61D4
 	private void Update()
 	{
 		// Runs once on the first frame, after TitleScreenCreate has finished, to start the logo
@@ -200,7 +184,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026BB RID: 9915 RVA: 0x001A80B4 File Offset: 0x001A62B4
 	private void SetFPSText()
 	{
 		int targetFrameRate = Application.targetFrameRate;
@@ -210,7 +193,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026BC RID: 9916 RVA: 0x001A810C File Offset: 0x001A630C
 	private void SetEffectText()
 	{
 		bool effectEnable = AbstractManager<SaveFileManager>.GetInstance().EffectEnable;
@@ -225,7 +207,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026BD RID: 9917 RVA: 0x001A8165 File Offset: 0x001A6365
 	private void StartButtonDown(tk2dButton button)
 	{
 		// Clearing UpdateFlg before StartGame stops a second tap from starting the game twice; it
@@ -238,13 +219,11 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026BE RID: 9918 RVA: 0x001A8189 File Offset: 0x001A6389
 	public void StartNameInput(Handler Finish)
 	{
 		base.StartCoroutine(this.NameInputCoroutine(Finish));
 	}
 
-	// Token: 0x060026BF RID: 9919 RVA: 0x001A819A File Offset: 0x001A639A
 	private IEnumerator NameInputCoroutine(Handler Finish)
 	{
 		// State is reset on every entry so a retry after a rejected name starts with an empty
@@ -321,19 +300,16 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026C0 RID: 9920 RVA: 0x001A81B0 File Offset: 0x001A63B0
 	private void NameInputOKButton(tk2dButton button)
 	{
 		this.NameInputLoop = false;
 	}
 
-	// Token: 0x060026C1 RID: 9921 RVA: 0x001A81B9 File Offset: 0x001A63B9
 	private void NameInputButton(tk2dButton button)
 	{
 		this.InputOpen = true;
 	}
 
-	// Token: 0x060026C2 RID: 9922 RVA: 0x001A81C4 File Offset: 0x001A63C4
 	private void SetNameText(string name)
 	{
 		for (int i = 0; i < this.UIModel.NameText.Length; i++)
@@ -342,7 +318,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026C3 RID: 9923 RVA: 0x001A81FD File Offset: 0x001A63FD
 	private void CacheClearButtonDown(tk2dButton button)
 	{
 		// Each hidden tool clears UpdateFlg for its whole dialog sequence and restores it through
@@ -357,7 +332,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026C4 RID: 9924 RVA: 0x001A8226 File Offset: 0x001A6426
 	private IEnumerator CacheClearCoroutine(Handler Finish)
 	{
 		bool loop = false;
@@ -400,7 +374,6 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026C5 RID: 9925 RVA: 0x001A823C File Offset: 0x001A643C
 	private void SaveBreakButtonDown(tk2dButton button)
 	{
 		if (this.UpdateFlg)
@@ -413,7 +386,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026C6 RID: 9926 RVA: 0x001A8265 File Offset: 0x001A6465
 	private IEnumerator SaveBreakCoroutine(Handler Finish)
 	{
 		bool loop = false;
@@ -480,7 +452,6 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026C7 RID: 9927 RVA: 0x001A827B File Offset: 0x001A647B
 	private void PurchaseClearButtonDown(tk2dButton button)
 	{
 		if (this.UpdateFlg)
@@ -493,7 +464,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026C8 RID: 9928 RVA: 0x001A82A4 File Offset: 0x001A64A4
 	private IEnumerator PurchaseClearCoroutine(Handler Finish)
 	{
 		bool loop = false;
@@ -558,7 +528,6 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026C9 RID: 9929 RVA: 0x001A82BC File Offset: 0x001A64BC
 	public void DestroyEvent()
 	{
 		// The null check makes a second call do nothing, since the UI and its handlers are
@@ -587,7 +556,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026CA RID: 9930 RVA: 0x001A8506 File Offset: 0x001A6706
 	public void LogoAnimationEnd()
 	{
 		this.UpdateFlg = true;
@@ -595,7 +563,6 @@ public class TitleScreenController : MonoBehaviour
 		this.bgmSoundID = AbstractManager<SoundManager>.GetInstance().PlaySound(701, 0);
 	}
 
-	// Token: 0x060026CB RID: 9931 RVA: 0x001A8524 File Offset: 0x001A6724
 	private void DataInheritingEvent(tk2dButton button)
 	{
 		if (this.UpdateFlg)
@@ -609,7 +576,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026CC RID: 9932 RVA: 0x001A854D File Offset: 0x001A674D
 	private IEnumerator DataInheritingCoroutine(Handler Finish)
 	{
 		bool loop = true;
@@ -692,7 +658,6 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026CD RID: 9933 RVA: 0x001A8563 File Offset: 0x001A6763
 	private void DataRepair(tk2dButton button)
 	{
 		if (this.UpdateFlg)
@@ -706,7 +671,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026CE RID: 9934 RVA: 0x001A858C File Offset: 0x001A678C
 	private IEnumerator DataRepairCoroutine(Handler Finish)
 	{
 		bool wait = true;
@@ -753,7 +717,6 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026CF RID: 9935 RVA: 0x001A85A4 File Offset: 0x001A67A4
 	private void DownloadBustupCheck()
 	{
 		// Lists cached bustup files and records each as a downloaded AdventureBustup asset, keyed
@@ -780,7 +743,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026D0 RID: 9936 RVA: 0x001A8660 File Offset: 0x001A6860
 	private void DALTALORBridge(tk2dButton button)
 	{
 		if (this.UpdateFlg)
@@ -790,7 +752,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026D1 RID: 9937 RVA: 0x001A8681 File Offset: 0x001A6881
 	private void GooglePlayButton(tk2dButton button)
 	{
 		if (this.UpdateFlg)
@@ -804,7 +765,6 @@ public class TitleScreenController : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060026D2 RID: 9938 RVA: 0x001A86AA File Offset: 0x001A68AA
 	private IEnumerator GoogleLoginCoroutine(Handler Finish)
 	{
 		// wait starts false, so this coroutine finishes at once without waiting for login.
@@ -831,7 +791,6 @@ public class TitleScreenController : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060026D3 RID: 9939 RVA: 0x001A86C0 File Offset: 0x001A68C0
 	private void FPSChange(tk2dButton button)
 	{
 		// The text is refreshed after the change so it shows the new target frame rate.
@@ -839,7 +798,6 @@ public class TitleScreenController : MonoBehaviour
 		this.SetFPSText();
 	}
 
-	// Token: 0x060026D4 RID: 9940 RVA: 0x001A86D4 File Offset: 0x001A68D4
 	private void EffectEbable(tk2dButton button)
 	{
 		bool effectEnable = AbstractManager<SaveFileManager>.GetInstance().EffectEnable;
@@ -848,39 +806,27 @@ public class TitleScreenController : MonoBehaviour
 		this.SetEffectText();
 	}
 
-	// Token: 0x04004874 RID: 18548
 	public GameObject Anchor;
 
-	// Token: 0x04004875 RID: 18549
 	public GameObject DownloadScreenAnchor;
 
-	// Token: 0x04004876 RID: 18550
 	private GameObject TitleUIScreen;
 
-	// Token: 0x04004877 RID: 18551
 	private TitleUIModel UIModel;
 
-	// Token: 0x04004878 RID: 18552
 	private bool LogoStart;
 
-	// Token: 0x04004879 RID: 18553
 	public Handler StartGame;
 
-	// Token: 0x0400487B RID: 18555
 	private bool UpdateFlg;
 
-	// Token: 0x0400487C RID: 18556
 	private int bgmSoundID;
 
-	// Token: 0x0400487D RID: 18557
 	private bool NameInputLoop;
 
-	// Token: 0x0400487E RID: 18558
 	private bool InputOpen;
 
-	// Token: 0x0400487F RID: 18559
 	private bool containsNgWord;
 
-	// Token: 0x04004880 RID: 18560
 	private string Name;
 }
