@@ -1070,7 +1070,7 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 					if (Error)
 					{
 						//現在ダウンロードを拒否する予定はないが、20003はダウンロード済みで、20004はダウンロード容量エラーとゲーム側は判定
-						if(error_code == 20004)
+						if(error_code == ClientCodeDefine.DOWNLOAD_STORAGE_OVER)
 						{
 							AbstractManager<DialogMessageManager>.GetInstance().Message_DownloadStorageOver(()=>
 							{
@@ -1264,7 +1264,7 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 				if (Error != 0)
 				{
 					//ダウンロード済みだった場合は、戻す（既にダウンロード済みは成功に入るため、ここは容量エラーのみ）
-					if (Error == 20004)
+					if (Error == ClientCodeDefine.DOWNLOAD_STORAGE_OVER)
 					{
 						AbstractManager<DialogMessageManager>.GetInstance().Message_DownloadStorageOver(()=>
 						{

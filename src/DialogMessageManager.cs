@@ -62,12 +62,12 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         {
             ErrorMessageForceRetry(ErrorCode, Exec);
         }
-        else if (ErrorCode == 55 || 
-                 ErrorCode == 56)
+        else if (ErrorCode == ResCodeDefine.MAINTENANCE || 
+                 ErrorCode == ResCodeDefine.MAINTENANCE_EMERGENCY)
         {
             MaintenanceMessage(ErrorCode, Exec);
         }
-        else if (ErrorCode == 82)
+        else if (ErrorCode == ResCodeDefine.APPLI_OLD_VERSION)
         {
             ApplicationUpdateMessage(ErrorCode, Exec);
         }
@@ -434,7 +434,7 @@ public class DialogMessageManager : AbstractManager<DialogMessageManager>
         // Codes -2 and 10003 retry without closing the window. The retry path has to reuse or
         // replace the window that is still open.
         if (errorCode == -2 ||
-            errorCode == 10003)
+            errorCode == ClientCodeDefine.TIME_OLD)
         {
             Execution = ErrorExecute.Retry;
         }

@@ -76,7 +76,7 @@ public class HomeCommand05 : HomeCommandBase
 		if(AbstractManager<GatyaManager>.GetInstance().GachaError){
 			if(commandEvent.HomeInnerTransEvent != null){
 				bool loop = true;
-				commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Gatya, 0, -1, null, true, new Handler(() => { loop = false;}));
+				commandEvent.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.Gatya, (int)HomeCommandFactory.HomeStateId.GATYA_BASE, -1, null, true, new Handler(() => { loop = false;}));
 				while(loop){
 					yield return 0;
 				}

@@ -50,7 +50,7 @@ public class HomeCommand07 : HomeCommandBase
 					if(ans){
 						DungeonStart = false;
 						// Passes Finish to the box-full screen. The stamina check is then skipped.
-						AbstractManager<HomeInnerScreenManager>.GetInstance().Event.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.ExtraView, 28, -1, null, false, Finish);
+						AbstractManager<HomeInnerScreenManager>.GetInstance().Event.HomeInnerTransEvent(null, HomeFactory.HomeScreenType.ExtraView, (int)HomeFactory.ExtraView.UnitMax, -1, null, false, Finish);
 					}
 				}
 
@@ -92,7 +92,7 @@ public class HomeCommand07 : HomeCommandBase
 
 						if(Error != 0){
 							//前回の冒険が終了していない場合退避させる
-							if(Error == 73){
+							if(Error == ResCodeDefine.ALREADY_ENTERED_QUEST){
 								Error=0;
 								loop = true;
 								AbstractManager<QuestManager>.GetInstance().DungeonConnectRetire(() => { loop = false; }, (int e) => { Error = e; loop = false; });

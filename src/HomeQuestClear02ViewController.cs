@@ -324,7 +324,7 @@ public class HomeQuestClear02ViewController : HomeViewControllerBase {
                             BoxID};
                     model.HoldStateID = 0;
                     model.HoldType = HomeFactory.HomeScreenType.none;
-                    model.HoldButtonSpecialCommandID = 40;
+                    model.HoldButtonSpecialCommandID = (int)ButtonSpecialCmmandID.ID.speDetailMonster;
                     model.HoldButtonSpecialArguments = new int[] {
                             BoxID};
                     AbstractManager<HomeInnerScreenManager>.GetInstance().Event.InnerTransitionButtonEvent(model);

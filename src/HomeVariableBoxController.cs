@@ -127,7 +127,7 @@ public class HomeVariableBoxController : HomeVariableUnitSubIconsControllerBase
       model.DownSoundID = 2;
       model.HoldStateID = 0;
       model.HoldType = HomeFactory.HomeScreenType.none;
-      model.HoldButtonSpecialCommandID = 70;
+      model.HoldButtonSpecialCommandID = (int)ButtonSpecialCmmandID.ID.speDetailUnit;
       model.HoldButtonSpecialArguments = null;
       model.HoldSoundID = 2;
       ViewObject[ViewObject.Count - 1].TransModel.Add(model);

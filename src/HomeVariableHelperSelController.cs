@@ -177,7 +177,7 @@ public class HomeVariableHelperSelController : HomeVariableUnitSubIconsControlle
 			TransModel.DownSoundID = 2;
 			TransModel.HoldStateID = 0;
 			TransModel.HoldType = HomeFactory.HomeScreenType.none;
-			TransModel.HoldButtonSpecialCommandID = 40;
+			TransModel.HoldButtonSpecialCommandID = (int)ButtonSpecialCmmandID.ID.speDetailMonster;
 			TransModel.HoldButtonSpecialArguments = null;
 			TransModel.HoldSoundID = 2;
 			ViewObject[ViewObject.Count - 1].TransModel.Add(TransModel);
