@@ -498,7 +498,7 @@ public class AdventureController : MonoBehaviour
 	IEnumerator ShowFullTextCoroutine(string text, bool isAnime, Handler Finish)
 	{
 		// Fade length is 16 frames scaled by the frame multiplier, e.g. 1.5 gives 24 frames.
-		int CompFrame = (int)((float)16 * AbstractManager<NewGameManager>.GetInstance().DesignationFrameMul());
+		int CompFrame = (int)(16 * AbstractManager<NewGameManager>.GetInstance().DesignationFrameMul());
 		int frame = 0;
 
 		tk2dTextMesh mesh
@@ -608,7 +608,7 @@ public class AdventureController : MonoBehaviour
 	IEnumerator MoveTextWindow(GameObject obj, AdvScriptManager.TextType type, Handler Finish)
 	{
 		// 何フレームかけて移動するか
-		int animTime = (int)((float)24 * AbstractManager<NewGameManager>.GetInstance().DesignationFrameMul());
+		int animTime = (int)(24 * AbstractManager<NewGameManager>.GetInstance().DesignationFrameMul());
 
 		// One frame of delay so the just created clone is not moved in the same frame, which would
 		// flicker.
@@ -671,7 +671,7 @@ public class AdventureController : MonoBehaviour
 	IEnumerator MoveTextWindow_Full(GameObject obj, AdvScriptManager.TextType type, int cnt, Handler Finish)
 	{
 		// 何フレームかけて移動するか
-		int animTime = (int)((float)24 * AbstractManager<NewGameManager>.GetInstance().DesignationFrameMul());
+		int animTime = (int)(24 * AbstractManager<NewGameManager>.GetInstance().DesignationFrameMul());
 
 		yield return 0;	// クローン生成直後がちらつくのを防ぐ
 

@@ -204,7 +204,7 @@ public class BomSkillManager : AbstractManager<BomSkillManager> {
             /* 高出力 */
 			for (int i = 0; i < BombSkillMaker2Tmplates.Length; i++) {
 				maker = null;
-				AbstractManager<StageEffectFactory>.GetInstance().CreateEffect((StageEffectFactory.EffectName)(StageEffectFactory.EffectName.BombSkill_Marking2_F+i),
+				AbstractManager<StageEffectFactory>.GetInstance().CreateEffect(StageEffectFactory.EffectName.BombSkill_Marking2_F+i,
 					delegate(GameObject obj){
                         maker = obj;
 					});
@@ -219,7 +219,7 @@ public class BomSkillManager : AbstractManager<BomSkillManager> {
             for (int i = 0; i < BombSkillUnitMakerTmplates.Length; i++)
             {
                 maker = null;
-                AbstractManager<StageEffectFactory>.GetInstance().CreateEffect((StageEffectFactory.EffectName)(StageEffectFactory.EffectName.BombSkill_UnitMarking_F + i),
+                AbstractManager<StageEffectFactory>.GetInstance().CreateEffect(StageEffectFactory.EffectName.BombSkill_UnitMarking_F + i,
                     delegate(GameObject obj)
                     {
                         maker = obj;
@@ -235,7 +235,7 @@ public class BomSkillManager : AbstractManager<BomSkillManager> {
             /* 飛び散るやつ */
 			for (int i = 0; i < BombSkillEffectTmplates.Length; i++) {
 				maker = null;
-				AbstractManager<StageEffectFactory>.GetInstance().CreateEffect((StageEffectFactory.EffectName)(StageEffectFactory.EffectName.BombSkill_ExplosionFire+i),
+				AbstractManager<StageEffectFactory>.GetInstance().CreateEffect(StageEffectFactory.EffectName.BombSkill_ExplosionFire+i,
 					delegate(GameObject obj){
                         maker = obj;
 					});

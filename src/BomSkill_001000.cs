@@ -107,7 +107,7 @@ public class BomSkill_001000 : BomSkillBase
 			BomSkillManager.BombSkillAffectLocation checkLocation = null;
 			// Throws if no target was stored for this count, which the caller prevents by adding
 			// it first in the same DamageCalc call.
-			WavEnemyManager.MapLocation2 cLoc = ( WavEnemyManager.MapLocation2 )m_BombSkillAffectEnemies[bombSkill.count];
+			WavEnemyManager.MapLocation2 cLoc = m_BombSkillAffectEnemies[bombSkill.count];
 			checkLocation = new BomSkillManager.BombSkillAffectLocation( bombSkill.count , cLoc.Li, cLoc.La );
 			m_BombSkillAffectList.Add( checkLocation );
 		}

@@ -768,50 +768,50 @@ public class BufferDirectionEffectManager : AbstractManager<BufferDirectionEffec
 		if(power <= RankStart)
 		{
 			PowerRank = 0;
-			fPower = (float)power;
-			RemainPower = (float)RankStart;
+			fPower = power;
+			RemainPower = RankStart;
 		}
 		else if(power <= RankFirst)
 		{
 			PowerRank = 1;
-			fPower = (float)(power - RankStart);
-			RemainPower = (float)(RankFirst - RankStart);
+			fPower = power - RankStart;
+			RemainPower = RankFirst - RankStart;
 		}
 		else if(power <= RankSecond)
 		{
 			PowerRank = 2;
-			fPower = (float)(power - RankFirst);
-			RemainPower = (float)(RankSecond - RankFirst);
+			fPower = power - RankFirst;
+			RemainPower = RankSecond - RankFirst;
 		}
 		else if(power <= RankThird)
 		{
 			PowerRank = 3;
-			fPower = (float)(power - RankSecond);
-			RemainPower = (float)(RankThird - RankSecond);
+			fPower = power - RankSecond;
+			RemainPower = RankThird - RankSecond;
 		}
 		else if(power <= RankFourth)
 		{
 			PowerRank = 4;
-			fPower = (float)(power - RankThird);
-			RemainPower = (float)(RankFourth - RankThird);
+			fPower = power - RankThird;
+			RemainPower = RankFourth - RankThird;
 		}
 		else if(power <= RankFifth)
 		{
 			PowerRank = 5;
-			fPower = (float)(power - RankFourth);
-			RemainPower = (float)(RankFifth - RankFourth);
+			fPower = power - RankFourth;
+			RemainPower = RankFifth - RankFourth;
 		}
 		else if(power <= RankSixth)
 		{
 			PowerRank = 6;
-			fPower = (float)(power - RankFifth);
-			RemainPower = (float)(RankSixth - RankFifth);
+			fPower = power - RankFifth;
+			RemainPower = RankSixth - RankFifth;
 		}
 		else if(power <= RankSeventh)
 		{
 			PowerRank = 7;
-			fPower = (float)(power - RankSixth);
-			RemainPower = (float)(RankSeventh - RankSixth);
+			fPower = power - RankSixth;
+			RemainPower = RankSeventh - RankSixth;
 		}
 		else
 		{
@@ -819,8 +819,8 @@ public class BufferDirectionEffectManager : AbstractManager<BufferDirectionEffec
 			// Past the last threshold the fill wraps with the width of the final band. Example:
 			// thresholds 700 and 1000 with power 1650 give a band of 300, fPower 650 % 300 = 50,
 			// fill 50/300, and SurplusPower 650 / 300 = 2.
-			fPower = (float)(power - RankSeventh) % (float)(RankSeventh - RankSixth);
-			RemainPower = (float)(RankSeventh - RankSixth);
+			fPower = (power - RankSeventh) % (float)(RankSeventh - RankSixth);
+			RemainPower = RankSeventh - RankSixth;
 			//アニメーションの余りの計算へ移行
 			SurplusPower =
 				(power - RankSeventh) / (RankSeventh - RankSixth);
@@ -951,11 +951,11 @@ public class BufferDirectionEffectManager : AbstractManager<BufferDirectionEffec
 	private IEnumerator PowerGageUpCoroutine(int initpower, int lastpower, float Frame, Handler Finish)
 	{
 		//予約状態に向けて増加させる量を計算しておく
-		float f_NowPower = (float)initpower;
+		float f_NowPower = initpower;
 		// The step is sized for Frame nominal frames. Each pass scales both the counter and the
 		// step by the world frame-rate scale, so a slowed game takes more real frames but still
 		// covers the same total.
-		float addPower = ((float)lastpower - (float)initpower) / Frame;
+		float addPower = (lastpower - (float)initpower) / Frame;
 
 		//完了するまでフレーム分ループする
 		for(float i = 0; i < Frame; i += AbstractManager<NewGameManager>.GetInstance().GetWorldFrameRateScale())

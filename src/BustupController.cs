@@ -126,7 +126,7 @@ public class BustupController : MonoBehaviour {
 			// Characters above 7 are pushed back to z 0.1.
 			if(who > 7) NowStatus[pos].SetDepth (0.1f);
 			Vector3 v = NowStatus[pos].Getposition();
-			float alpha = 1.0f / ((float)AnimFrame);
+			float alpha = 1.0f / AnimFrame;
 			Color color = new Color(1,1,1,0);
 			float dist, xVec;
 			if(pos == 0)
@@ -248,7 +248,7 @@ public class BustupController : MonoBehaviour {
 				// Pose 0 is stored regardless of pose_type.
 				NowStatus[pos].SetStatus(who, go, 0, pos, true);
 				NowStatus[pos].SetPosition(OldStatus.Getposition());
-				float alpha = 1.0f / ((float)AnimFrame);
+				float alpha = 1.0f / AnimFrame;
 				for(int i = 0;i < AnimFrame;i++)
 				{
 					oc.a -= alpha;
@@ -286,7 +286,7 @@ public class BustupController : MonoBehaviour {
 		// The slot is freed at once so a new portrait can arrive during the exit animation.
 		NowStatus[pos].Clear();
 		Vector3 v = old.Getposition();
-		float alpha = 1.0f / ((float)AnimFrame);
+		float alpha = 1.0f / AnimFrame;
 		Color color = new Color(1,1,1,1);
 		float dist,xVec;
 		if(pos == 0)

@@ -323,7 +323,7 @@ public class EnemyController : MonoBehaviour {
     /// that.
     /// </summary>
     public void SetHP(int nowHp, int maxHp) {
-        float rate = (float)nowHp / (float)maxHp;
+        float rate = nowHp / (float)maxHp;
         
         HPDot.scale = new Vector3(HPMaxScale * rate, HPDot.scale.y, 1f);
     }
@@ -881,7 +881,7 @@ public class EnemyController : MonoBehaviour {
             // This is an 8-frame loop where brightness goes 0.5 → 1 → 0.5 along a half sine. It
             // runs until StopAttackAnim stops it and restores white.
             fc = (fc + 1) % 8;
-            float ratio = (float)fc / 8f;
+            float ratio = fc / 8f;
             float th = ratio * Mathf.PI;
             float fy = Mathf.Sin(th);
 

@@ -607,7 +607,7 @@ public class HomeGatyaResultViewController : HomeViewControllerBase
             param.HoldStateID = 0;
             param.HoldType = HomeFactory.HomeScreenType.none;
             param.HoldButtonSpecialCommandID = (int)ButtonSpecialCommandID.MONSTER_VIEW;
-            param.HoldSoundID = (int)SoundManager.SEID.SE_OK;
+            param.HoldSoundID = SoundManager.SEID.SE_OK;
             param.HoldButtonSpecialArguments = new int[] { info.Index };
 
             AbstractManager<HomeInnerScreenManager>.GetInstance().Event.InnerTransitionButtonEvent(param);

@@ -25,7 +25,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   private UnityEngine.Coroutine ViewRefleshMainCoroutineWaitData;
   private HomeInnerScreenManager.ViewRefleshMainCoroutineInfo ViewRefleshMainCoroutineWaitInfo;
   public bool GetInnerUpdateFlg() {
-    if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null) {
+    if (this.InnerController != null) {
       return this.InnerController.UpdateFlg;
     }
     return false;
@@ -68,13 +68,13 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   public bool GetBaseOrInnerUpdate {
     get {
       // This is false when either present controller is busy, and false when neither exists.
-      if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null && !this.InnerController.UpdateFlg) {
+      if (this.InnerController != null && !this.InnerController.UpdateFlg) {
         return false;
       }
-      if ((UnityEngine.Object)this.UIController != (UnityEngine.Object)null && !this.UIController.GetHomeUpdateFlg) {
+      if (this.UIController != null && !this.UIController.GetHomeUpdateFlg) {
         return false;
       }
-      if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null || (UnityEngine.Object)this.UIController != (UnityEngine.Object)null) {
+      if (this.InnerController != null || this.UIController != null) {
         return true;
       }
       return false;
@@ -89,7 +89,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     // Awake.
     for (int index = 0; index < this.HomeCommands.Length; ++index) {
       this.HomeCommands[index].AddEvent(this.Event);
-      this.HomeCommands[index].SetCoroutineObject((AbstractManager<HomeInnerScreenManager>) this);
+      this.HomeCommands[index].SetCoroutineObject(this);
       this.HomeCommandDict.Add(this.HomeCommands[index].ID, this.HomeCommands[index]);
     }
     this.CloseColliderCheck = false;
@@ -119,8 +119,8 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       return;
     // Each frame updates the view models of the top popup, or of the base screen when no popup is
     // open, including the move view when there is one.
-    if ((UnityEngine.Object)this.InnerViewController != (UnityEngine.Object)null) {
-      InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    if (this.InnerViewController != null) {
+      InnerScreenStatus innerScreenStatus = null;
       if (this.PopUpObject != null && this.PopUpObject.Count > 0)
         innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
       if (innerScreenStatus == null)
@@ -140,13 +140,13 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       return;
     // The inner controller's own back button takes priority over the Escape key. UpdateFlg stays
     // off until the transition reports done, which blocks repeat input.
-    if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null && this.GetInnerUpdateFlg() && this.InnerController.CheckbackButton()) {
+    if (this.InnerController != null && this.GetInnerUpdateFlg() && this.InnerController.CheckbackButton()) {
       this.UpdateFlg = false;
-      this.Event.HomeInnerTransButtonDownEvent.Invoke((tk2dButton) null, HomeFactory.HomeScreenType.none, 0, 2, (int[]) null, true, (Handler) (() => this.UpdateFlg = true));
+      this.Event.HomeInnerTransButtonDownEvent.Invoke(null, HomeFactory.HomeScreenType.none, 0, 2, null, true, () => this.UpdateFlg = true);
     } else {
       // Escape is ignored while a web view or popup is open, while the quit dialog is up, or while
       // the home UI or the tutorial is busy.
-      if (AbstractManager<WebviewManager>.GetInstance().OpeningWebView || this.PopUpObject != null && this.PopUpObject.Count != 0 || this.ApplicationQuit != null || !((UnityEngine.Object)this.UIController != (UnityEngine.Object)null) || (!this.UIController.GetHomeUpdateFlg || !AbstractManager<TutorialManager>.GetInstance().UpdateFlg) || !UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
+      if (AbstractManager<WebviewManager>.GetInstance().OpeningWebView || this.PopUpObject != null && this.PopUpObject.Count != 0 || this.ApplicationQuit != null || !(this.UIController != null) || (!this.UIController.GetHomeUpdateFlg || !AbstractManager<TutorialManager>.GetInstance().UpdateFlg) || !UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
         return;
       AbstractManager<SoundManager>.GetInstance().PlaySound(4, 0);
       if (this.UIController.NowType == HomeFactory.HomeScreenType.Home) {
@@ -154,17 +154,17 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
         this.UpdateFlg = false;
         // ApplicationQuit stays non-null while the dialog is up, and the check above uses it to
         // block a second dialog.
-        this.ApplicationQuit = this.StartCoroutine(this.BackButtonApplicationQuit((Handler) (() => {
-          this.ApplicationQuit = (UnityEngine.Coroutine) null;
+        this.ApplicationQuit = this.StartCoroutine(this.BackButtonApplicationQuit(() => {
+          this.ApplicationQuit = null;
           this.UpdateFlg = true;
           this.UIController.SetHomeUpdateFlg(true);
-        })));
+        }));
       } else if (this.UIController.NowType != HomeFactory.HomeScreenType.ExtraScreen) {
         // Back returns home only when TutorialType is 9 or 999, and never on Gatya state 3.
         if (this.UIController.NowType == HomeFactory.HomeScreenType.Gatya && this.UIController.NowStateID == 3 || AbstractManager<PlayerInfoManager>.GetInstance().TutorialType != 9 && AbstractManager<PlayerInfoManager>.GetInstance().TutorialType != 999)
           return;
         this.UpdateFlg = false;
-        this.StartCoroutine(this.BackButtonHomeTransCoroutine((Handler) (() => this.UpdateFlg = true)));
+        this.StartCoroutine(this.BackButtonHomeTransCoroutine(() => this.UpdateFlg = true));
       }
     }
   }
@@ -176,12 +176,12 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   private System.Collections.IEnumerator BackButtonApplicationQuit(Handler Finish) {
     bool loop = true;
     bool Ok = false;
-    AbstractManager<DialogMessageManager>.GetInstance().Message_ApplicationQuit((Handler) (() => {
+    AbstractManager<DialogMessageManager>.GetInstance().Message_ApplicationQuit(() => {
       Ok = true;
       loop = false;
-    }), (Handler) (() => loop = false));
+    }, () => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     if (Ok)
       UnityEngine.Application.Quit();
     else
@@ -194,22 +194,22 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   /// </summary>
   private System.Collections.IEnumerator BackButtonHomeTransCoroutine(Handler Finish) {
     bool loop = true;
-    AbstractManager<FadeManager>.GetInstance().StartFadeOut(UnityEngine.Color.black, FadeManager.FadeSpeed.Fast, (Handler) (() => loop = false));
+    AbstractManager<FadeManager>.GetInstance().StartFadeOut(UnityEngine.Color.black, FadeManager.FadeSpeed.Fast, () => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     loop = true;
-    this.Event.HomeBaseTransEvent.Invoke(HomeFactory.HomeScreenType.Home, 0, (Handler) (() => loop = false), true);
+    this.Event.HomeBaseTransEvent.Invoke(HomeFactory.HomeScreenType.Home, 0, () => loop = false, true);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     loop = true;
-    AbstractManager<FadeManager>.GetInstance().StartFadeIn(UnityEngine.Color.black, FadeManager.FadeSpeed.Fast, (Handler) (() => loop = false));
+    AbstractManager<FadeManager>.GetInstance().StartFadeIn(UnityEngine.Color.black, FadeManager.FadeSpeed.Fast, () => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     Finish();
   }
 
   public void NowScreenCloseAction(Handler Finish, Handler Error) {
-    if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null)
+    if (this.InnerController != null)
       this.InnerController.CloseAction(Finish, Error);
     else
       Finish();
@@ -229,16 +229,16 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       InnerScreenStatus foremostStatus = this.GetForemostStatus();
       if (foremostStatus.Type == HomeFactory.HomeScreenType.Team && foremostStatus.StateID == 5) {
         loop = true;
-        this.Event.HomeInnerTransEvent.Invoke((tk2dButton) null, HomeFactory.HomeScreenType.Team, 6, -1, (int[]) null, true, (Handler) (() => loop = false));
+        this.Event.HomeInnerTransEvent.Invoke(null, HomeFactory.HomeScreenType.Team, 6, -1, null, true, () => loop = false);
       }
     }
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     Finish();
   }
 
   public void OnDestroy() {
-    if ((UnityEngine.Object)this.CloseColliderButton != (UnityEngine.Object)null)
+    if (this.CloseColliderButton != null)
       this.CloseColliderButton.ButtonDownEvent -= new tk2dButton.ButtonHandlerDelegate(this.CloseButtonDown);
     this.Event.GlowEffectEndEvent -= new Handler(this.GlowEffectEndEvent);
     this.Event.GlowEffectUpdateEvent -= new HandlerGlowEffectUpdate(this.GlowEffectUpdateEvent);
@@ -254,18 +254,18 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     this.Event.GatyaResultShowEvent -= new HandlerHandler(this.GatyaResultShowEvent);
     this.Event.Clear02PlayAnimeEvent -= new HandlerResultAnimation(this.Clear02PlayAnimeEvent);
     this.Event.Clear02SkipAnimeEvent -= new HandlerBoolean(this.Clear02SkipAnimeEvent);
-    this.InnerController = (HomeInnerController) null;
-    this.InnerViewController = (HomeInnerViewController) null;
-    this.UIController = (HomeScreenController) null;
-    this.UIModel = (HomeUIScreenModel) null;
-    this.overCamera = (UnityEngine.Camera) null;
-    this.screenCamera = (UnityEngine.Camera) null;
-    this.over2Camera = (UnityEngine.Camera) null;
-    this.screen2Camera = (UnityEngine.Camera) null;
+    this.InnerController = null;
+    this.InnerViewController = null;
+    this.UIController = null;
+    this.UIModel = null;
+    this.overCamera = null;
+    this.screenCamera = null;
+    this.over2Camera = null;
+    this.screen2Camera = null;
   }
 
   public void GlowEffectEndEvent() {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -278,7 +278,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void GlowEffectUpdateEvent(int NextMoney, int MyMoney, int NowLevel, int MaxLevel, float Parcent, bool ButtonDown) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -291,7 +291,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void GlowEffectOnEvent(int PlusATK, int PlusREC, int PlusHP) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -304,7 +304,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void ResultFriendApplicationActiveEvent(int active, int FriendApply) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -317,7 +317,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void ResultNextEXPEffectEvent(int GetEXP, int NextEXP, float Parcent, int NowRank) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -330,7 +330,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void UnitSelectFrameOn(int Num) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -343,7 +343,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void UnitSelectFrameOff() {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -356,7 +356,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void GatyaResultEvent(int idx, bool skip, bool trans, Handler Finish) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -367,7 +367,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void GatyaResultSkipEvent() {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -378,7 +378,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void GatyaResultButtonShow(bool enable) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -389,7 +389,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void GatyaResultShowEvent(Handler Finish) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -400,7 +400,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void SearchFriendIDUpdate() {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -411,7 +411,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void Clear02PlayAnimeEvent(int type, int idx, Handler Finish) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -422,7 +422,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void Clear02SkipAnimeEvent(bool skip) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -433,7 +433,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private void Clear01PlayAnimEvent(int type, int idx, Handler Finish) {
-    InnerScreenStatus innerScreenStatus = (InnerScreenStatus) null;
+    InnerScreenStatus innerScreenStatus = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       innerScreenStatus = this.PopUpObject[this.PopUpObject.Count - 1];
     if (innerScreenStatus == null)
@@ -452,11 +452,11 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
 
   public void SetThroughBG(UnityEngine.GameObject throughBG) {
     this.ThroughBG = throughBG;
-    if (!((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null))
+    if (!(this.ThroughBG != null))
       return;
     this.CloseColliderButton = this.ThroughBG.GetComponent<tk2dButton>();
     // The through background starts hidden, and popup opening decides when it shows.
-    if ((UnityEngine.Object)this.CloseColliderButton != (UnityEngine.Object)null)
+    if (this.CloseColliderButton != null)
       this.CloseColliderButton.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(this.CloseButtonDown);
     this.ThroughBG.SetActive(false);
   }
@@ -475,7 +475,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     // An unknown command ID is ignored, and Finish is then never called.
     if (!this.HomeCommandDict.ContainsKey(CommandID))
       return;
-    this.HomeCommandDict[CommandID].Exec(this.InnerController.model, kind, type, StateID, CallButton, (Handler) (() => Finish()));
+    this.HomeCommandDict[CommandID].Exec(this.InnerController.model, kind, type, StateID, CallButton, () => Finish());
   }
 
   public void SetScreenModel(HomeScreenController controller) {
@@ -484,7 +484,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   public void BaseWindowClose(Handler Finish) {
-    if ((UnityEngine.Object)this.UIModel != (UnityEngine.Object)null)
+    if (this.UIModel != null)
       this.UIController.DestroyBG();
     Finish();
   }
@@ -538,10 +538,10 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
 
   private System.Collections.IEnumerator BaseWindowOpenCoroutine(HomeFactory.HomeScreenType type, int stateID, Handler Finish, int BGnum = 0) {
     bool loop = true;
-    if ((UnityEngine.Object)this.UIModel != (UnityEngine.Object)null) {
-      this.UIController.LoadBG(type, (Handler) (() => loop = false));
+    if (this.UIModel != null) {
+      this.UIController.LoadBG(type, () => loop = false);
       while (loop)
-        yield return (object) 0;
+        yield return 0;
       HomeScreenModel ScreenModel = this.UIController.GetNowScreenModel();
       ScreenModel.gameObject.SetActive(true);
       int num = -1;
@@ -577,31 +577,31 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     // Swipe pages are cleared before the new screen is built, so pages of the old screen cannot
     // stay active.
     AbstractManager<HomeSwipeManager>.GetInstance().SwipeClear();
-    if ((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null)
+    if (this.ThroughBG != null)
       this.ThroughBG.SetActive(false);
     this.CloseColliderCheck = false;
-    UnityEngine.GameObject bo = (UnityEngine.GameObject) null;
-    UnityEngine.GameObject mo = (UnityEngine.GameObject) null;
-    this.StartCoroutine(this.CreateInnerScreen(type, stateID, (HandlerObject) (a => {
+    UnityEngine.GameObject bo = null;
+    UnityEngine.GameObject mo = null;
+    this.StartCoroutine(this.CreateInnerScreen(type, stateID, a => {
       bo = a;
       loop = false;
-    }), (HandlerObject) (b => {
+    }, b => {
       mo = b;
       loop2 = false;
-    })));
+    }));
     // Both the base object and the move object callbacks must report before the old screens are
     // closed.
     while (loop || loop2)
-      yield return (object) 0;
+      yield return 0;
     loop = true;
     // The old screens are closed only after the new objects exist, then the new base is installed.
-    this.CloseAllScreen((Handler) (() => loop = false));
+    this.CloseAllScreen(() => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     loop = true;
-    this.InnerModelChenge(true, type, stateID, bo, mo, (Handler) (() => loop = false));
+    this.InnerModelChenge(true, type, stateID, bo, mo, () => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     Finish();
   }
 
@@ -609,20 +609,20 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     bool loop = true;
     bool loop2 = true;
     AbstractManager<HomeSwipeManager>.GetInstance().SwipeClear();
-    UnityEngine.GameObject bo = (UnityEngine.GameObject) null;
-    UnityEngine.GameObject mo = (UnityEngine.GameObject) null;
-    HomeInnerModel m = (HomeInnerModel) null;
-    this.StartCoroutine(this.CreateInnerScreen(type, stateID, (HandlerObject) (a => {
+    UnityEngine.GameObject bo = null;
+    UnityEngine.GameObject mo = null;
+    HomeInnerModel m = null;
+    this.StartCoroutine(this.CreateInnerScreen(type, stateID, a => {
       bo = a;
       loop = false;
-    }), (HandlerObject) (b => {
+    }, b => {
       mo = b;
       loop2 = false;
-    })));
+    }));
     while (loop || loop2)
-      yield return (object) 0;
+      yield return 0;
     // If the factory produced no base object, nothing is pushed, but Finish is still called.
-    if ((UnityEngine.Object)bo != (UnityEngine.Object)null) {
+    if (bo != null) {
       m = bo.GetComponent<HomeInnerModel>();
       // There are three cases. A popup that closes the screen below hides both the base and the
       // current popup. A popup that keeps the base closes only the current popup and allows
@@ -630,31 +630,31 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       // on.
       if (!m.BeforeScreenLeave) {
         if (!m.BaseKeep_BeforeClose) {
-          if ((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null)
+          if (this.ThroughBG != null)
             this.ThroughBG.SetActive(false);
           this.CloseColliderCheck = false;
           loop = true;
-          this.CloseBaseScreen((Handler) (() => loop = false));
+          this.CloseBaseScreen(() => loop = false);
           while (loop)
-            yield return (object) 0;
+            yield return 0;
         } else {
-          if ((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null)
+          if (this.ThroughBG != null)
             this.ThroughBG.SetActive(true);
           this.CloseColliderCheck = true;
         }
         loop = true;
-        this.ClosePopUpScreen((Handler) (() => loop = false));
+        this.ClosePopUpScreen(() => loop = false);
         while (loop)
-          yield return (object) 0;
+          yield return 0;
       } else {
-        if ((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null)
+        if (this.ThroughBG != null)
           this.ThroughBG.SetActive(true);
         this.CloseColliderCheck = true;
       }
       loop = true;
-      this.InnerModelChenge(false, type, stateID, bo, mo, (Handler) (() => loop = false));
+      this.InnerModelChenge(false, type, stateID, bo, mo, () => loop = false);
       while (loop)
-        yield return (object) 0;
+        yield return 0;
     }
     Finish();
   }
@@ -662,9 +662,9 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   private System.Collections.IEnumerator PopUpWindowCloseCoroutine(int count, Handler Finish, bool Reflash, bool BeforeScreenOpen = true) {
     AbstractManager<HomeSwipeManager>.GetInstance().SwipeClear();
     bool loop = true;
-    this.CloseClearPopUpScreen(count, (Handler) (() => loop = false));
+    this.CloseClearPopUpScreen(count, () => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     if (BeforeScreenOpen) {
       InnerScreenStatus s;
       bool OpenLoop = false;
@@ -675,10 +675,10 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
         if (s.BaseModel.WindowSize != -1) {
           loop = true;
           OpenLoop = true;
-          this.OpenBaseScreen(s.BaseModel.WindowPosition, s.BaseModel.WindowSize, (Handler) (() => loop = false), (Handler) (() => OpenLoop = false));
+          this.OpenBaseScreen(s.BaseModel.WindowPosition, s.BaseModel.WindowSize, () => loop = false, () => OpenLoop = false);
         } else {
           s.BaseObj.SetActive(true);
-          if ((UnityEngine.Object)s.MoveObj != (UnityEngine.Object)null)
+          if (s.MoveObj != null)
             s.MoveObj.SetActive(true);
         }
       } else {
@@ -691,10 +691,10 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
           // drawn over that screen.
           if (s.BaseModel.BeforeScreenLeave || s.BaseModel.BaseKeep_BeforeClose)
             depth = 1;
-          this.OpenPopUpScreen(s.BaseModel.WindowPosition, s.BaseModel.WindowSize, depth, (Handler) (() => loop = false), (Handler) (() => OpenLoop = false));
+          this.OpenPopUpScreen(s.BaseModel.WindowPosition, s.BaseModel.WindowSize, depth, () => loop = false, () => OpenLoop = false);
         } else {
           s.BaseObj.SetActive(true);
-          if ((UnityEngine.Object)s.MoveObj != (UnityEngine.Object)null)
+          if (s.MoveObj != null)
             s.MoveObj.SetActive(true);
         }
       }
@@ -726,7 +726,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       // base screen back if it was hidden. This ensures that what lies under the popup is on
       // screen again after a close.
       if (s.BaseModel.BeforeScreenLeave || s.BaseModel.BaseKeep_BeforeClose) {
-        if ((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null)
+        if (this.ThroughBG != null)
           this.ThroughBG.SetActive(true);
         // On Gatya state 1, tapping the through background must not close the popup, even though
         // the background is shown.
@@ -742,38 +742,38 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
             // When the base screen has a window, it is reinitialized once that window has opened.
             // The shared loop flag waits for this before swipe setup and the top screen's
             // Initialize.
-            this.OpenBaseScreen(innerScreenStatus.BaseModel.WindowPosition, innerScreenStatus.BaseModel.WindowSize, (Handler) (() => this.InnerController.Initialize(innerScreenStatus.BaseModel, innerScreenStatus.MoveModel, innerScreenStatus.Type, innerScreenStatus.StateID, innerScreenStatus.Info, (HomeInnerCommonInfo) null, (Handler) (() => loop = false), Reflash)), (Handler) (() => OpenLoop = false));
+            this.OpenBaseScreen(innerScreenStatus.BaseModel.WindowPosition, innerScreenStatus.BaseModel.WindowSize, () => this.InnerController.Initialize(innerScreenStatus.BaseModel, innerScreenStatus.MoveModel, innerScreenStatus.Type, innerScreenStatus.StateID, innerScreenStatus.Info, null, () => loop = false, Reflash), () => OpenLoop = false);
           } else {
             innerScreenStatus.BaseObj.SetActive(true);
-            if ((UnityEngine.Object)innerScreenStatus.MoveObj != (UnityEngine.Object)null)
+            if (innerScreenStatus.MoveObj != null)
               innerScreenStatus.MoveObj.SetActive(true);
           }
         }
       } else {
-        if ((UnityEngine.Object)this.ThroughBG != (UnityEngine.Object)null)
+        if (this.ThroughBG != null)
           this.ThroughBG.SetActive(false);
         this.CloseColliderCheck = false;
       }
       // This waits for any base or popup window reopened above to finish, so the swipe model and
       // Initialize below work on visible objects.
       while (loop)
-        yield return (object) 0;
+        yield return 0;
       // The old view objects of the swipe page are deleted one frame before the swipe model is
       // rebuilt. The frame gap allows the Destroy calls to take effect first.
-      if (s.BaseModel.Swipe && (UnityEngine.Object)s.MoveObj != (UnityEngine.Object)null) {
+      if (s.BaseModel.Swipe && s.MoveObj != null) {
         this.InnerViewController.DeleteViewObjectForModel(s.MoveViewID);
-        yield return (object) 0;
+        yield return 0;
         AbstractManager<HomeSwipeManager>.GetInstance().InitSwipeModel(s.MoveObj, s.MoveViewID, s.Type, s.StateID, s.MoveModel.AutoSwipe, s.BaseModel.HomeScreenMonsterStatus[0].SwipeCollider);
         AbstractManager<HomeSwipeManager>.GetInstance().SetUpdateFlg(true);
       }
       bool InitLoop = true;
-      this.InnerController.Initialize(s.BaseModel, s.MoveModel, s.Type, s.StateID, s.Info, (HomeInnerCommonInfo) null, (Handler) (() => InitLoop = false), Reflash);
+      this.InnerController.Initialize(s.BaseModel, s.MoveModel, s.Type, s.StateID, s.Info, null, () => InitLoop = false, Reflash);
       // Initialize has already been started, so the window animation and the initialization run
       // together. Both must finish before NowType and NowStateID change.
       while (OpenLoop)
-        yield return (object) 0;
+        yield return 0;
       while (InitLoop)
-        yield return (object) 0;
+        yield return 0;
       this.UIController.NowType = s.Type;
       this.UIController.NowStateID = s.StateID;
     }
@@ -783,27 +783,27 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   private System.Collections.IEnumerator CreateInnerScreen(HomeFactory.HomeScreenType type, int stateID, HandlerObject Finish1, HandlerObject Finish2) {
     // The controllers are looked up once on first use. The view controller is handed to the swipe
     // manager, and the inner controller's events are hooked.
-    if ((UnityEngine.Object)this.InnerViewController == (UnityEngine.Object)null) {
+    if (this.InnerViewController == null) {
       this.InnerViewController = this.InnnerControllerObject.GetComponent<HomeInnerViewController>();
       AbstractManager<HomeSwipeManager>.GetInstance().SetViewController(this.InnerViewController);
     }
-    if ((UnityEngine.Object)this.InnerController == (UnityEngine.Object)null) {
+    if (this.InnerController == null) {
       this.InnerController = this.InnnerControllerObject.GetComponent<HomeInnerController>();
       this.InnerController.AddEvent();
     }
     bool loop1 = true;
     bool loop2 = true;
-    UnityEngine.GameObject bo = (UnityEngine.GameObject) null;
-    UnityEngine.GameObject mo = (UnityEngine.GameObject) null;
-    AbstractManager<HomeFactory>.GetInstance().CreateInnerScreen(type, stateID, (HandlerObject) (obj => {
+    UnityEngine.GameObject bo = null;
+    UnityEngine.GameObject mo = null;
+    AbstractManager<HomeFactory>.GetInstance().CreateInnerScreen(type, stateID, obj => {
       bo = obj;
       loop1 = false;
-    }), (HandlerObject) (obj => {
+    }, obj => {
       mo = obj;
       loop2 = false;
-    }));
+    });
     while (loop1 || loop2)
-      yield return (object) 0;
+      yield return 0;
     Finish1(bo);
     Finish2(mo);
   }
@@ -820,49 +820,49 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     if (this.ViewRefleshMainCoroutineData == null)
       this.ViewRefleshMainCoroutineData = this.StartCoroutine(this.ViewRefleshMainCoroutine(ReflashSwipe, GraphicReflesh, Finish, VariableReflesh));
     else if (this.ViewRefleshMainCoroutineWaitData == null)
-      this.ViewRefleshMainCoroutineWaitData = this.StartCoroutine(this.ViewRefleshMainCoroutineWait(ReflashSwipe, GraphicReflesh, Finish, (Handler) (() => this.ViewRefleshMainCoroutineWaitData = (UnityEngine.Coroutine) null), VariableReflesh));
+      this.ViewRefleshMainCoroutineWaitData = this.StartCoroutine(this.ViewRefleshMainCoroutineWait(ReflashSwipe, GraphicReflesh, Finish, () => this.ViewRefleshMainCoroutineWaitData = null, VariableReflesh));
     else
       this.AddViewRefleshMainCoroutineWaitInfo(ReflashSwipe, GraphicReflesh, Finish);
   }
 
   private System.Collections.IEnumerator ViewRefleshMainCoroutine(bool ReflashSwipe = true, bool GraphicReflesh = true, Handler Finish = null, bool VariableReflesh = false) {
     HomeInnerkeepInfo keepInfo = this.InnerController.GetHomeInnerInfo();
-    InnerScreenStatus s = (InnerScreenStatus) null;
+    InnerScreenStatus s = null;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
       s = this.PopUpObject[this.PopUpObject.Count - 1];
     if (s == null)
       s = this.InnnerBaseObject;
     bool loop = true;
     if (this.PlayerStatusViewUpdate != null)
-      this.PlayerStatusViewUpdate((Handler) (() => loop = false));
+      this.PlayerStatusViewUpdate(() => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     loop = true;
-    this.InnerViewController.ViewReflesh(s.ViewID, keepInfo.SelectIndex, -1, GraphicReflesh, (Handler) (() => loop = false), VariableReflesh);
+    this.InnerViewController.ViewReflesh(s.ViewID, keepInfo.SelectIndex, -1, GraphicReflesh, () => loop = false, VariableReflesh);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     if (s.MoveViewID != -1) {
       loop = true;
-      this.InnerViewController.ViewReflesh(s.MoveViewID, keepInfo.SelectIndex, -1, GraphicReflesh, (Handler) (() => loop = false), VariableReflesh);
+      this.InnerViewController.ViewReflesh(s.MoveViewID, keepInfo.SelectIndex, -1, GraphicReflesh, () => loop = false, VariableReflesh);
     }
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     if (ReflashSwipe && s.BaseModel.Swipe) {
       int SelectIndexR;
       int SelectIndexL;
       this.GetSwipeSelectIndex(s, out SelectIndexR, out SelectIndexL);
       loop = true;
-      this.InnerViewController.ViewReflesh(AbstractManager<HomeSwipeManager>.GetInstance().GetSwipeScreen_R_ID(), 0, SelectIndexR, GraphicReflesh, (Handler) (() => loop = false), VariableReflesh);
+      this.InnerViewController.ViewReflesh(AbstractManager<HomeSwipeManager>.GetInstance().GetSwipeScreen_R_ID(), 0, SelectIndexR, GraphicReflesh, () => loop = false, VariableReflesh);
       while (loop)
-        yield return (object) 0;
+        yield return 0;
       loop = true;
-      this.InnerViewController.ViewReflesh(AbstractManager<HomeSwipeManager>.GetInstance().GetSwipeScreen_L_ID(), 0, SelectIndexL, GraphicReflesh, (Handler) (() => loop = false), VariableReflesh);
+      this.InnerViewController.ViewReflesh(AbstractManager<HomeSwipeManager>.GetInstance().GetSwipeScreen_L_ID(), 0, SelectIndexL, GraphicReflesh, () => loop = false, VariableReflesh);
       while (loop)
-        yield return (object) 0;
+        yield return 0;
     }
     if (Finish != null)
       Finish();
-    this.ViewRefleshMainCoroutineData = (UnityEngine.Coroutine) null;
+    this.ViewRefleshMainCoroutineData = null;
   }
 
   private System.Collections.IEnumerator ViewRefleshMainCoroutineWait(bool ReflashSwipe, bool GraphicReflesh, Handler Finish, Handler Finish2, bool VariableReflesh) {
@@ -872,10 +872,10 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     // refresh.
     this.ViewRefleshMainCoroutineWaitInfo.ReflashSwipe = false;
     this.ViewRefleshMainCoroutineWaitInfo.GraphicReflesh = false;
-    this.ViewRefleshMainCoroutineWaitInfo.Finish = (Handler) null;
+    this.ViewRefleshMainCoroutineWaitInfo.Finish = null;
     this.AddViewRefleshMainCoroutineWaitInfo(ReflashSwipe, GraphicReflesh, Finish);
     while (this.ViewRefleshMainCoroutineData != null)
-      yield return (object) 0;
+      yield return 0;
     // This starts the real refresh with the merged flags and the chained Finish handlers. Finish2
     // then clears the waiting slot, so the next call made during this refresh can queue again.
     this.ViewRefleshMainCoroutineData = this.StartCoroutine(this.ViewRefleshMainCoroutine(this.ViewRefleshMainCoroutineWaitInfo.ReflashSwipe, this.ViewRefleshMainCoroutineWaitInfo.GraphicReflesh, this.ViewRefleshMainCoroutineWaitInfo.Finish, VariableReflesh));
@@ -915,9 +915,9 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private System.Collections.IEnumerator InnerModelChengeCoroutine(bool NewObj, bool Base, HomeFactory.HomeScreenType type, int stateID, UnityEngine.GameObject bo, UnityEngine.GameObject mo, Handler Finish) {
-    if ((UnityEngine.Object)bo != (UnityEngine.Object)null) {
-      InnerScreenStatus BeforeInfo = (InnerScreenStatus) null;
-      InnerScreenStatus NowInfo = (InnerScreenStatus) null;
+    if (bo != null) {
+      InnerScreenStatus BeforeInfo = null;
+      InnerScreenStatus NowInfo = null;
       UnityEngine.GameObject anchor;
       if (Base) {
         this.InnnerBaseObject = new InnerScreenStatus(bo, mo, type, stateID);
@@ -945,23 +945,23 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
         }
       }
       HomeInnerModel m = bo.GetComponent<HomeInnerModel>();
-      HomeInnerModel_Move mm = (HomeInnerModel_Move) null;
-      if ((UnityEngine.Object)mo != (UnityEngine.Object)null)
+      HomeInnerModel_Move mm = null;
+      if (mo != null)
         mm = mo.GetComponent<HomeInnerModel_Move>();
       int windowSize = 0;
-      if ((UnityEngine.Object)m != (UnityEngine.Object)null)
+      if (m != null)
         windowSize = m.WindowSize;
       UnityEngine.Vector3 windowPos = UnityEngine.Vector3.zero;
       // A negative window size means the screen does not go in a managed window. It is parented to
       // HomeInnerScreenAnchor instead of the window anchor.
       if (windowSize >= 0) {
-        if ((UnityEngine.Object)m != (UnityEngine.Object)null)
+        if (m != null)
           windowPos = m.WindowPosition;
       } else
         anchor = this.HomeInnerScreenAnchor;
       bo.transform.parent = anchor.transform;
       bo.transform.localPosition = UnityEngine.Vector3.zero;
-      if ((UnityEngine.Object)mo != (UnityEngine.Object)null) {
+      if (mo != null) {
         mo.transform.parent = anchor.transform;
         mo.transform.localPosition = UnityEngine.Vector3.zero;
       }
@@ -974,7 +974,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
         if (Base) {
           NowInfo.ViewWindowID = -1;
           OpenLoop = true;
-          AbstractManager<WindowManager>.GetInstance().OpenWindow(windowPos, windowSize, (Handler) (() => loop = false), (Handler) (() => OpenLoop = false));
+          AbstractManager<WindowManager>.GetInstance().OpenWindow(windowPos, windowSize, () => loop = false, () => OpenLoop = false);
         } else {
           int depth = 0;
           if (m.BeforeScreenLeave || m.BaseKeep_BeforeClose) {
@@ -986,10 +986,10 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
               this.ThroughBG.transform.localPosition = localPosition;
             }
           }
-          NowInfo.ViewWindowID = AbstractManager<WindowManager>.GetInstance().OpenWindowExtra(windowPos, windowSize, depth, true, (Handler) (() => loop = false), (Handler) (() => OpenLoop = false));
+          NowInfo.ViewWindowID = AbstractManager<WindowManager>.GetInstance().OpenWindowExtra(windowPos, windowSize, depth, true, () => loop = false, () => OpenLoop = false);
         }
         while (loop)
-          yield return (object) 0;
+          yield return 0;
       } else if (m.BeforeScreenLeave && type == HomeFactory.HomeScreenType.Gatya && stateID == 1) {
         bo.transform.localPosition = m.WindowPosition;
         this.CloseColliderCheck = false;
@@ -997,13 +997,13 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       // View IDs are registered after the window has opened. MoveViewID -1 means no move object,
       // and every fan-out check depends on that value.
       NowInfo.ViewID = this.InnerViewController.AddModel((HomeInnerModel_View) m, type, stateID);
-      if ((UnityEngine.Object)mm != (UnityEngine.Object)null)
-        NowInfo.MoveViewID = this.InnerViewController.AddModel((HomeInnerModel_View) mm, type, stateID);
+      if (mm != null)
+        NowInfo.MoveViewID = this.InnerViewController.AddModel(mm, type, stateID);
       else
         NowInfo.MoveViewID = -1;
       // Swipe setup reads HomeScreenMonsterStatus[0], so a swipe screen must have at least one
       // entry there.
-      if (m.Swipe && (UnityEngine.Object)mo != (UnityEngine.Object)null) {
+      if (m.Swipe && mo != null) {
         AbstractManager<HomeSwipeManager>.GetInstance().InitSwipeModel(mo, NowInfo.MoveViewID, type, stateID, mm.AutoSwipe, m.HomeScreenMonsterStatus[0].SwipeCollider);
         AbstractManager<HomeSwipeManager>.GetInstance().SetUpdateFlg(true);
       }
@@ -1011,14 +1011,14 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       // A popup is initialized with the covered screen's keep info and CInfo. A base screen is
       // initialized with neither.
       if (BeforeInfo != null)
-        this.InnerController.Initialize(m, mm, type, stateID, BeforeInfo.Info, this.CInfo, (Handler) (() => InitLoop = false), true);
+        this.InnerController.Initialize(m, mm, type, stateID, BeforeInfo.Info, this.CInfo, () => InitLoop = false, true);
       else
-        this.InnerController.Initialize(m, mm, type, stateID, (HomeInnerkeepInfo) null, (HomeInnerCommonInfo) null, (Handler) (() => InitLoop = false), true);
+        this.InnerController.Initialize(m, mm, type, stateID, null, null, () => InitLoop = false, true);
       // Initialization is waited for before the window animation's end signal.
       while (InitLoop)
-        yield return (object) 0;
+        yield return 0;
       while (OpenLoop)
-        yield return (object) 0;
+        yield return 0;
     }
     // NowType and NowStateID are updated even when no screen object was created.
     this.UIController.NowType = type;
@@ -1031,13 +1031,13 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   public int GetStateID() {
-    if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null)
+    if (this.InnerController != null)
       return this.InnerController.GetThisStateId();
     return -1;
   }
 
   public HomeFactory.HomeScreenType GetScreenType() {
-    if ((UnityEngine.Object)this.InnerController != (UnityEngine.Object)null)
+    if (this.InnerController != null)
       return this.InnerController.GetThisType();
     return HomeFactory.HomeScreenType.none;
   }
@@ -1051,10 +1051,10 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     this.InnerViewController.RemoveModel(this.InnnerBaseObject.ViewID);
     if (this.InnnerBaseObject.MoveViewID != -1)
       this.InnerViewController.RemoveModel(this.InnnerBaseObject.MoveViewID);
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.InnnerBaseObject.BaseObj);
-    if ((UnityEngine.Object)this.InnnerBaseObject.MoveObj != (UnityEngine.Object)null)
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.InnnerBaseObject.MoveObj);
-    this.InnnerBaseObject = (InnerScreenStatus) null;
+    UnityEngine.Object.Destroy(this.InnnerBaseObject.BaseObj);
+    if (this.InnnerBaseObject.MoveObj != null)
+      UnityEngine.Object.Destroy(this.InnnerBaseObject.MoveObj);
+    this.InnnerBaseObject = null;
   }
 
   /// <summary>
@@ -1066,9 +1066,9 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     this.InnerViewController.RemoveModel(this.PopUpObject[this.PopUpObject.Count - 1].ViewID);
     if (this.PopUpObject[this.PopUpObject.Count - 1].MoveViewID != -1)
       this.InnerViewController.RemoveModel(this.PopUpObject[this.PopUpObject.Count - 1].MoveViewID);
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[this.PopUpObject.Count - 1].BaseObj);
-    if ((UnityEngine.Object)this.PopUpObject[this.PopUpObject.Count - 1].MoveObj != (UnityEngine.Object)null)
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[this.PopUpObject.Count - 1].MoveObj);
+    UnityEngine.Object.Destroy(this.PopUpObject[this.PopUpObject.Count - 1].BaseObj);
+    if (this.PopUpObject[this.PopUpObject.Count - 1].MoveObj != null)
+      UnityEngine.Object.Destroy(this.PopUpObject[this.PopUpObject.Count - 1].MoveObj);
     this.PopUpObject.RemoveAt(this.PopUpObject.Count - 1);
   }
 
@@ -1079,11 +1079,11 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   private System.Collections.IEnumerator CloseAllScreenCoroutine(Handler Finish) {
     bool loop = true;
     if (this.PopUpObject != null && this.PopUpObject.Count > 0)
-      this.AllCloseClearAddScreen((Handler) (() => loop = false));
+      this.AllCloseClearAddScreen(() => loop = false);
     else
-      AbstractManager<WindowManager>.GetInstance().CloseBaseWindow((Handler) (() => loop = false));
+      AbstractManager<WindowManager>.GetInstance().CloseBaseWindow(() => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     this.ClearBaseObject();
     Finish();
   }
@@ -1091,9 +1091,9 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   private void OpenBaseScreen(UnityEngine.Vector3 ViewPosition, int num, Handler Finish1, Handler Finish2) {
     if (num != -1)
       AbstractManager<WindowManager>.GetInstance().OpenWindow(ViewPosition, num, Finish1, Finish2);
-    else if ((UnityEngine.Object)this.InnnerBaseObject.BaseObj != (UnityEngine.Object)null) {
+    else if (this.InnnerBaseObject.BaseObj != null) {
       this.InnnerBaseObject.BaseObj.SetActive(true);
-      if ((UnityEngine.Object)this.InnnerBaseObject.MoveObj != (UnityEngine.Object)null)
+      if (this.InnnerBaseObject.MoveObj != null)
         this.InnnerBaseObject.MoveObj.SetActive(true);
       Finish1();
       Finish2();
@@ -1110,7 +1110,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       // The Gatya state 3 base screen stays active while a popup covers it.
       if (this.InnnerBaseObject.Type != HomeFactory.HomeScreenType.Gatya || this.InnnerBaseObject.StateID != 3) {
         this.InnnerBaseObject.BaseObj.SetActive(false);
-        if ((UnityEngine.Object)this.InnnerBaseObject.MoveObj != (UnityEngine.Object)null) {
+        if (this.InnnerBaseObject.MoveObj != null) {
           // The move object's view objects are removed before the object is hidden, and the swipe
           // pages are rebuilt when the screen is shown again.
           this.InnerViewController.DeleteViewObjectForModel(this.InnnerBaseObject.MoveViewID);
@@ -1136,18 +1136,18 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       if (this.PopUpObject[index].ViewWindowID == -1) {
         bool loop = true;
         bool OpenLoop = true;
-        this.PopUpObject[index].ViewWindowID = AbstractManager<WindowManager>.GetInstance().OpenWindowExtra(ViewPosition, num, depth, Animation, (Handler) (() => loop = false), (Handler) (() => OpenLoop = false));
+        this.PopUpObject[index].ViewWindowID = AbstractManager<WindowManager>.GetInstance().OpenWindowExtra(ViewPosition, num, depth, Animation, () => loop = false, () => OpenLoop = false);
         while (loop)
-          yield return (object) 0;
+          yield return 0;
         // Finish1 is called, and one frame passes before the popup objects are reactivated. They
         // therefore appear only after the window is in place.
         Finish1();
-        yield return (object) 0;
+        yield return 0;
         this.PopUpObject[index].BaseObj.SetActive(true);
-        if ((UnityEngine.Object)this.PopUpObject[index].MoveObj != (UnityEngine.Object)null)
+        if (this.PopUpObject[index].MoveObj != null)
           this.PopUpObject[index].MoveObj.SetActive(true);
         while (OpenLoop)
-          yield return (object) 0;
+          yield return 0;
       } else
         Finish1();
       Finish2();
@@ -1164,7 +1164,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       // The ID is reset to -1 so that OpenPopUpScreenCoroutine knows to reopen a window for this
       // popup later.
       this.PopUpObject[index].ViewWindowID = -1;
-      if ((UnityEngine.Object)this.PopUpObject[index].MoveObj != (UnityEngine.Object)null) {
+      if (this.PopUpObject[index].MoveObj != null) {
         this.InnerViewController.DeleteViewObjectForModel(this.PopUpObject[index].MoveViewID);
         this.PopUpObject[index].MoveObj.SetActive(false);
       }
@@ -1194,16 +1194,16 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
             if (this.PopUpObject[num].MoveViewID != -1)
               this.InnerViewController.RemoveModel(this.PopUpObject[num].MoveViewID);
             AbstractManager<HomeSwipeManager>.GetInstance().SwipeClear();
-            UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[num].BaseObj);
-            if ((UnityEngine.Object)this.PopUpObject[num].MoveObj != (UnityEngine.Object)null)
-              UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[num].MoveObj);
+            UnityEngine.Object.Destroy(this.PopUpObject[num].BaseObj);
+            if (this.PopUpObject[num].MoveObj != null)
+              UnityEngine.Object.Destroy(this.PopUpObject[num].MoveObj);
             this.PopUpObject.RemoveAt(num);
           } else {
             AbstractManager<HomeSwipeManager>.GetInstance().SwipeClear();
             this.InnerViewController.DestroyViewModel(this.PopUpObject[num].ViewID);
-            UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[num].BaseObj);
-            if ((UnityEngine.Object)this.PopUpObject[num].MoveObj != (UnityEngine.Object)null)
-              UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[num].MoveObj);
+            UnityEngine.Object.Destroy(this.PopUpObject[num].BaseObj);
+            if (this.PopUpObject[num].MoveObj != null)
+              UnityEngine.Object.Destroy(this.PopUpObject[num].MoveObj);
             this.PopUpObject.RemoveAt(num);
           }
         }
@@ -1220,9 +1220,9 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
     bool loop = true;
     // The base window is closed first. Each popup's add-window is then closed by its stack index
     // while the list is still intact.
-    AbstractManager<WindowManager>.GetInstance().CloseBaseWindow((Handler) (() => loop = false));
+    AbstractManager<WindowManager>.GetInstance().CloseBaseWindow(() => loop = false);
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     if (this.PopUpObject != null) {
       loop = true;
       for (int index = 0; index < this.PopUpObject.Count; ++index) {
@@ -1230,9 +1230,9 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
         if (this.PopUpObject[index].MoveViewID != -1)
           this.InnerViewController.RemoveModel(this.PopUpObject[index].MoveViewID);
         AbstractManager<HomeSwipeManager>.GetInstance().SwipeClear();
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[index].BaseObj);
-        if ((UnityEngine.Object)this.PopUpObject[index].MoveObj != (UnityEngine.Object)null)
-          UnityEngine.Object.Destroy((UnityEngine.Object) this.PopUpObject[index].MoveObj);
+        UnityEngine.Object.Destroy(this.PopUpObject[index].BaseObj);
+        if (this.PopUpObject[index].MoveObj != null)
+          UnityEngine.Object.Destroy(this.PopUpObject[index].MoveObj);
         AbstractManager<WindowManager>.GetInstance().CloseAddWindow(index, this.PopUpObject[index].ViewWindowID);
         this.PopUpObject[index].ViewWindowID = -1;
       }
@@ -1242,7 +1242,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
       loop = false;
     }
     while (loop)
-      yield return (object) 0;
+      yield return 0;
     Finish();
   }
 

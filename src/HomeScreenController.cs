@@ -248,7 +248,7 @@ public class HomeScreenController : MonoBehaviour
 
 				SetTextMeshs (PlayerStatusModel.Stamina, MyStamina.ToString () + "/" + MaxStamina.ToString ());
 
-				float par = (float)MyStamina / (float)MaxStamina;
+				float par = MyStamina / (float)MaxStamina;
 
 				if (par > 1.0f) {
 					par = 1.0f;
@@ -291,7 +291,7 @@ public class HomeScreenController : MonoBehaviour
 
 		SetTextMeshs (PlayerStatusModel.Stamina, MyStamina.ToString () + "/" + MaxStamina.ToString ());
 
-		float par = (float)MyStamina / (float)MaxStamina;
+		float par = MyStamina / (float)MaxStamina;
 
 		if (par > 1.0f) {
 			par = 1.0f;
@@ -323,7 +323,7 @@ public class HomeScreenController : MonoBehaviour
 			SetGaugeModel (1.0f, PlayerStatusModel.ExpGauge);
 		} else {
 			SetTextMeshs (PlayerStatusModel.Exp, "あと" + NextRemainEXP.ToString ());
-			SetGaugeModel ((float)(MyExp - ExpAll) / (float)NextExp, PlayerStatusModel.ExpGauge);
+			SetGaugeModel ((MyExp - ExpAll) / (float)NextExp, PlayerStatusModel.ExpGauge);
 		}
 
 		string UserName = AbstractManager<PlayerInfoManager>.GetInstance ().MyUserName;

@@ -283,7 +283,7 @@ public class HomeVariableRodController : HomeVariableControllerBase
 						tk2dSpriteCollectionData							collect;
 						string												spriteKey;
 
-						sprite												= _status.ThumbObject.GetComponent<tk2dSprite>() as tk2dSprite;
+						sprite												= _status.ThumbObject.GetComponent<tk2dSprite>();
 						RodFactory _rf										= AbstractManager<RodFactory>.GetInstance();
 						_rf.GetDummyItemThumbnail(out collect, out spriteKey);
 						// While a thumbnail is still loading, a placeholder sprite is shown so the

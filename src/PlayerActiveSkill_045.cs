@@ -20,11 +20,11 @@ public class PlayerActiveSkill_045 : PlayerActiveSkillBase
         List<int> targetList1;
         List<int> targetList2;
 
-        int e_attr1 = (int)args[0] - 1;
-        int e_attr2 = (int)args[2] - 1;
+        int e_attr1 = args[0] - 1;
+        int e_attr2 = args[2] - 1;
 
-        targetList1 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr1);
-        targetList2 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr2);
+        targetList1 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops(e_attr1);
+        targetList2 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops(e_attr2);
 
         // Offered when at least one of the two source attributes has tiles on the board.
         if (targetList1.Count == 0 && targetList2.Count == 0)
@@ -44,13 +44,13 @@ public class PlayerActiveSkill_045 : PlayerActiveSkillBase
         int param2_no = 2; // 変化条件２
         int param3_no = 3; // 変化後２
 
-        int e_attr1 = (int)asd.args[param0_no] - 1;
-        int e_attr2 = (int)asd.args[param2_no] - 1;
-        int e_attr3 = (int)asd.args[param1_no] - 1;
-        int e_attr4 = (int)asd.args[param3_no] - 1;
+        int e_attr1 = asd.args[param0_no] - 1;
+        int e_attr2 = asd.args[param2_no] - 1;
+        int e_attr3 = asd.args[param1_no] - 1;
+        int e_attr4 = asd.args[param3_no] - 1;
 
-        List<int> targetList1 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr1);
-        List<int> targetList2 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops((int)e_attr2);
+        List<int> targetList1 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops(e_attr1);
+        List<int> targetList2 = SkillExecutorManager.GetInstance().ChangeDrop_PickupFromDrops(e_attr2);
         // Finish runs once, after every swap that runs has ended.
         int rest = (targetList1.Count > 0 ? 1 : 0) + (targetList2.Count > 0 ? 1 : 0);
         Handler fin = delegate { if (--rest == 0) Finish(); };

@@ -239,7 +239,7 @@ public class PlayerController : MonoBehaviour {
 			{	// バー長さ
 				// The float casts keep this from being integer division. For example, 30/120 gives
 				// 0.25 of the gauge width.
-				nextGpg = ((float) nowGpp / (float) maxGpp);
+				nextGpg = (nowGpp / (float) maxGpp);
 				scale = nextGpg * gpGaugeScaleMax;
 				Vector3 rscale = gpGaugeNormal.transform.localScale;
 				rscale.x = scale;
@@ -722,7 +722,7 @@ public class PlayerController : MonoBehaviour {
 		while (true) {
 			// 0 : 20
 			fc = (fc+1) % 20;
-			float ratio = ((float)fc) / 20.0f;
+			float ratio = fc / 20.0f;
 			float th = ratio * Mathf.PI;
 			float fy = Mathf.Sin(th); // 0.0f ～ 1.0f
 			Color color = new Color(1.0f, fy, fy, 1.0f);

@@ -126,7 +126,7 @@ public class PlayerEXPTableStatus{
 	 * コンストラクタで値の設定
 	 */
 	public PlayerEXPTableStatus(RankCalculateMasters NowRank, int NeedExp, int AEXP){
-		NextEXP = (int)NeedExp;
+		NextEXP = NeedExp;
 		AllEXP = AEXP;
 		MaxCost = NowRank.Cost;
 	}

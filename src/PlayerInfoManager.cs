@@ -971,19 +971,19 @@ public class PlayerInfoManager : AbstractManager<PlayerInfoManager>
 
             // Server unit numbers are 1-based; box IDs are 0-based.
             AbstractManager<BoxManager>.GetInstance().AddMyBox(
-                (int)status.Number - 1,
+                status.Number - 1,
                 new MonsterStatusInfo(status.Level, status.PlusHP, status.PlusATK, status.PlusRCV,
                     status.ActiveSkillLv, status.UnitMastersID, status));
 
             if (status.IsSetHelper == 1)
             {
-                SetMyHelperMonster_Main((int)status.Number - 1);
+                SetMyHelperMonster_Main(status.Number - 1);
 
                 Fixed_MyHelperMonsterBoxID_Main();
             }
             else if (status.IsSetHelper == 2)
             {
-                SetMyHelperMonster_Sub((int)status.Number - 1);
+                SetMyHelperMonster_Sub(status.Number - 1);
 
                 Fixed_MyHelperMonsterBoxID_Sub();
             }

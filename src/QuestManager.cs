@@ -1408,7 +1408,7 @@ public class QuestManager : AbstractManager<QuestManager>
             }
             // Enemy level is scaled by the stage difficulty and truncated toward zero. For
             // example, level 10 with a magnification of 1.25 gives 12.
-            float def_level = (float)monster_info.Level * stage_info.Master.DifficultyMagnification;
+            float def_level = monster_info.Level * stage_info.Master.DifficultyMagnification;
             int level = (int)def_level;
             // A DropValue of 0 means no drop, and the rarity stays 1. A value of 1 means a unit
             // drop whose rarity comes from the unit definition. Any other non-zero value is an

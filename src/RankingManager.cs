@@ -593,7 +593,7 @@ public class RankingManager : AbstractManager<RankingManager>
             this.myDailyPoint = point;
             // A zero point shows "-", otherwise the value is divided by 100 as in the list, so 500
             // becomes "5.00". myDailyPoint is stored unscaled here, unlike in the list fetch.
-            this.DailyRankingPointStr = 0 == point ? "-" : ((float)point / 100.0f).ToString("F2");
+            this.DailyRankingPointStr = 0 == point ? "-" : (point / 100.0f).ToString("F2");
         }
         else
         {
@@ -645,7 +645,7 @@ public class RankingList
         if (type == (int)RankingManager.RankingType.Daily)
         {
             // Daily points use the same ×100 fixed-point scale as the player's own points.
-            float f = (float)info.AcquirePoint / 100f;
+            float f = info.AcquirePoint / 100f;
             PointStr = f.ToString("F2");
         }
         else

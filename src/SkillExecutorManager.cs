@@ -1997,7 +1997,7 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 		// Example: atkPow 100 with a 1.5 affinity ratio gives 150. Defence 40 under a DefDown
 		// ratio of 0.5 gives 20, so the damage is 130. With bIgnoreDefence the damage would stay
 		// 150.
-		float atk_f = (float)atkPow;
+		float atk_f = atkPow;
 
 		// 相性による増減の計算
 		float ratio;
@@ -2016,7 +2016,7 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 		if(bIgnoreDefence) {
 			}
 		else	{
-			float def_f = (float)enemy.def;
+			float def_f = enemy.def;
 
 			// デバフチェック
 			def_f *= enemy.HealthStatusGetRatio(WavEnemyManager.HealthStatusKind.DefDown);
@@ -2201,7 +2201,7 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 						if(easr.epAtkMulAtDamage != 0) {
 							// This counter scales with the damage taken, e.g. 200 damage × 0.5 =
 							// 100.
-							float atk_f = (float)dmg * easr.epAtkMulAtDamage;
+							float atk_f = dmg * easr.epAtkMulAtDamage;
 							nCnt++;
 							StartCoroutine(AbstractManager<WavEnemyManager>.GetInstance()._AfterPlayerAttackSkillCoroutine(
 								enemy,
@@ -2214,7 +2214,7 @@ public class SkillExecutorManager : AbstractManager<SkillExecutorManager> {
 						if(easr.epAtkAtDamage != 0) {
 							// This counter scales with the enemy's own atk instead. atkMul is
 							// applied on top only when it differs from 1.
-							float atk_f = (float)enemy.atk * easr.epAtkAtDamage;
+							float atk_f = enemy.atk * easr.epAtkAtDamage;
 								
 							if(easr.atkMul != 1) {
 								atk_f *= easr.atkMul;

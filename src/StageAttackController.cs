@@ -510,7 +510,7 @@ public partial class StageAttackController : MonoBehaviour
 		AbstractManager<StagePlayerManager>.GetInstance().AutoplayOn();
 		
 		// 一時停止ボタンが邪魔なので隠す
-		StageGameController gameCntrl = this.GetComponent<StageGameController>() as StageGameController;
+		StageGameController gameCntrl = this.GetComponent<StageGameController>();
 		gameCntrl.IngameMenuHideButton();
 	}
 	
@@ -676,7 +676,7 @@ public partial class StageAttackController : MonoBehaviour
 			//逃げる終わっている場合は終了
 			//当たり判定を取回す問題でこちらで監視
 			{
-				StageGameController gameCtrl = this.GetComponent<StageGameController>() as StageGameController;
+				StageGameController gameCtrl = this.GetComponent<StageGameController>();
 				if(gameCtrl.GamePhaseType == StageGameController.GamePhase.PhaseRetire){
 					Finish.Invoke(15);
 					break;
@@ -688,7 +688,7 @@ public partial class StageAttackController : MonoBehaviour
 				AbstractManager<StagePlayerMonsterManager>.GetInstance().CheckMonsterAttackMode();
 				AbstractManager<StagePlayerMonsterManager>.GetInstance().ActiveEffectOff();
 				{
-					StageGameController	gameCtrl = this.GetComponent<StageGameController>() as StageGameController;
+					StageGameController	gameCtrl = this.GetComponent<StageGameController>();
 					gameCtrl.SetNotChangeActiveUnit();
 					
 					gameCtrl.IngameMenuHideButton();
@@ -702,7 +702,7 @@ public partial class StageAttackController : MonoBehaviour
 				AbstractManager<StagePlayerMonsterManager>.GetInstance().CheckMonsterAttackMode();
 				AbstractManager<StagePlayerMonsterManager>.GetInstance().ActiveEffectOff();
 				{
-					StageGameController	gameCtrl = this.GetComponent<StageGameController>() as StageGameController;
+					StageGameController	gameCtrl = this.GetComponent<StageGameController>();
 					gameCtrl.IngameMenuHideButton();
 				}
 				Finish.Invoke(14);
@@ -801,7 +801,7 @@ public partial class StageAttackController : MonoBehaviour
 						
 						
 						{
-							StageGameController stGameCtrl = this.GetComponent<StageGameController>() as StageGameController;
+							StageGameController stGameCtrl = this.GetComponent<StageGameController>();
 							stGameCtrl.IngameMenuHideButton();
 						}
 
@@ -1700,7 +1700,7 @@ public partial class StageAttackController : MonoBehaviour
 								float ratio = 0.05f;
 								// A poison drop costs 5% of max HP each time one is fished back,
 								// truncated. With 1000 max HP that is 50.
-								int poisonDamage = (int)((float)AbstractManager<StagePlayerManager>.GetInstance().GetMaxHP() * ratio);
+								int poisonDamage = (int)(AbstractManager<StagePlayerManager>.GetInstance().GetMaxHP() * ratio);
 								AbstractManager<StagePlayerManager>.GetInstance().PoisonDamage(poisonDamage);
 							}
 							

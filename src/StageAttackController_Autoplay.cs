@@ -406,7 +406,7 @@ public class StageAttackController_Autoplay {
 			StageDropsObject dropObj = AbstractManager<StageDropManager>.GetInstance().GetDropStatus(dropID);
 			Vector2 pos = AbstractManager<StageDropManager>.GetInstance().GetDropPosition(dropID);
 
-			destAttr = (int)AbstractManager<StagePlayerManager>.GetInstance().ConvertDropColorToAttribute(dropObj.thisColor, -1);
+			destAttr = AbstractManager<StagePlayerManager>.GetInstance().ConvertDropColorToAttribute(dropObj.thisColor, -1);
 			destAttType = (int)dropObj.crntType;
 
 			li = (int)pos.y;
@@ -457,7 +457,7 @@ public class StageAttackController_Autoplay {
 			StageDropsObject dropObj = AbstractManager<StageDropManager>.GetInstance().GetDropStatus(dropID);
 			Vector2 pos = AbstractManager<StageDropManager>.GetInstance().GetDropPosition(dropID);
 
-			destAttr = (int)AbstractManager<StagePlayerManager>.GetInstance().ConvertDropColorToAttribute(dropObj.thisColor, -1);
+			destAttr = AbstractManager<StagePlayerManager>.GetInstance().ConvertDropColorToAttribute(dropObj.thisColor, -1);
 			destAttType = (int)dropObj.crntType;
 
 			li = (int)pos.y;

@@ -936,7 +936,7 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
         {
             Vector3 dpos = AbstractManager<DropFactory>.GetInstance().GetPosition(Line, Lane);
             dpos.z = AbstractManager<DepthManager>.GetInstance().Effect_DamegeElementDepth;
-            MainID = (int)UniqueEffectDict[kind].Play(dpos);
+            MainID = UniqueEffectDict[kind].Play(dpos);
 
             Unique = true;
         }
@@ -947,7 +947,7 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
         {
             Vector3 dpos = AbstractManager<DropFactory>.GetInstance().GetPosition(Line, Lane);
             dpos.z = AbstractManager<DepthManager>.GetInstance().Effect_DamegeElementDepth;
-            MainID = (int)ElementEffectDict[Name].Play(dpos);
+            MainID = ElementEffectDict[Name].Play(dpos);
         }
 		
         if(!SubNot && AbstractManager<NewGameManager>.GetInstance().EffectEnabled 
@@ -955,7 +955,7 @@ public class StageDamegeEffectManager : AbstractManager<StageDamegeEffectManager
         {
             Vector3 dpos = AbstractManager<DropFactory>.GetInstance().GetPosition(Line, Lane);
             dpos.z = AbstractManager<DepthManager>.GetInstance().Effect_DamegeElementDepth;
-            SubID = (int)ElementEffectDict[SubName].Play(dpos);
+            SubID = ElementEffectDict[SubName].Play(dpos);
         }
 
         if (MainID != -1 && AbstractManager<NewGameManager>.GetInstance().EffectEnabled)

@@ -177,8 +177,8 @@ public class StageDropsObject
 		thisColor = color;
 		ChangeSpriteColor(thisColor, type, nWallCount);
 
-		Lane = (int)la;
-		Line = (int)li;
+		Lane = la;
+		Line = li;
 		// Speed is stone width per DownCount frames; a width of 1.2 and DownCount of 12 gives 0.1
 		// per frame.
 		DropSpeed = AbstractManager<DropFactory>.GetInstance().GetStoneWidth() / DownCount;	//縦横の移動距離の違い対応ドロップ速度を計算する
@@ -802,7 +802,7 @@ public class StageDropsObject
             nBreakCounter++;
             // The ratio runs backwards to 0, so the drop swells to √2 and shrinks to 0; with count
             // 0 the loop never runs.
-            float ratio = (float)(count - nBreakCounter) / (float)count;
+            float ratio = (count - nBreakCounter) / (float)count;
             float th = ratio * Mathf.PI * 3f / 4f;
             float fy = Mathf.Sin(th) * 2f / Mathf.Sqrt(2f);
             float scale = fy;
