@@ -490,8 +490,7 @@ public class HomeInnerScreenManager : AbstractManager<HomeInnerScreenManager> {
   }
 
   private int GetBaseBGNumber(HomeFactory.HomeScreenType type, int stateID) {
-    int num = 0;
-    return num;
+    return 0;
   }
 
   public void BaseWindowOpen(HomeFactory.HomeScreenType type, int stateID, Handler Finish) {

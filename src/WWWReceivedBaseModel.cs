@@ -236,8 +236,7 @@ public abstract class WWWReceivedBaseModel : IWWWModel
 				return string.Empty;
 			}
 			
-			string str = pair[key].ToString();
-			return str;
+			return pair[key].ToString();
 		}
 		else
 		{
@@ -294,8 +293,7 @@ public abstract class WWWReceivedBaseModel : IWWWModel
 	{
 		if(pair.Contains(key))
 		{
-			IList ret = pair[key] as IList;
-			return ret;
+			return pair[key] as IList;
 		}
 		
 		return null;
@@ -305,8 +303,7 @@ public abstract class WWWReceivedBaseModel : IWWWModel
 	{
 		if(pair.Contains(key))
 		{
-			IDictionary ret = pair[key] as IDictionary;
-			return ret;
+			return pair[key] as IDictionary;
 		}
 		
 		return null;
