@@ -41,8 +41,8 @@ public class HomeCommand113 : HomeCommandBase
 				ViewInfo = AbstractManager<PlayerInfoManager>.GetInstance().GetNowSelectUnit()[kind];
 			}
 			HomeInnerCommonInfo CInfo = AbstractManager<HomeInnerScreenManager>.GetInstance().GetNowCInfo();
-			// The MainSubChangeFlg test is inverted. When the flag is false the Sub monster is
-			// shown, and when it is true the Main one.
+			// When MainSubChangeFlg is false the Sub monster is shown, and when it is true (as it
+			// starts) the Main one.
 			if (!CInfo.MainSubChangeFlg)
 			{
 				if (ViewInfo.Sub != null)
