@@ -168,10 +168,7 @@ namespace UnityEngine
 	}
 
 	// What a failed call of the bridge throws on a device.
-	public class AndroidJavaException : Exception
-	{
-		public AndroidJavaException(string message) : base(message) { }
-	}
+	public class AndroidJavaException : Exception { }
 
 	public class YieldInstruction { }
 
