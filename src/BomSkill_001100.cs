@@ -23,11 +23,15 @@ public class BomSkill_001100 : BomSkillBase
 		hp = (int)(hp * pow);
 
 		// Healing happens only in the Effect pass, and Finish is left to the recovery effect; a
-		// DamageCalc-only call never calls Finish.
+		// DamageCalc-only call heals nothing and calls Finish at once.
 		if( (execType & ExecType.Effect) != 0 )
 		{
 			AbstractManager<StagePlayerManager>.GetInstance().AddHP(hp);
 			AbstractManager<StagePlayerManager>.GetInstance().StartPlayerRecoverEffect(Finish);
+		}
+		else
+		{
+			Finish();
 		}
 	}
 }
