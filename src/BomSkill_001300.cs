@@ -10,7 +10,7 @@ public class BomSkill_001300 : BomSkillBase
 	{}
 
 	public override int ID {
-		get { return 12; }
+		get { return 13; }
 	}
 	public override void InvocationSkill (BomSkillManager.BombSkillMarker bombSkill, float sBombMul, ExecType execType, Handler Finish)
 	{
