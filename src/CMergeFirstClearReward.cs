@@ -25,18 +25,18 @@ public class CMergeFirstClearReward
 	}
 
 	/// <summary>
-	/// Unlike the other converters, this one reads "merge_first_clear_reward" as a dictionary, and
-	/// the array length is its key count.
+	/// Reads the "merge_first_clear_reward" list in response order; null when the key gives no list.
 	/// </summary>
 	public static CMergeFirstClearReward[] ConvertToModel(System.Collections.IDictionary dict)
 	{
-		System.Collections.IDictionary _dict = WWWReceivedBaseModel.GetDictionary (dict, "merge_first_clear_reward");
-		if (_dict == null) {
+		System.Collections.IList list = WWWReceivedBaseModel.GetList (dict, "merge_first_clear_reward");
+		if (list == null) {
 			return null;
 		}
-		int count = _dict.Count;
+		int count = list.Count;
 		CMergeFirstClearReward[] model = new CMergeFirstClearReward[count];
 		for (int i = 0; i < count; i++) {
+			var _dict = list[i] as System.Collections.IDictionary;
 			CMergeFirstClearReward _model = new CMergeFirstClearReward ();
 			_model.m_item_category_type_masters_id_first_clear = WWWReceivedBaseModel.GetInteger (_dict, "item_category_type_masters_id_first_clear");
 			_model.m_masters_id = WWWReceivedBaseModel.GetInteger (_dict, "masters_id");
