@@ -101,6 +101,11 @@ namespace MsgPack
 					throw new NotSupportedException();
 				}
 			}
+			else if (o is string)
+			{
+				// UTF-8 raw bytes, which Unpack gives back as a byte array.
+				writer.Write((string)o);
+			}
 			else if (o is IDictionary)
 			{ // Dictionary<T>, Hashtable
 				// Checked before arrays. Keys and values are packed recursively, in the
@@ -139,6 +144,10 @@ namespace MsgPack
 						this.Pack(writer, arr.GetValue(i));
 					}
 				}
+			}
+			else
+			{
+				throw new NotSupportedException();
 			}
 		}
 		public System.Object Unpack(Stream strm)
