@@ -307,6 +307,13 @@ public class CacheLoadManager : AbstractManager<CacheLoadManager>
 		//ここから通信完了
 		AbstractManager<SimpleWindowManager>.GetInstance().SimpleWindowClose();
 		
+		// Going on without the list (None) keeps the last one and the cached bundles.
+		if (data == null)
+		{
+			Finish();
+			yield break;
+		}
+
 		//キャッシング先に保存
 		AbstractManager<CacheLoadManager>.GetInstance().SetAssetBundleDownloadPath(data.Domain);
 

@@ -128,6 +128,17 @@ public class AccountTests : IDisposable
 		server.FailMsg = "Emergency maintenance";
 		Assert.Contains("Emergency maintenance", Do("tap Other"));
 		Assert.Contains("screen: Title", Do("tap OK"));
+
+		// The next start meets maintenance at its asset check: the OK goes on with the bundles at hand.
+		server.FailRes = 0;
+		Assert.True(host.Tap("Start"));
+		Assert.True(Engine.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<SimpleWindowController>(), w => w.MidleText.gameObject.activeInHierarchy && w.MidleText.text == "データ確認"), 3000));
+		server.FailRes = ResCodeDefine.MAINTENANCE;
+		server.FailCount = 1;
+		host.RunIdle();
+		Assert.Contains("Emergency maintenance", Do());
+		Assert.Contains("screen Home", Do("tap OK"));
+		Assert.Empty(Engine.Errors);
 	}
 
 	// The old device's transfer code (HomeCommand112's page) entered on the new device's transfer page
