@@ -64,12 +64,10 @@ public class HomeTeamViewController : MonoBehaviour {
                 new HandlerObject((obj) => { Frame = obj; loop = false; }),
                 new Handler(() => { loop = false; }));
             while (loop) yield return 0;
+            Model.Anchor = Anchors[i];
             //フレーム初期化
             if (Frame != null)
             {
-                Model.Anchor = Anchors[i];
-                // Model.Anchor stays null when no frame arrives, which SetThumbnailData later
-                // reads without a check.
                 Model.Frame = Frame.GetComponent<PlayerUnitAttackFrameModel>();
                 // The frame is display-only here, so its tap handling is switched off.
                 Frame.GetComponent<tk2dButton>().enabled = false;
@@ -173,7 +171,7 @@ public class HomeTeamViewController : MonoBehaviour {
         //フレーム描画
         for (int i = 0; i < Models.Count; i++)
         {
-            if (Attributes[i] != -1)
+            if (Attributes[i] != -1 && Models[i].Frame != null)
             {
                 // Attribute indexes the frame's sprite name arrays directly and must lie inside
                 // them.
@@ -185,12 +183,12 @@ public class HomeTeamViewController : MonoBehaviour {
         }
 
         // Counts slots still loading; each slot lowers it once, either right away when empty or
-        // when its thumbnail finishes.
+        // without a frame, or when its thumbnail finishes.
         int Count = Models.Count;
         for (int i = 0; i < Models.Count; i++)
         {
             //モンスター画像の描画
-            if (IDs[i] != -1)
+            if (IDs[i] != -1 && Models[i].Frame != null)
             {
                 Models[i].Anchor.SetActive(true);
                 //ダミー描画をモンスターパーツレイヤーで行っておく
