@@ -198,9 +198,13 @@ public class HomeRodGrowViewController : HomeViewControllerBase
             }
         }
        
-        // The base rank object shows when SeriesStage is 0, and the rank object otherwise.
-        Info.RodRankBaseObject.SetActive(RodStatus.BaseStatus.SeriesStage == 0);
-        Info.RodRankObject.SetActive(RodStatus.BaseStatus.SeriesStage != 0);
+        // The base rank object shows when SeriesStage is 0, and the rank object otherwise; a null
+        // rod leaves their last state.
+        if (RodStatus != null)
+        {
+            Info.RodRankBaseObject.SetActive(RodStatus.BaseStatus.SeriesStage == 0);
+            Info.RodRankObject.SetActive(RodStatus.BaseStatus.SeriesStage != 0);
+        }
 
 		for(int i = 0 ;i < Info.RodRank.Length;i++)
 		{
