@@ -21,8 +21,8 @@ public class HomeCommand21 : HomeCommandBase
     private const string RewardMessage = "clear_reward";
 
     /// <summary>
-    /// Both fields live on the command instance, so obtain_reward keeps bits from an earlier run
-    /// unless something resets it.
+    /// Both fields live on the command instance; obtain_reward is cleared before each result's
+    /// rewards are collected.
     /// </summary>
     private int sub_id = 0;
     GetReward obtain_reward = GetReward.None;
@@ -229,6 +229,7 @@ public class HomeCommand21 : HomeCommandBase
         CMergeDirectiveRewards[] Reward = AbstractManager<QuestManager>.GetInstance().GetResultMissionInfo();
         CMergeFirstClearReward FirstReward = AbstractManager<QuestManager>.GetInstance().GetResultMergeFirstClearReward();
         List<string> Arguments = new List<string>();
+        obtain_reward = GetReward.None;
 
         // Arguments hold name and quantity pairs in the order first-clear, missions, completion,
         // which the message template fills in that order.
@@ -303,9 +304,10 @@ public class HomeCommand21 : HomeCommandBase
                     sub_id = 2;		// クエストクリア後のメッセージ 初回クリア報酬 + 基本ミッション一部達成報酬(報酬 × 2種類)
                 }
                 break;
+            case GetReward.Complete:
             case GetReward.MissionClear | GetReward.Complete:
-                // With missions and completion only, the variant follows the reward count, e.g. 2
-                // entries give 4.
+                // With missions and completion only, or completion alone, the variant follows the
+                // reward count, e.g. 2 entries give 4.
                 sub_id = Reward.Length + 2;
                 break;
         }
