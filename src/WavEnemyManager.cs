@@ -842,12 +842,11 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
                 int key_pu = damageList[id].playerUnit;
                 if (!wk_items_byPlayerUnit.ContainsKey(key_pu))
                 {
-                    wk_items_byPlayerUnit.Add(key_pu, damageList[id]);
+                    // Items are copied here, so the per-unit totals leave damageList unchanged.
+                    wk_items_byPlayerUnit.Add(key_pu, new DamageItem(damageList[id]));
                 }
                 else
                 {
-                    // The first item for each unit is the list entry itself, not a copy. Later
-                    // amounts for that unit are added into that entry of damageList.
                     wk_items_byPlayerUnit[key_pu].damage += damageList[id].damage;
                     wk_items_byPlayerUnit[key_pu].sub_damage += damageList[id].sub_damage;
                 }
@@ -4149,6 +4148,7 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
                 case EnemyAI_Command.Condition_ChangeMovePatternAndGo:
                     {
                         // Unlike Action_ChangeMovePattern, this variant also jumps to ai_arg2.
+                        if (enemy.emai.ptrn != aim.ai_arg1) enemy.emai2w.ResetPC();
                         enemy.emai.ptrn = aim.ai_arg1;
                         aiw.ai_pc = aim.ai_arg2 - 1 - 1;
                     }
@@ -4286,6 +4286,8 @@ public class WavEnemyManager : AbstractManager<WavEnemyManager>
                     break;
 
                 case EnemyAI_Command.Action_ChangeMovePattern:
+                    // A new pattern starts at its first step; the same one again keeps its place.
+                    if (enemy.emai.ptrn != aim.ai_arg1) enemy.emai2w.ResetPC();
                     enemy.emai.ptrn = aim.ai_arg1;
                     break;
 

@@ -227,6 +227,20 @@ public class BattleJobTests
 			Assert.True(Me(host).Coin > coin);
 			Assert.True(Me(host).Cleared["1:1"].ContainsKey(1));	// stage 1 of world 1 recorded cleared
 			Assert.True(Get<QuestManager>().GetResultMoney() > 0);
+
+			// Stage 1-2 with enemies that move every turn (AI: move; from the second action, change the
+			// pattern), a two-step one (TLeftUp) turned after a step into a one-step one (Left): the turns go on.
+			foreach (System.Collections.Generic.Dictionary<string, object> enemy in (System.Collections.Generic.List<object>)Data(host)["enemy_unit_masters"])
+				foreach (string kv in new[] { "attack_turn_max=1", "move_pattern=7", "command_01=1", "rnd_01=100", "command_02=23", "ai_02=2", "rnd_02=4", "command_03=19", "command_04=4", "ai_04=1" })
+					enemy[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
+			Run(host, "tap Stage 2", "tap Helper", "tap Sortie");
+			Engine.Errors.Clear();
+			for (int t = 0; t < 3; t++)
+			{
+				Assert.True(Engine.RunUntil(() => Phase() == StageGameController.GamePhase.PlayerAttack, 3000), output.ToString());
+				Run(host, "drag " + Pair());
+			}
+			Assert.Empty(Engine.Errors);
 		}
 		finally { host.Server.Stop(); }
 	}
