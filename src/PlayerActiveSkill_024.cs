@@ -37,8 +37,8 @@ public partial class PlayerActiveSkill_024 : PlayerActiveSkillBase
 
         if ( bRet )
         {
-            // This runs only once the stacking check passes and sets weak points on every enemy
-            // already during the check; its result decides whether the skill can be used.
+            // This runs only once the stacking check passes and only checks (bCheckOnly): the weak
+            // points are set when the skill registers; its result decides whether the skill can be used.
             bRet = AbstractManager<WavEnemyManager>.GetInstance().SetWeakPointAllForAllEnemies( true );
         }
         return	bRet;
