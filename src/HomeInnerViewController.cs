@@ -303,9 +303,10 @@ public class HomeInnerViewController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Waits until the running refresh clears ViewUpdateFlg, then replays the merged pending
-    /// request and removes it from InnerScreenInfoModelDict. The entry is removed only after the
-    /// replay, so a call made in between still merges into it rather than starting a second wait.
+    /// Waits until the running refresh clears ViewUpdateFlg, then removes the merged pending
+    /// request from InnerScreenInfoModelDict and replays it. The entry is removed before the
+    /// replay, so a call made during the replayed refresh queues a new request instead of merging
+    /// into one that has already been read.
     /// </summary>
     IEnumerator SetInnerScreenInfoWaitCoroutine(int ID)
     {
@@ -317,8 +318,8 @@ public class HomeInnerViewController : MonoBehaviour {
         }
 
         InnerScreenInfoModel m = InnerScreenInfoModelDict[ID];
-        SetInnerScreenInfo(m.ID, m.GraphicReflesh, m.Finish, m.SelectUnitNum,m.VariableReflesh);
         InnerScreenInfoModelDict.Remove(ID);
+        SetInnerScreenInfo(m.ID, m.GraphicReflesh, m.Finish, m.SelectUnitNum,m.VariableReflesh);
     }
 
     public HomeViewCommandEvent GetViewCommand(int ID)
