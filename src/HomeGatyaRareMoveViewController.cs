@@ -24,6 +24,11 @@ public class HomeGatyaRareMoveViewController : HomeViewControllerBase
 		GachaRecommendUnit gachaRecommendUnit = AbstractManager<GatyaManager>.GetInstance().RecommendUnitData(this.ViewUnitNumber);
 		if (gachaRecommendUnit != null)
 		{
+			int remaining = this.ViewModels.Count;
+			Handler done = delegate
+			{
+				if (--remaining == 0) Finish();
+			};
 			for (int i = 0; i < this.ViewModels.Count; i++)
 			{
 				HomeGatyaMoveBaseModel homeGatyaMoveBaseModel = this.ViewModels[i];
@@ -59,12 +64,12 @@ public class HomeGatyaRareMoveViewController : HomeViewControllerBase
 				}
 				if (GraphicReflesh)
 				{
-					// With several models, Finish can run once per model.
-					this.CoroutineObject.StartCoroutine(this.CreateCoroutine(gachaRecommendUnit, homeGatyaMoveBaseModel2, Finish));
+					// Finish runs once, after the last model's icons are built.
+					this.CoroutineObject.StartCoroutine(this.CreateCoroutine(gachaRecommendUnit, homeGatyaMoveBaseModel2, done));
 				}
 				else
 				{
-					Finish();
+					done();
 				}
 			}
 		}
