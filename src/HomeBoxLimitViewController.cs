@@ -51,7 +51,7 @@ public class HomeBoxLimitViewController : HomeViewControllerBase
                 // Every cost label shows the same value; a cost of 5 writes "5" to each label.
                 ViewModels[i].SpendValue[k].text = SpendValue.ToString();
             }
-            base.ViewUpdate(GraphicReflesh, Finish);
         }
+        base.ViewUpdate(GraphicReflesh, Finish);
     }
 }
