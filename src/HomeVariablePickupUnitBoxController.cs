@@ -28,13 +28,14 @@ public class HomeVariablePickupUnitBoxController : HomeVariableControllerBase
 	}
 
 	/// <summary>
-	/// Only creates anchors and then clears any earlier objects; the arrays passed in are not
-	/// stored.
+	/// Creates the anchors, clears any earlier objects and starts building one thumbnail per ID;
+	/// the arrays passed in are not stored.
 	/// </summary>
 	public void SetCreateObjects(int[] ID, int[] Attribute)
 	{
 		AnchorCreate(ID.Length, model.PlacementRevers, 40);
 		ObjectDelete();
+		CoroutineObject.StartCoroutine(CreateObjectCoroutine(ID, Attribute, delegate { }));
 	}
 
 	private IEnumerator CreateObjectCoroutine(int[] ID, int[] Attributes, Handler Finish)
@@ -45,7 +46,7 @@ public class HomeVariablePickupUnitBoxController : HomeVariableControllerBase
 		bool loop1 = true;
 		bool loop2 = true;
 		int i = 0;
-		while (i < AnchorList.Count)
+		while (i < ID.Length)
 		{
 			// Skipped slots add no ViewObject entry, so ViewObject indices stop matching anchor
 			// indices after a -1.
