@@ -163,17 +163,17 @@ public class HomeVariablePeriodRankingController : HomeVariableControllerBase
 					continue;
 				}
 				PeriodRankingPanel periodRankingPanel = ViewObject[anchorID].PeriodRankingPanel;
-				// Once the close time has passed, the period plate is shown; before that, the
-				// finish marker is shown.
+				// Once the close time has passed, the finish marker is shown; before that, the
+				// period plate is shown.
 				if (histories[i].CloseTime <= AbstractManager<TimeManager>.GetInstance().GetServerTimeToDateTime)
 				{
-					periodRankingPanel.FinishEvent.SetActive(false);
-					periodRankingPanel.PeriodPlate.SetActive(true);
+					periodRankingPanel.FinishEvent.SetActive(true);
+					periodRankingPanel.PeriodPlate.SetActive(false);
 				}
 				else
 				{
-					periodRankingPanel.PeriodPlate.SetActive(false);
-					periodRankingPanel.FinishEvent.SetActive(true);
+					periodRankingPanel.PeriodPlate.SetActive(true);
+					periodRankingPanel.FinishEvent.SetActive(false);
 				}
 				// A rank of zero or less counts as not ranked and shows "-" for both rank and
 				// points.
